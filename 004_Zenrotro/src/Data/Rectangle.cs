@@ -1,0 +1,7 @@
+namespace Zenrotro.Data
+{
+    /// <summary>
+    /// Handler signature for rectangle changes: sender plus RectangleChangedEventArgs.
+    /// </summary>
+    public delegate void RectangleChangedEventHandler(object sender, RectangleChangedEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace Zenrotro.Plugin
+{
+    /// <summary>
+    /// Handler type used by the IAreaRender.OnAreaRenderFinish event.
+    /// </summary>
+    public delegate void AreaRenderFinishEventHandler(object sender, AreaRenderFinishEventArgs e);
+}

@@ -1,0 +1,23 @@
+using System.Windows.Forms;
+using System.Security.Cryptography;
+using UICommon;
+using Zenrotro;
+using Zenrotro.Data;
+using Zenrotro.Network;
+using Zenrotro.Serial;
+using UdpSendAndRecData;
+using UIEvent;
+
+namespace Zenrotro
+{
+    public class SyncPara
+    {
+        public uint brightness;
+
+        public SyncPara()
+        {
+            // Brightness starts at 1 rather than 0 for every new instance.
+            brightness = 1;
+        }
+    };
+}
