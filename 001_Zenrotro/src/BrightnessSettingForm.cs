@@ -312,7 +312,7 @@ namespace Zenrotro
                     this.saveInfotimer.Enabled = false;
                     // Only brightness is compared with the slider. A colour mismatch alone still
                     // reports success.
-                    if (Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_GrayValueL) != trackBar.Value)
+                    if (Communications.GetRealTimePara(EN_RealTimeParameters.BrightnessValue) != trackBar.Value)
                     {
                         MsgBox.Show(LanguageManager.Instance.Tr("TabelPlugin", "Save failed!"), LanguageManager.Instance.Tr("TabelPlugin", "Prompt"));
                     }
@@ -335,17 +335,17 @@ namespace Zenrotro
         {
             // Remembered so that closing can switch the screen back off if it was off at opening.
             // The screen is turned on so that live changes are visible.
-            this.screen_onOroff_ = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ScreenOn);
+            this.screen_onOroff_ = Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL);
             if (this.screen_onOroff_ == 0)
             {
                 // 开屏
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ScreenOn, 1u);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1u);
             }
-            int CMred = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorShiftR);
-            int CMgreen = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorShiftG);
-            int CMblue = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorShiftB);
-            this.colorSymb = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature);
-            this.brightnessValue = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_GrayValueL);
+            int CMred = Communications.GetRealTimePara(EN_RealTimeParameters.RedCorrection);
+            int CMgreen = Communications.GetRealTimePara(EN_RealTimeParameters.GreenCorrection);
+            int CMblue = Communications.GetRealTimePara(EN_RealTimeParameters.BlueCorrection);
+            this.colorSymb = Communications.GetRealTimePara(EN_RealTimeParameters.ColourTemperature);
+            this.brightnessValue = Communications.GetRealTimePara(EN_RealTimeParameters.BrightnessValue);
             this.ColorTemperatureValue = Color.FromArgb(CMred, CMgreen, CMblue);
             // 初始值
             if (colorSymb == 20)
@@ -424,17 +424,17 @@ namespace Zenrotro
                 Color color = CalculationColorValue(index, this.trackBar.Value);
                 // 色调设置
                 SetColorCorrection(color.R, color.G, color.B);
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, (uint)index);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, (uint)index);
             }
             else
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, 20u);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, 20u);
                 Color color = CalculationColorValueFirst(this.trackBar.Value);
                 // 色调设置
                 SetColorCorrection(color.R, color.G, color.B);
             }
             // 亮度设置
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_GrayValueL, (uint)this.trackBar.Value);
+            Communications.SetRealTimePara(EN_RealTimeParameters.BrightnessValue, (uint)this.trackBar.Value);
         }
         /// <summary>
         /// 复选框选择事件
@@ -455,11 +455,11 @@ namespace Zenrotro
                 Color color = CalculationColorValue(index, this.trackBar.Value);
                 // 色调设置
                 SetColorCorrection(color.R, color.G, color.B);
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, (uint)index);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, (uint)index);
             }
             else
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, 20u);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, 20u);
                 Color color = CalculationColorValueFirst(this.trackBar.Value);
                 // 色调设置
                 SetColorCorrection(color.R, color.G, color.B);
@@ -489,19 +489,19 @@ namespace Zenrotro
                 // than the state at opening.
                 ColorTemperatureValue = color;
                 SetColorCorrection(color.R, color.G, color.B);
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, (uint)index);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, (uint)index);
                 this.colorSymb = index;
             }
             else
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, 20u);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, 20u);
                 this.colorSymb = 20;
                 Color color = CalculationColorValueFirst(trackBar.Value);
                 ColorTemperatureValue = color;
                 SetColorCorrection(color.R, color.G, color.B);
             }
             this.brightnessValue = InfoValue;
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_GrayValueL, (uint)InfoValue);
+            Communications.SetRealTimePara(EN_RealTimeParameters.BrightnessValue, (uint)InfoValue);
             this.SaveInfobutton.Enabled = false;
             Communications.SaveRealTimePara();
             Communications.ReadCardInfo(Communications.Instance.CardFinded - 1);
@@ -527,7 +527,7 @@ namespace Zenrotro
                     Color color = CalculationColorValue(index, this.trackBar.Value);
                     // 色调设置
                     SetColorCorrection(color.R, color.G, color.B);
-                    Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, (uint)index);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, (uint)index);
                 }
             }
         }
@@ -568,8 +568,8 @@ namespace Zenrotro
             // this form.
             Communications.Instance.HandleRealTimePara -= new Communications.RealTimeParaHandle(GetDeviceBrightnessValue);
             // 接收卡恢复
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature, (uint)colorSymb);
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_GrayValueL, (uint)brightnessValue);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ColourTemperature, (uint)colorSymb);
+            Communications.SetRealTimePara(EN_RealTimeParameters.BrightnessValue, (uint)brightnessValue);
             SetColorCorrection(ColorTemperatureValue.R, ColorTemperatureValue.G, ColorTemperatureValue.B);
             // 关闭实时模式
             Communications.SetRealTimePattern(false);
@@ -579,7 +579,7 @@ namespace Zenrotro
             if (this.screen_onOroff_ == 0)
             {
                 // 关闭开屏状态
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ScreenOn, 0u);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 0u);
             }
             // Persists the restored values to the device.
             Communications.SaveRealTimePara();
@@ -626,9 +626,9 @@ namespace Zenrotro
         private static void SetColorCorrection(int red, int green, int blue)
         {
             // Inputs come from the calculations above, so each channel is in the range 0 to 255.
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorShiftR, (uint)red);
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorShiftG, (uint)green);
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorShiftB, (uint)blue);
+            Communications.SetRealTimePara(EN_RealTimeParameters.RedCorrection, (uint)red);
+            Communications.SetRealTimePara(EN_RealTimeParameters.GreenCorrection, (uint)green);
+            Communications.SetRealTimePara(EN_RealTimeParameters.BlueCorrection, (uint)blue);
         }
         /// <summary>
         /// 在实时模式中设置屏幕亮度
@@ -637,10 +637,10 @@ namespace Zenrotro
         public static void SetBrightness(int value)
         {
             // 读取色温标记
-            int index = Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_ColorTemperature);
+            int index = Communications.GetRealTimePara(EN_RealTimeParameters.ColourTemperature);
             // Brightness is written before the colour shift. The colour depends on the marker
             // already stored on the device.
-            Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeParameters_GrayValueL, (uint)value);
+            Communications.SetRealTimePara(EN_RealTimeParameters.BrightnessValue, (uint)value);
             // Any marker at or beyond the palette size, such as the disabled marker 20, uses the
             // grey calculation.
             if (index >= ColorList.Count)

@@ -65,7 +65,7 @@ namespace Zenrotro
 		/// </summary>
 		public static void SetCatchesCBFun(RealTimeParaHandle cb_rt_para, RealTimeParaHandle cb_card_finded)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SetCatchesCBFun32(cb_rt_para, cb_card_finded);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SetCatchesCBFun64(cb_rt_para, cb_card_finded);
@@ -77,7 +77,7 @@ namespace Zenrotro
 		public static extern int FindCardInit64([In][MarshalAs(UnmanagedType.LPStr)] string name);
 		public static int FindCardInit(string name)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return FindCardInit32(name);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return FindCardInit64(name);
@@ -90,7 +90,7 @@ namespace Zenrotro
 		public static extern int Init64(int width, int height);
 		public static int Init(int width, int height)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return Init32(width, height);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return Init64(width, height);
@@ -103,7 +103,7 @@ namespace Zenrotro
 		public static extern int SetRealTimePara64(EN_RealTimeParameters key, UInt32 val);
 		public static int SetRealTimePara(EN_RealTimeParameters key, UInt32 val)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return SetRealTimePara32(key, val);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return SetRealTimePara64(key, val);
@@ -116,7 +116,7 @@ namespace Zenrotro
 		public static extern int GetRealTimePara64(EN_RealTimeParameters key);
 		public static int GetRealTimePara(EN_RealTimeParameters key)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return GetRealTimePara32(key);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return GetRealTimePara64(key);
@@ -129,7 +129,7 @@ namespace Zenrotro
 		public static extern int GetProbeCardFeedback64(EN_ProbeCardFeedback key, byte[] buf, int len);
 		public static int GetProbeCardFeedback(EN_ProbeCardFeedback key, byte[] buf, int len)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return GetProbeCardFeedback32(key, buf, len);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return GetProbeCardFeedback64(key, buf, len);
@@ -143,7 +143,7 @@ namespace Zenrotro
 		public static extern int SetGamaTable64(float gama);
 		public static int SetGamaTable(float gama)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return SetGamaTable32(gama);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return SetGamaTable64(gama);
@@ -156,7 +156,7 @@ namespace Zenrotro
 		public static extern int SetCardInformation64(IntPtr info, int size);
 		public static int SetCardInformation(IntPtr info, int size)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return SetCardInformation32(info, size);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return SetCardInformation64(info, size);
@@ -169,7 +169,7 @@ namespace Zenrotro
 		public static extern int SetLookUpTable64(IntPtr info, int size);
 		public static int SetLookUpTable(IntPtr info, int size)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return SetLookUpTable32(info, size);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return SetLookUpTable64(info, size);
@@ -182,7 +182,7 @@ namespace Zenrotro
 		public static extern int GetLookUpTable64(ref IntPtr info);
 		public static int GetLookUpTable(ref IntPtr info)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return GetLookUpTable32(ref info);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return GetLookUpTable64(ref info);
@@ -195,7 +195,7 @@ namespace Zenrotro
 		public static extern void SendRealTimePara64();
 		public static void SendRealTimePara()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendRealTimePara32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendRealTimePara64();
@@ -209,7 +209,7 @@ namespace Zenrotro
 		public static extern void SendGamaTable64();
 		public static void SendGamaTable()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendGamaTable32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendGamaTable64();
@@ -221,7 +221,7 @@ namespace Zenrotro
 		public static extern void SendCardInformation64();
 		public static void SendCardInformation()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendCardInformation32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendCardInformation64();
@@ -233,7 +233,7 @@ namespace Zenrotro
 		public static extern int GetCardInformation64(ref IntPtr buf);
 		public static int GetCardInformation(ref IntPtr buf)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return GetCardInformation32(ref buf);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return GetCardInformation64(ref buf);
@@ -258,7 +258,7 @@ namespace Zenrotro
 		public static void SetRealTimePattern(bool real_time_pattern)
 		{
 			is_real_time_pattern_mode_ = real_time_pattern;
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SetRealTimePattern32(real_time_pattern);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SetRealTimePattern64(real_time_pattern);
@@ -271,7 +271,7 @@ namespace Zenrotro
 		public static extern void FindCard64(int card_no);
 		public static void FindCard(int card_no)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				FindCard32( card_no);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				FindCard64(card_no);
@@ -287,7 +287,7 @@ namespace Zenrotro
 		/// </summary>
 		public static void GetAllNetDev(out IntPtr net_dev_list)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				GetAllNetDev32(out net_dev_list);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				GetAllNetDev64(out net_dev_list);
@@ -301,7 +301,7 @@ namespace Zenrotro
 		public static extern void FreeAllNetDev64(IntPtr dev);
 		public static void FreeAllNetDev(IntPtr dev)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				FreeAllNetDev32(dev);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				FreeAllNetDev64(dev);
@@ -313,7 +313,7 @@ namespace Zenrotro
 		public static extern void SendUsesUsesSaveParameters64();
 		public static void SendUsesUsesSaveParameters()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendUsesUsesSaveParameters32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendUsesUsesSaveParameters64();
@@ -335,7 +335,7 @@ namespace Zenrotro
 			// The current settings are saved to the default file before the data is sent for
 			// writing to flash.
 			SaveSetting(HAppConfig.DefaultSettingFile());
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendDataForEPCS432();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendDataForEPCS464();
@@ -351,7 +351,7 @@ namespace Zenrotro
 		public static extern void SendTracingPointData64(int[] data, int Pointcount);
 		public static void SendTracingPointData(int[] data, int Pointcount)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendTracingPointData32(data, Pointcount);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendTracingPointData64(data, Pointcount);
@@ -363,7 +363,7 @@ namespace Zenrotro
 		public static extern void WorkupData64();
 		public static void WorkupData()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				WorkupData32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				WorkupData64();
@@ -375,7 +375,7 @@ namespace Zenrotro
 		public static extern void SendWorupData64();
 		public static void SendWorupData()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SendWorupData32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SendWorupData64();
@@ -387,7 +387,7 @@ namespace Zenrotro
 		public static extern void SetEnterSmartSetting64(bool enter_smart_setting);
 		public static void SetEnterSmartSetting(bool enter_smart_setting)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SetEnterSmartSetting32(enter_smart_setting);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SetEnterSmartSetting64(enter_smart_setting);
@@ -400,7 +400,7 @@ namespace Zenrotro
 		public static extern void SetNoRGBData64(bool no_rgb_data);
 		public static void SetNoRGBData(bool no_rgb_data)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SetNoRGBData32(no_rgb_data);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SetNoRGBData64(no_rgb_data);
@@ -412,7 +412,7 @@ namespace Zenrotro
 		public static extern void SaveRealTimePara64();
 		public static void SaveRealTimePara()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SaveRealTimePara32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SaveRealTimePara64();
@@ -431,7 +431,7 @@ namespace Zenrotro
 			// The requested card number is stored before the native call, so a reply that arrives
 			// before the call returns can still be matched.
 			read_card_info_no_ = card_no;
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				ReadCardInfo32(card_no);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				ReadCardInfo64(card_no);
@@ -443,7 +443,7 @@ namespace Zenrotro
 		public static extern void SetRedundancyPackage64(int card_no);
 		public static void SetRedundancyPackage(int redundancy_package)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SetRedundancyPackage32(redundancy_package);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SetRedundancyPackage64(redundancy_package);
@@ -455,7 +455,7 @@ namespace Zenrotro
 		public static extern int RedundancyPackage64();
 		public static int RedundancyPackage()
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				return RedundancyPackage32();
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				return RedundancyPackage64();
@@ -470,7 +470,7 @@ namespace Zenrotro
 		public static extern void SetAutomaticallyRedundancyPackage64(bool automatically_redundancy_package);
 		public static void SetAutomaticallyRedundancyPackage(bool automatically_redundancy_package)
 		{
-			if (OS_bit_info_ == EN_OSBitInfo.OS_32Bit)
+			if (OS_bit_info_ == EN_OSBitInfo.OS_Bit32)
 				SetAutomaticallyRedundancyPackage32(automatically_redundancy_package);
 			else if (OS_bit_info_ == EN_OSBitInfo.OS_64Bit)
 				SetAutomaticallyRedundancyPackage64(automatically_redundancy_package);

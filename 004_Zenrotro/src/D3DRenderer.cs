@@ -354,7 +354,9 @@ namespace Zenrotro
             //播放停止
             PLAY_MODEL_STOP,
             //预览状态
-            PLAY_MODEL_PREVIEW
+            PLAY_MODEL_PREVIEW,
+            //暂停
+            PLAY_MODEL_PAUSE
         }
         //消息类型
         enum MessageType

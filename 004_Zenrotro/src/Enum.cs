@@ -78,6 +78,23 @@ namespace Zenrotro
         CtrlColMax = 37,
         UnitBoardWidth = 38,
         UnitBoardHeight = 39,
+        REAL_TIME_PARA_HW_PVH = 40,
+        REAL_TIME_PARA_HW_REFRESH = 41,
+        // 智能设置 (smart-setting wizard) keys
+        PCIndicatorTest = 42,
+        ScanLine = 43,
+        ScanType = 44,
+        ScanController = 45,
+        InitCard = 46,
+        OneChanleRgbRowHeadh = 47,
+        CoordinateNumber = 48,
+        IsScanLine = 49,
+        DataA = 50,
+        OE_A = 51,
+        ChanleNub = 52,
+        TablePiont = 53,
+        ColorChanleSetting = 54,
+        ColorChanleSelect = 55,
     }
 
     public enum EN_DataPolarity
@@ -206,20 +223,5 @@ namespace Zenrotro
         OS_Itanium=4,
         OS_64Bit=5,
         OS_Unkown=6
-    }
-
-    /// <summary>
-    /// 动态序
-    /// </summary>
-    public struct DynamicImageItem
-    {
-        /// <summary>
-        /// d3d_index 索引
-        /// </summary>
-        public int d3d_index;////d3d_index 索引
-        /// <summary>
-        /// name 名称
-        /// </summary>
-        public string name;////名称
     }
 }

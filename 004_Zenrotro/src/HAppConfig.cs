@@ -10,12 +10,10 @@ using System.Drawing.Text;
 using System.Management;
 using System.Runtime.InteropServices;
 
-using Zenrotro.NativeCaller;
 
 using Zenrotro.Plugin;
 using Zenrotro.Data;
 using Zenrotro.Data.Access;
-using Zenrotro.Command;
 using Zenrotro.Translation;
 
 

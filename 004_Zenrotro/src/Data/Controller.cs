@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Net.NetworkInformation;
 
-using Zenrotro.Command;
-using Zenrotro.NativeCaller;
 
 namespace Zenrotro.Data
 {

@@ -5,3 +5,9 @@ namespace Zenrotro.Plugin
     /// </summary>
     public delegate void AreaRenderFinishEventHandler(object sender, AreaRenderFinishEventArgs e);
 }
+namespace Zenrotro.Plugin
+{
+    public class AreaRenderFinishEventArgs : System.EventArgs
+    {
+    }
+}

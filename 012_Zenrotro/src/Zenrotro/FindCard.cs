@@ -156,7 +156,7 @@ namespace Zenrotro
                 // Four version bytes, each written in decimal followed by a dot. For example,
                 // {1,2,3,4} shows as "1.2.3.4.".
                 byte[] card_version = new byte[4];
-                Communications.GetProbeCardFeedback(EN_ProbeCardFeedback.EN_SoftMainVerHi, card_version, card_version.Length);
+                Communications.GetProbeCardFeedback(EN_ProbeCardFeedback.Version, card_version, card_version.Length);
 
                 string version = LanguageManager.Instance.Tr(this.Name, "Version:");
                 for (int j = 0; j < card_version.Length; ++j)

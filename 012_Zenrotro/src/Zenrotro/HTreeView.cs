@@ -830,29 +830,29 @@ namespace Zenrotro
             // Pasting onto the category one level up inserts it as that node's first child. Any
             // other target is rejected. For a rejected target, a cloned tree node and data node
             // have already been made and are left unused.
-            if (copy_node.Category == Category.SCENE)
+            if (copy_node.Category == Category.Scene)
             {
-                if (parent_node.Category == Category.SCENE)
+                if (parent_node.Category == Category.Scene)
                     same_layer = false;
-                else if (parent_node.Category == Category.SCREEN)
+                else if (parent_node.Category == Category.Controller)
                     same_layer = true;
                 else
                     return;
             }
-            else if (copy_node.Category == Category.AREA)
+            else if (copy_node.Category == Category.Frame)
             {
-                if (parent_node.Category == Category.AREA)
+                if (parent_node.Category == Category.Frame)
                     same_layer = false;
-                else if (parent_node.Category == Category.SCENE)
+                else if (parent_node.Category == Category.Scene)
                     same_layer = true;
                 else
                     return;
             }
-            else if (copy_node.Category == Category.FRAME)
+            else if (copy_node.Category == Category.Area)
             {
-                if (parent_node.Category == Category.FRAME)
+                if (parent_node.Category == Category.Area)
                     same_layer = false;
-                else if (parent_node.Category == Category.AREA)
+                else if (parent_node.Category == Category.Frame)
                     same_layer = true;
                 else
                     return;
@@ -868,7 +868,7 @@ namespace Zenrotro
                 SelectedNode.Parent.Nodes.Insert(index + 1, new_tree_node);
             }
             // A pasted area must also be registered with the preview window so it is drawn.
-            if(clone_node.Category == Category.AREA)
+            if(clone_node.Category == Category.Frame)
             {
                 ShowWindow.Instance.AddFrame(new_tree_node);
             }
@@ -1021,7 +1021,7 @@ namespace Zenrotro
             if (SelectedNode != null)
             {
                 Node node = SelectedNode.Tag as Node;
-                if (node.Category == Category.SCREEN)
+                if (node.Category == Category.Controller)
                 {  //控制器节点
                     AddScene();
                     if (copy_tree_node_ != null)
@@ -1045,15 +1045,15 @@ namespace Zenrotro
                     }
                     return;
                 }
-                else if (Category.SCENE == node.Category)
+                else if (Category.Scene == node.Category)
                 {//场景节点
                     AddFrameMenu();
                 }
-                else if (Category.AREA == node.Category)
+                else if (Category.Frame == node.Category)
                 {//区域节点
                     AddAreaMenu();
                 }
-                else if (Category.FRAME == node.Category)
+                else if (Category.Area == node.Category)
                 {
                     AddAreaMenu();
                 }
@@ -1125,13 +1125,13 @@ namespace Zenrotro
             Console.WriteLine("Add Plugin name = {0}", pi.Type);
             TreeNode selected_node = SelectedNode;
             //1. 非 SCREEN 节点必须先有父节点才能插入到树节点中
-            if (pi.Category != Category.SCREEN && selected_node == null)
+            if (pi.Category != Category.Controller && selected_node == null)
             {
                 MsgBox.Show(LanguageManager.Instance.Tr("TreeView", "Please selecte a node!"));
                 return;
             }
             TreeNode tree_node = new TreeNode();
-            if (pi.Category == Category.SCREEN)
+            if (pi.Category == Category.Controller)
             {
                 Nodes.Add(tree_node);
             }
@@ -1149,16 +1149,16 @@ namespace Zenrotro
                     return;
                 }
 
-                if (pi.Category == Category.SCENE)
+                if (pi.Category == Category.Scene)
                 {
                     // Scenes and content items are inserted by the plugin itself. The plugin is
                     // given the selected node, or for content the enclosing area. Content returns
                     // here and never reaches the creation code below.
                     pi.AddFile(SelectedNode);
                 }
-                else if (pi.Category == Category.AREA)
+                else if (pi.Category == Category.Frame)
                 {
-                    if (sn.Category == Category.SCREEN)
+                    if (sn.Category == Category.Controller)
                     {
                         MsgBox.Show(LanguageManager.Instance.Tr("TreeView", "Please select a program node!"), LanguageManager.Instance.Tr("TreeView", "Tips"));
                         return;
@@ -1177,9 +1177,9 @@ namespace Zenrotro
                             scene_node.Nodes.Insert(index + 1, tree_node);
                     }
                 }
-                else if (pi.Category == Category.FRAME)
+                else if (pi.Category == Category.Area)
                 {
-                    if(sn.Category == Category.AREA || sn.Category == Category.FRAME)
+                    if(sn.Category == Category.Frame || sn.Category == Category.Area)
                     {
                         try
                         {
@@ -1210,11 +1210,11 @@ namespace Zenrotro
             Node.SetTreenodeAttribute(tree_node, node);
             node.Name = node.GetUniqueName(node.Name);
             tree_node.Text = node.Name;
-            if (pi.Category == Category.SCENE)
+            if (pi.Category == Category.Scene)
             {
                 ShowWindow.Instance.AddScene(SelectedNode);
             }
-            else if(pi.Category == Category.AREA)
+            else if(pi.Category == Category.Frame)
             {
                 ShowWindow.Instance.AddFrame(tree_node);
                 ShowWindow.Instance.UpdateLayer();
@@ -1456,9 +1456,9 @@ namespace Zenrotro
                 {
                     // When a card is connected, the new screen takes its size from the card's
                     // real-time parameters instead of the saved settings.
-                    size = new Size(Communications.GetRealTimePara(EN_RealTimeParameters.Times), Communications.GetRealTimePara(EN_RealTimeParameters.Runtimes));
+                    size = new Size(Communications.GetRealTimePara(EN_RealTimeParameters.ScreenWidth), Communications.GetRealTimePara(EN_RealTimeParameters.ScreenHeight));
                 }
-                ScreenSettingArgs args = new ScreenSettingArgs(plugins[0], size, ColorType.RG11, filename);
+                ScreenSettingArgs args = new ScreenSettingArgs(plugins[0], size, ColorType.FullColor, filename);
                 NewControllerHandler(null, args);
             }
             else
@@ -2014,19 +2014,19 @@ namespace Zenrotro
             Node node = SelectedNode.Tag as Node;
             if (node != null)
             {
-                if (node.Category == Category.SCREEN)
+                if (node.Category == Category.Controller)
                 {
                     selectFrame_ = null;
                 }
-                else if (Category.SCENE == node.Category)
+                else if (Category.Scene == node.Category)
                 {
                     selectFrame_ = null;
                 }
-                else if (Category.AREA == node.Category)
+                else if (Category.Frame == node.Category)
                 {
                     selectFrame_ = node as Frame;
                 }
-                else if (Category.FRAME == node.Category)
+                else if (Category.Area == node.Category)
                 {
                     TreeNode tmp = Node.GetFrameTreeNode(node.tree_node_);
                     if (tmp != null)

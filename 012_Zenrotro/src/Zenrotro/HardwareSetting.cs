@@ -178,7 +178,7 @@ namespace Zenrotro
                 // HW_ENABLE held ScreenCTRL_. Saving afterwards would make the two files differ in
                 // that field alone whenever ScreenCTRL_ is not 1.
                 Communications.SaveSetting(read_data_);
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE, 1);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1);
                 // Success means the readback file has the same MD5 as the file saved at send time.
                 if (CalcMD5.MD5File(read_data_) != CalcMD5.MD5File(send_data_))
                 {
@@ -205,7 +205,7 @@ namespace Zenrotro
 
             Communications.SaveSetting(backup_setting_);
             Communications.SetRealTimePattern(true);
-            ScreenCTRL_ = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE);
+            ScreenCTRL_ = Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL);
             InitUI();
         }
 
@@ -365,7 +365,7 @@ namespace Zenrotro
                 }
             }
             Frequency.SelectedIndex = f;
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ND_OE_WIDTH_RATIO, (UInt32)Frequency.SelectedIndex);
+            Communications.SetRealTimePara(EN_RealTimeParameters.Frequency, (UInt32)Frequency.SelectedIndex);
             CalcMaxBrightness();
             UpdataOE();
             b_init_stat_ = false;
@@ -399,7 +399,7 @@ namespace Zenrotro
                 }
             }
             Gradation.SelectedIndex = g;
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_GRAY_LEVEL, (UInt32)Gradation.SelectedIndex);
+            Communications.SetRealTimePara(EN_RealTimeParameters.Gradation, (UInt32)Gradation.SelectedIndex);
             CalcMaxBrightness();
             UpdataOE();
 
@@ -414,7 +414,7 @@ namespace Zenrotro
             }
             
             BrightnessTips.Text = Brightness.Value.ToString();
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_LUMINANCE, (UInt32)Brightness.Value);
+            Communications.SetRealTimePara(EN_RealTimeParameters.Brightness, (UInt32)Brightness.Value);
             UpdataOE();
         }
 
@@ -424,7 +424,7 @@ namespace Zenrotro
             {
                 return;
             }
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_RECV_SEND_PRIORITY, (UInt32)DisplayMode.SelectedIndex);
+            Communications.SetRealTimePara(EN_RealTimeParameters.DisplayMode, (UInt32)DisplayMode.SelectedIndex);
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace Zenrotro
             {
                 return;
             }
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_GAM_VALUE, (UInt32)(Gama.Value + 10));
+            Communications.SetRealTimePara(EN_RealTimeParameters.GamaData, (UInt32)(Gama.Value + 10));
             GamaTips.Text = ((float)Gama.Value * 0.1 + 1.0).ToString("F1");
         }
 
@@ -448,28 +448,28 @@ namespace Zenrotro
         /// </summary>
         private void DataPolarityBtn_Click(object sender, EventArgs e)
         {
-            if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PARITY_REVERSE))
+            if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.DataPolarity))
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PARITY_REVERSE, 0);
+                Communications.SetRealTimePara(EN_RealTimeParameters.DataPolarity, 0);
                 DataPolarity.Text = LanguageManager.Instance.Tr(this.Name, "Low Valid");
             }
             else
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PARITY_REVERSE, 1);
+                Communications.SetRealTimePara(EN_RealTimeParameters.DataPolarity, 1);
                 DataPolarity.Text = LanguageManager.Instance.Tr(this.Name, "High Valid");
             }
         }
 
         private void OEPolarityBtn_Click(object sender, EventArgs e)
         {
-            if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_OE_REVERSE))
+            if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.OEPolarity))
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_OE_REVERSE, 0);
+                Communications.SetRealTimePara(EN_RealTimeParameters.OEPolarity, 0);
                 OEPolarity.Text = LanguageManager.Instance.Tr(this.Name, "Low Valid");
             }
             else
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_OE_REVERSE, 1);
+                Communications.SetRealTimePara(EN_RealTimeParameters.OEPolarity, 1);
                 OEPolarity.Text = LanguageManager.Instance.Tr(this.Name, "High Valid");
             }
         }
@@ -488,7 +488,7 @@ namespace Zenrotro
             }
 
             // 为了使得显示窗口放置到真实对应的显示分辨率位置
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE, 1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1);
             EquipmentSmartSettings.SmartSettingsForm smart_settings_window = new EquipmentSmartSettings.SmartSettingsForm(
                     ShowWindow.Instance.Size, this);
 
@@ -505,13 +505,13 @@ namespace Zenrotro
         /// </summary>
         private void CheckModuleSize()
         {
-            if (Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS) % Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_WIDTH) != 0
-                || Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS) % Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_HEIGHT) != 0)
+            if (Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardWidth) % Communications.GetRealTimePara(EN_RealTimeParameters.ModuleWidth) != 0
+                || Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight) % Communications.GetRealTimePara(EN_RealTimeParameters.ModuleHeight) != 0)
             {
                 MsgBox.Show(LanguageManager.Instance.Tr("HardwareSetting", "Connection relationship is incorrect, please re-set!"), HAppConfig.Instance.StringError);
                 tabControl1.SelectedIndex = 1;
-                M_Width.Value = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_WIDTH);
-                M_Height.Value = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_HEIGHT);
+                M_Width.Value = Communications.GetRealTimePara(EN_RealTimeParameters.ModuleWidth);
+                M_Height.Value = Communications.GetRealTimePara(EN_RealTimeParameters.ModuleHeight);
             }
         }
         /// <summary>
@@ -586,7 +586,7 @@ namespace Zenrotro
                 }
                 h = Math.Max(card_info.card_height, h);
             }
-            return h * (int)Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS);
+            return h * (int)Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight);
         }
 
         private int GetMaxWidth(int col)
@@ -630,12 +630,12 @@ namespace Zenrotro
             SendCardInfo();
             // HW_ENABLE carries the value captured in Init while the data is sent and saved, and
             // is put back to 1 afterwards.
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE, (UInt32)ScreenCTRL_);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, (UInt32)ScreenCTRL_);
             Communications.SendDataForEPCS4();
             // Saved after sending so that HandleRealTimePara compares the readback with exactly
             // what went out.
             Communications.SaveSetting(send_data_);
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE, 1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1);
             
             // Asks the last found card (CardFinded - 1) to report back; its reply arrives through
             // HandleRealTimePara. CheckTimer repeats this request.
@@ -706,7 +706,7 @@ namespace Zenrotro
             {
                 return rr;
             }
-            int Hide_Row = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_HIDE_ROWS);
+            int Hide_Row = Communications.GetRealTimePara(EN_RealTimeParameters.ScanMode);
             // HIDE_ROWS is a divisor below, so 0 is rejected, as is anything above 16.
             if (Hide_Row > 16 || Hide_Row <= 0)
             {
@@ -715,7 +715,7 @@ namespace Zenrotro
             int g = gradation + 1;
             // Floor for a single bit plane. Example: pulse width 32, PVH 2, UNIT_HEIGHT 16 and
             // HIDE_ROWS 8 give 32 * 2 * 16 / 8 = 128, in integer arithmetic.
-            int OE_ndmin = (pulse_width[frequency] * Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PVH) * Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_HEIGHT) / Hide_Row);
+            int OE_ndmin = (pulse_width[frequency] * Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PVH) * Communications.GetRealTimePara(EN_RealTimeParameters.ModuleHeight) / Hide_Row);
             // Fixed overhead added to every bit plane. A REFRESH register of 0 gives 1000, and
             // each step adds 8.
             int PRE_T = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_REFRESH) * 8 + 1000;
@@ -763,7 +763,7 @@ namespace Zenrotro
             {
                 return bv;
             }
-            int Hide_Row = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_HIDE_ROWS);
+            int Hide_Row = Communications.GetRealTimePara(EN_RealTimeParameters.ScanMode);
             if (Hide_Row > 16)
             {
                 return bv;
@@ -773,7 +773,7 @@ namespace Zenrotro
             {
                 Hide_Row = 1;
             }
-            double OE_ndmin = (pulse_width[frequency] * Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PVH) * Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_HEIGHT) / Hide_Row);
+            double OE_ndmin = (pulse_width[frequency] * Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PVH) * Communications.GetRealTimePara(EN_RealTimeParameters.ModuleHeight) / Hide_Row);
 
             double t = 0.0;
             int tt = 0;
@@ -905,7 +905,7 @@ namespace Zenrotro
                 Invoke(e);
                 return;
             }
-            FindCard.Enabled = Communications.Instance.FindCardState == EN_FindCardState.EN_FcFinished;
+            FindCard.Enabled = Communications.Instance.FindCardState == EN_FindCardState.CheckingCard;
             // 初始化过了之后，怀疑找到卡可能要调用，防止重复执行
             if (ui_is_init_)
             {
@@ -922,16 +922,16 @@ namespace Zenrotro
             try
             { // 防止找不到卡片时抛出异常
                 // 先把窗口大小告诉发送卡，十分重要
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_SCREEN_WIDTH, (UInt32)ShowWindow.Instance.Width);
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_SCREEN_HEIGHT, (UInt32)ShowWindow.Instance.Height);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScreenWidth, (UInt32)ShowWindow.Instance.Width);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScreenHeight, (UInt32)ShowWindow.Instance.Height);
                 // 必须-第一步-初始化 Frequency 和 Gradation
-                Frequency.SelectedIndex = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ND_OE_WIDTH_RATIO);
-                Gradation.SelectedIndex = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_GRAY_LEVEL);
-                DisplayMode.SelectedIndex = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_RECV_SEND_PRIORITY);
+                Frequency.SelectedIndex = Communications.GetRealTimePara(EN_RealTimeParameters.Frequency);
+                Gradation.SelectedIndex = Communications.GetRealTimePara(EN_RealTimeParameters.Gradation);
+                DisplayMode.SelectedIndex = Communications.GetRealTimePara(EN_RealTimeParameters.DisplayMode);
 
                 // The register holds the slider value plus 10. Anything outside 10..60 shows as
                 // slider 0, which is gamma 1.0.
-                int ga = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_GAM_VALUE);
+                int ga = Communications.GetRealTimePara(EN_RealTimeParameters.GamaData);
                 if (ga < 10 || ga > 60)
                 {
                     ga = 0;
@@ -946,7 +946,7 @@ namespace Zenrotro
                 // Must follow Frequency and Gradation, and must come before the clamp below, which
                 // uses the Maximum it sets.
                 CalcMaxBrightness();
-                int br = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_LUMINANCE);
+                int br = Communications.GetRealTimePara(EN_RealTimeParameters.Brightness);
                 if (br > Brightness.Maximum)
                 {
                     br = Brightness.Maximum;
@@ -956,11 +956,11 @@ namespace Zenrotro
                     br = Brightness.Minimum;
                 }
                 // The clamped value is written back so the register matches the slider.
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_LUMINANCE, (UInt32)br);
+                Communications.SetRealTimePara(EN_RealTimeParameters.Brightness, (UInt32)br);
                 Brightness.Value = br;
                 BrightnessTips.Text = Brightness.Value.ToString();
                 
-                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_PARITY_REVERSE))
+                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.DataPolarity))
                 {
                     DataPolarity.Text = LanguageManager.Instance.Tr(this.Name, "High Valid");
                 }
@@ -968,7 +968,7 @@ namespace Zenrotro
                 {
                     DataPolarity.Text = LanguageManager.Instance.Tr(this.Name, "Low Valid");
                 }
-                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_OE_REVERSE))
+                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.OEPolarity))
                 {
                     OEPolarity.Text = LanguageManager.Instance.Tr(this.Name, "High Valid");
                 }
@@ -978,22 +978,22 @@ namespace Zenrotro
                 }
                 // Register values 0, 2 and 1 map to the three module types. Any other value leaves
                 // the previous text.
-                if (0 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_UNIT_MODE))
+                if (0 == Communications.GetRealTimePara(EN_RealTimeParameters.ModuleType))
                 {
                     ModuleType.Text = LanguageManager.Instance.Tr(this.Name, "Full Color");
                 }
-                else if (2 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_UNIT_MODE))
+                else if (2 == Communications.GetRealTimePara(EN_RealTimeParameters.ModuleType))
                 {
                     ModuleType.Text = LanguageManager.Instance.Tr(this.Name, "Monochrome");
                 }
-                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_UNIT_MODE))
+                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.ModuleType))
                 {
                     ModuleType.Text = LanguageManager.Instance.Tr(this.Name, "Double Color");
                 }
 
-                ModuleSize.Text = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_WIDTH).ToString()
-                    + "*" + Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_UNIT_HEIGHT).ToString();
-                int scan_mode = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_HIDE_ROWS);
+                ModuleSize.Text = Communications.GetRealTimePara(EN_RealTimeParameters.ModuleWidth).ToString()
+                    + "*" + Communications.GetRealTimePara(EN_RealTimeParameters.ModuleHeight).ToString();
+                int scan_mode = Communications.GetRealTimePara(EN_RealTimeParameters.ScanMode);
                 if (scan_mode == 1)
                 {
                     ScanMode.Text = LanguageManager.Instance.Tr(this.Name, "static scan");
@@ -1003,7 +1003,7 @@ namespace Zenrotro
                     ScanMode.Text = "1 / " + scan_mode.ToString();
                 }
 
-                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_DECRPTION_SELECT))
+                if (1 == Communications.GetRealTimePara(EN_RealTimeParameters.DecodingMode))
                 {
                     DecodingMode.Text = LanguageManager.Instance.Tr(this.Name, "Used");
                 }
@@ -1014,13 +1014,13 @@ namespace Zenrotro
 
                 // HW_ENABLE is held at 1 while this form is open; ScreenCTRL_ keeps the value to
                 // restore.
-                Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE, 1);
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1);
             }
             catch (Exception)
             { }
             // Outside the try, so the grid is built even when reading the registers throws.
-            M_Width.Value = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS);
-            M_Height.Value = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS);
+            M_Width.Value = Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardWidth);
+            M_Height.Value = Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight);
 
             InitTable();
 
@@ -1046,8 +1046,8 @@ namespace Zenrotro
                 return true;
             }
             // 出现硬件模组的宽度不能被宽度整除，或者高度不能被高度整除置为复杂大屏模式
-            int w = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS);
-            int h = Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS);
+            int w = Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardWidth);
+            int h = Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight);
             foreach (CardInformation info in Communications.Instance.CardInfoList)
             {
                 // A card size that is not a whole number of unit boards cannot be shown as grid
@@ -1350,7 +1350,7 @@ namespace Zenrotro
             Console.WriteLine("need_rollback_ = {0}", need_rollback_);
             Communications.SetRealTimePattern(false);
             Communications.Instance.IsSettingMode = false;
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_ENABLE, (UInt32)ScreenCTRL_);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, (UInt32)ScreenCTRL_);
             if (need_rollback_)
             {
                 if (System.IO.File.Exists(backup_setting_))
@@ -1708,8 +1708,8 @@ namespace Zenrotro
             }
             else
             {
-                int horizontal_scale = (int)Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS);
-                int vertical_scale = (int)Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS);
+                int horizontal_scale = (int)Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardWidth);
+                int vertical_scale = (int)Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight);
                 int c = 0;
                 bool has_error = false;
                 CardInformation card_info = new CardInformation();
@@ -1817,8 +1817,8 @@ namespace Zenrotro
             {
                 int row_index = 0;
                 int col_index = 0;
-                int hs = (int)Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS);
-                int vs = (int)Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS);
+                int hs = (int)Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardWidth);
+                int vs = (int)Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight);
                 for (int r = 0; r < StandardScreenTable.Rows.Count; r++)
                 {
                     col_index = 0;
@@ -2533,11 +2533,11 @@ namespace Zenrotro
                 // Not being a whole multiple of M_COLS or M_ROWS only colours the cell;
                 // CheckCardInfo refuses it at send time.
                 bool is_err = false;
-                if (e.ColumnIndex == 2 && temp % Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS) != 0)
+                if (e.ColumnIndex == 2 && temp % Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardWidth) != 0)
                 {
                     is_err = true;
                 }
-                if (e.ColumnIndex == 3 && temp % Communications.GetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS) != 0)
+                if (e.ColumnIndex == 3 && temp % Communications.GetRealTimePara(EN_RealTimeParameters.UnitBoardHeight) != 0)
                 {
                     is_err = true;
                 }
@@ -2640,7 +2640,7 @@ namespace Zenrotro
             {
                 return;
             }
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_COLS, uint.Parse(M_Width.Value.ToString()));
+            Communications.SetRealTimePara(EN_RealTimeParameters.UnitBoardWidth, uint.Parse(M_Width.Value.ToString()));
             SendCardInfo();
         }
 
@@ -2650,7 +2650,7 @@ namespace Zenrotro
             {
                 return;
             }
-            Communications.SetRealTimePara(EN_RealTimeParameters.REAL_TIME_PARA_HW_M_ROWS, uint.Parse(M_Height.Value.ToString()));
+            Communications.SetRealTimePara(EN_RealTimeParameters.UnitBoardHeight, uint.Parse(M_Height.Value.ToString()));
             SendCardInfo();
         }
     }

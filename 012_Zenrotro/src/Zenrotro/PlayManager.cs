@@ -27,7 +27,7 @@ namespace Zenrotro
         private Timer play_timer_ = new Timer();
         private int duration_;              //场景播放时长
         private int play_time_ = -1;       //当前场景播放了的时间和
-        private Data.Scene.EN_PlayMode play_mode_ = Data.Scene.EN_PlayMode.Timing; //场景播放模式
+        private Data.Scene.EN_PlayMode play_mode_ = Data.Scene.EN_PlayMode.EN_FixedTime; //场景播放模式
         private TreeNode screen_tree_node_; //屏幕节点,本程序用N个场景，没有用节目单，直接用屏幕来替代节目
         private int scene_index_;           //场景序号
         private PlayStatus play_status_ = PlayStatus.PLAY_MODEL_STOP;      //播放器当前状态， 暂停，播放，停止状态
@@ -45,7 +45,7 @@ namespace Zenrotro
 
         private void PlayTimerTick(object sender, EventArgs e)
         {
-            if (play_mode_ == Zenrotro.Data.Scene.EN_PlayMode.Timing
+            if (play_mode_ == Zenrotro.Data.Scene.EN_PlayMode.EN_FixedTime
                 && play_status_ == PlayStatus.PLAY_MODEL_PLAYING)
             {
                 ++play_time_;
@@ -65,7 +65,7 @@ namespace Zenrotro
                 return;
             }
 
-            if (play_mode_ == Zenrotro.Data.Scene.EN_PlayMode.Timing)
+            if (play_mode_ == Zenrotro.Data.Scene.EN_PlayMode.EN_FixedTime)
             {
                 // A render-finish event in timing mode is ignored until the timer has counted the
                 // full duration, so only the timer ends a timed scene.
@@ -148,7 +148,7 @@ namespace Zenrotro
 
         public void Play()
         {
-            D3DRenderer.SetPlayStatus(D3DRenderer.PlayStatus.PLAY);
+            D3DRenderer.SetPlayStatus(D3DRenderer.PlayStatus.PLAY_MODEL_PLAYING);
             // Resuming from pause only restarts rendering; any other state rebuilds playback from
             // the current tree selection.
             if (play_status_ != PlayStatus.PLAY_MODEL_PAUSE)
@@ -210,7 +210,7 @@ namespace Zenrotro
         public void Pause()
         {
             play_status_ = PlayStatus.PLAY_MODEL_PAUSE;
-            D3DRenderer.SetPlayStatus(D3DRenderer.PlayStatus.PAUSE);
+            D3DRenderer.SetPlayStatus(D3DRenderer.PlayStatus.PLAY_MODEL_PAUSE);
             ShowWindow.Instance.PauseRender();
             RvMain.Instance.PlayBtn.Enabled = true;
             RvMain.Instance.PauseBtn.Enabled = false;
@@ -226,7 +226,7 @@ namespace Zenrotro
             ShowWindow.Instance.RemoveScene();
             ShowWindow.Instance.RemoveGlobalScene();
             ShowWindow.Instance.SelectTreeNodeChang(select_tree_node_);
-            D3DRenderer.SetPlayStatus(D3DRenderer.PlayStatus.STOP);
+            D3DRenderer.SetPlayStatus(D3DRenderer.PlayStatus.PLAY_MODEL_STOP);
 
             play_timer_.Stop();
             RvMain.Instance.PlayBtn.Enabled = true;

@@ -147,9 +147,9 @@ namespace Zenrotro
             {
                 Communications.ReadCardInfo(0);
             }
-            if (sync_para_.brightness != Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeCmd_Bright))
+            if (sync_para_.brightness != Communications.GetRealTimePara(EN_RealTimeParameters.Brightness))
             {
-                Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeCmd_Bright, sync_para_.brightness);
+                Communications.SetRealTimePara(EN_RealTimeParameters.Brightness, sync_para_.brightness);
             }
         }
 
@@ -162,14 +162,14 @@ namespace Zenrotro
             if (nodeView.Nodes.Count > 0)
             {
                 if (Communications.GetRealTimePara(
-                    EN_RealTimeParameters.EN_RealTimeCmd_ScreenWidth) != ShowWindow.Instance.Size.Width
+                    EN_RealTimeParameters.ScreenWidth) != ShowWindow.Instance.Size.Width
                     || Communications.GetRealTimePara(
-                    EN_RealTimeParameters.EN_RealTimeCmd_ScreenHeight) != ShowWindow.Instance.Height)
+                    EN_RealTimeParameters.ScreenHeight) != ShowWindow.Instance.Height)
                 {
                     Communications.SetRealTimePara(
-                        EN_RealTimeParameters.EN_RealTimeCmd_ScreenWidth, (uint)ShowWindow.Instance.Size.Width);
+                        EN_RealTimeParameters.ScreenWidth, (uint)ShowWindow.Instance.Size.Width);
                     Communications.SetRealTimePara(
-                        EN_RealTimeParameters.EN_RealTimeCmd_ScreenHeight, (uint)ShowWindow.Instance.Height);
+                        EN_RealTimeParameters.ScreenHeight, (uint)ShowWindow.Instance.Height);
                     Communications.SaveRealTimePara();
                 }
             }
@@ -205,7 +205,7 @@ namespace Zenrotro
 
             // Only a zero screen state changes PowerState. A nonzero state leaves whatever text it
             // already had.
-            if (Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeCmd_ScreenState) == 0)
+            if (Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL) == 0)
             {
                 PowerState.Text = languages_.Tr(typeof(RvMain).ToString(), "The screen is off");
             }
@@ -238,7 +238,7 @@ namespace Zenrotro
         private void InitSetting()
         {
             Communications.LoadFile(HAppConfig.DefaultSettingFile());
-            sync_para_.brightness = (uint)Communications.GetRealTimePara(EN_RealTimeParameters.EN_RealTimeCmd_Bright);
+            sync_para_.brightness = (uint)Communications.GetRealTimePara(EN_RealTimeParameters.Brightness);
         }
 
         /// <summary>
@@ -556,9 +556,9 @@ namespace Zenrotro
                     client_form.ShowInTaskbar = false;
                     client_form.Show();
                 }
-                if (PlayManager.Instance.Status != PlayState.Stopped)
+                if (PlayManager.Instance.Status != PlayStatus.PLAY_MODEL_STOP)
                 {
-                    if (node.Category == Zenrotro.Data.Category.Screen)
+                    if (node.Category == Zenrotro.Data.Category.Controller)
                     {
                         EnableScene(true);
                         EnableFram(false);
@@ -1054,7 +1054,7 @@ namespace Zenrotro
                 }
                 else
                 {
-                    Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeCmd_ScreenState, 1);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1);
                     Communications.SaveRealTimePara();
                     PowerState.Text = "";
                 }
@@ -1085,7 +1085,7 @@ namespace Zenrotro
                 }
                 else
                 {
-                    Communications.SetRealTimePara(EN_RealTimeParameters.EN_RealTimeCmd_ScreenState, 0);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 0);
                     Communications.SaveRealTimePara();
                     PowerState.Text = languages_.Tr(typeof(RvMain).ToString(), "The screen is off");
                 }

@@ -53,7 +53,7 @@ namespace Zenrotro
             Tips.Text = "";
             OK.Enabled = true;
             // Detection stays disabled while a card search is starting or running.
-            Detection.Enabled = Communications.Instance.FindCardState != EN_FindCardState.finding_card && Communications.Instance.FindCardState != EN_FindCardState.start_find_card;
+            Detection.Enabled = Communications.Instance.FindCardState != EN_FindCardState.FindingCard && Communications.Instance.FindCardState != EN_FindCardState.ForceFindingCard;
             screen_tree_node_list_ = screen_tree_node_list;
             screen_node_list_.Clear();
             foreach (System.Windows.Forms.TreeNode node in screen_tree_node_list_)
@@ -130,7 +130,7 @@ namespace Zenrotro
             if (this.InvokeRequired == false)
             {
                 byte[] version = new byte[4];
-                Communications.GetProbeCardFeedback(EN_ProbeCardFeedback.en_version_number, version, version.Length);
+                Communications.GetProbeCardFeedback(EN_ProbeCardFeedback.Version, version, version.Length);
                 string version_string = LanguageManager.Instance.Tr("ScreenSetting", "Version:");
                 // Each of the 4 bytes is written in hex followed by a dot. For example, 1, 2, 0,
                 // 10 gives "1.2.0.A.".
@@ -252,7 +252,7 @@ namespace Zenrotro
                 Node data = node.Tag as Node;
                 if (data != null)
                 {
-                    if (Zenrotro.Data.Category.en_category_frame == data.Category)
+                    if (Zenrotro.Data.Category.Frame == data.Category)
                     {
                         Zenrotro.Data.Frame frame = data as Zenrotro.Data.Frame;
                         if (frame != null)
@@ -260,7 +260,7 @@ namespace Zenrotro
                             frame.OnScreenSizeChanged(old_size, new_size);
                         }
                     }
-                    else if (Zenrotro.Data.Category.en_category_area == data.Category)
+                    else if (Zenrotro.Data.Category.Area == data.Category)
                     {
                         Zenrotro.Data.Area area = data as Zenrotro.Data.Area;
                         if (area != null)

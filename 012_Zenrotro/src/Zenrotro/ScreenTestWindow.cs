@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using D3DRenderer;
+using static Zenrotro.D3DRenderer;
 using Zenrotro.Translation;
 using Resource1 = Zenrotro.Properties.Resources;
 
@@ -46,25 +46,25 @@ namespace Zenrotro
 
             Frame frame = new Frame();
 
-            frame.effect = FrameEffect.MOVE_LELFT;
+            frame.effect = FrameEffect.FE_STATIC;
             frame.speed = 0;
             frame.frame_image = "";
             frame.pixel_width = 0;
             frame.pixel_height = 0;
             // The area session and render_id_ must exist before CreateShowWindowGraphics, which
             // attaches the picture session to render_id_.
-            area_session_ = D3DRenderer.D3DRenderer.CreateAreaSession(0, 0, screenWidth, screenHeight, 255, -1, frame);
-            render_id_ = D3DRenderer.D3DRenderer.RegisterAreaSession(area_session_);
+            area_session_ = D3DRenderer.CreateAreaSession(0, 0, screenWidth, screenHeight, 255, -1, frame);
+            render_id_ = D3DRenderer.RegisterAreaSession(area_session_);
 
             drawFormat = new StringFormat(StringFormatFlags.DisplayFormatControl);
 
             effects = new D3DRenderer.Effect[3];
             effects[0].times = 0;
-            effects[0].type = EffectType.EFFECT_NULL;
+            effects[0].type = EffectType.IMMEDIATE_SHOW;
             effects[1].times = 0;
-            effects[1].type = EffectType.EFFECT_NULL;
+            effects[1].type = EffectType.IMMEDIATE_SHOW;
             effects[2].times = 0;
-            effects[2].type = EffectType.EFFECT_NULL;
+            effects[2].type = EffectType.IMMEDIATE_SHOW;
 
 
             areas = new D3DRenderer.Rect[2];
@@ -104,7 +104,7 @@ namespace Zenrotro
         {
             IntPtr device = new IntPtr();
             IntPtr sprite = new IntPtr();
-            D3DRenderer.D3DRenderer.GetD3DDevice(ref device, ref sprite);
+            D3DRenderer.GetD3DDevice(ref device, ref sprite);
             SetDevice(device);
         }
 
@@ -708,8 +708,8 @@ namespace Zenrotro
         {
             if (IntPtr.Zero != temp_ScreenTest_session_)
             {
-                D3DRenderer.D3DRenderer.RemovePictureSession(render_id_, temp_ScreenTest_session_);
-                D3DRenderer.D3DRenderer.FreePictureSession(temp_ScreenTest_session_);
+                D3DRenderer.RemovePictureSession(render_id_, temp_ScreenTest_session_);
+                D3DRenderer.FreePictureSession(temp_ScreenTest_session_);
                 temp_ScreenTest_session_ = IntPtr.Zero;
             }
         }
@@ -717,8 +717,8 @@ namespace Zenrotro
         {
             if (IntPtr.Zero != ScreenTest_session_)
             {
-                D3DRenderer.D3DRenderer.RemovePictureSession(render_id_, ScreenTest_session_);
-                D3DRenderer.D3DRenderer.FreePictureSession(ScreenTest_session_);
+                D3DRenderer.RemovePictureSession(render_id_, ScreenTest_session_);
+                D3DRenderer.FreePictureSession(ScreenTest_session_);
                 ScreenTest_session_ = IntPtr.Zero;
             }
             if (texture_ != IntPtr.Zero)
@@ -745,9 +745,9 @@ namespace Zenrotro
 
             if (IntPtr.Zero != area_session_)
             {
-                D3DRenderer.D3DRenderer.UnRegisterAreaSession(render_id_);
+                D3DRenderer.UnRegisterAreaSession(render_id_);
                 render_id_ = 0;
-                D3DRenderer.D3DRenderer.FreeAreaSession(area_session_);
+                D3DRenderer.FreeAreaSession(area_session_);
                 area_session_ = IntPtr.Zero;
             }
         }
@@ -823,8 +823,8 @@ namespace Zenrotro
                 int* pTexture = (int*)texture_;
                 // The session receives the address of a local variable holding the texture handle,
                 // not the handle itself.
-                ScreenTest_session_ = D3DRenderer.D3DRenderer.CreatePictureSession(2, (IntPtr)(&pTexture), 4, effects, areas);
-                D3DRenderer.D3DRenderer.AddPictureSession(render_id_, ScreenTest_session_, 0);
+                ScreenTest_session_ = D3DRenderer.CreatePictureSession(2, (IntPtr)(&pTexture), 4, effects, areas);
+                D3DRenderer.AddPictureSession(render_id_, ScreenTest_session_, 0);
             }
         }
 

@@ -218,11 +218,11 @@ namespace Zenrotro
             // needless saves on every screen switch.
             if (Communications.Instance.CardConnected)
             {
-                if (Communications.GetRealTimePara(EN_RealTimeParameters.SCREEN_WIDTH) != size.Width
-                    || Communications.GetRealTimePara(EN_RealTimeParameters.SCREEN_HEIGHT) != size.Height)
+                if (Communications.GetRealTimePara(EN_RealTimeParameters.ScreenWidth) != size.Width
+                    || Communications.GetRealTimePara(EN_RealTimeParameters.ScreenHeight) != size.Height)
                 {
-                    Communications.SetRealTimePara(EN_RealTimeParameters.SCREEN_WIDTH, (uint)size.Width);
-                    Communications.SetRealTimePara(EN_RealTimeParameters.SCREEN_HEIGHT, (uint)size.Height);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScreenWidth, (uint)size.Width);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScreenHeight, (uint)size.Height);
                     Communications.SaveRealTimePara();
                 }
             }
@@ -744,7 +744,7 @@ namespace Zenrotro
                 {
                     // Selecting a cards node clears the scene after focus has been set, and
                     // returns before any frame logic runs.
-                    if (n.Category == Category.Cards)
+                    if (n.Category == Category.Controller)
                     {
 
                         RemoveScene();

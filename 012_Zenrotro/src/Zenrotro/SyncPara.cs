@@ -1,12 +1,7 @@
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using UICommon;
 using Zenrotro;
 using Zenrotro.Data;
-using Zenrotro.Network;
-using Zenrotro.Serial;
-using UdpSendAndRecData;
-using UIEvent;
 
 namespace Zenrotro
 {

@@ -1,0 +1,189 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using Zenrotro.Data;
+using Zenrotro.Data.Access;
+using Zenrotro.Plugin;
+using Zenrotro.Translation;
+
+namespace Zenrotro.Tests
+{
+    public class TestScreen : Controller
+    {
+        public override string Type { get { return "TestScreen"; } }
+        public override int MaxAcreage { get { return 65536; } }
+        public override Size MaxSize { get { return new Size(1024, 1024); } }
+        public override Node Clone() { TestScreen n = new TestScreen(); Copy(n); return n; }
+    }
+
+    public class TestScene : Scene
+    {
+        public override string Type { get { return "TestScene"; } }
+        public override Node Clone() { TestScene n = new TestScene(); Copy(n); return n; }
+    }
+
+    public class TestFrame : Frame
+    {
+        public override string Type { get { return "TestFrame"; } }
+        public override Node Clone() { TestFrame n = new TestFrame(); Copy(n); return n; }
+    }
+
+    public class TestArea : Area
+    {
+        public override string Type { get { return "TestArea"; } }
+        public override Node Clone() { TestArea n = new TestArea(); Copy(n); return n; }
+    }
+
+    public class TestScreenPlugin : NodePlugin
+    {
+        public override string Type { get { return "TestScreen"; } }
+        public override Category Category { get { return Category.Controller; } }
+        public override string Text { get { return Type; } }
+        public override Image Icon { get { return new Bitmap(1, 1); } }
+        public override INodeClient NodeClient { get { return new TestClient(); } }
+        public override Node Create() { return new TestScreen(); }
+    }
+
+    public class TestScenePlugin : TestScreenPlugin
+    {
+    }
+
+    public class TestAreaPlugin : NodePlugin
+    {
+        public override string Type { get { return "TestArea"; } }
+        public override Category Category { get { return Category.Area; } }
+        public override string Text { get { return Type; } }
+        public override Image Icon { get { return new Bitmap(1, 1); } }
+        public override INodeClient NodeClient { get { return new TestClient(); } }
+        public override Node Create() { return new TestArea(); }
+    }
+
+    public class TestClient : INodeClient
+    {
+        public Form Client { get { return null; } }
+        public void Init(Node node) { }
+        public void Finish() { }
+    }
+
+    public class CoreTests
+    {
+        private static PluginManager NewPluginManager()
+        {
+            return (PluginManager)Activator.CreateInstance(typeof(PluginManager), true);
+        }
+
+        private static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zenrotro-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void LoadPluginsRegistersDirectSubclassesInConfiguredOrder()
+        {
+            string dir = TempDir();
+            File.Copy(typeof(CoreTests).Assembly.Location, Path.Combine(dir, "TestPlugins.dll"));
+            string config = HAppConfig.PluginConfig();
+            string saved = File.Exists(config) ? File.ReadAllText(config) : null;
+            try
+            {
+                Directory.CreateDirectory(HAppConfig.PluginsDir());
+                File.WriteAllText(config, "<Plugins><TestScreen Priority=\"2\" Index=\"0\"/><TestArea Priority=\"1\" Index=\"5\"/></Plugins>");
+                PluginManager manager = NewPluginManager();
+
+                Assert.Equal(2, manager.LoadPlugins(dir));
+                // TestScenePlugin derives from another plugin, so it is not registered
+                Assert.Equal(new[] { "TestArea", "TestScreen" }, manager.Plugins.Select(p => p.Type).ToArray());
+                Assert.Equal(Category.Controller, manager.GetControllerPlugin().Single().Category);
+            }
+            finally
+            {
+                if (saved == null) File.Delete(config); else File.WriteAllText(config, saved);
+            }
+        }
+
+        [Fact]
+        public void ProgrammeFileRoundTripKeepsTreeAndRejectsOtherFiles()
+        {
+            PluginManager manager = NewPluginManager();
+            manager.Plugins.Add(new TestScreenPlugin());
+            manager.Plugins.Add(new TestAreaPlugin());
+            ITreeNodeAccess access = new XmlTreeNodeAccess(manager);
+            TreeNode root = new TreeNode();
+            TestScreen screen = new TestScreen { Name = "Screen" };
+            Node.SetTreenodeAttribute(root, screen);
+            screen.SetAttribute("w", 128);
+            for (int i = 0; i < 2; i++)
+            {
+                TestArea area = new TestArea { Name = "Area" + i };
+                area.Lists["photo_list"] = new System.Collections.Generic.List<System.Collections.Hashtable> { new System.Collections.Hashtable { { "file", "a" + i } } };
+                area.AttributeIsChanged = true;
+                TreeNode t = new TreeNode();
+                Node.SetTreenodeAttribute(t, area);
+                root.Nodes.Add(t);
+            }
+            string file = Path.Combine(TempDir(), "p.rv3");
+
+            Assert.True(access.Save(root, file));
+            Assert.False(((Node)root.Nodes[1].Tag).AttributeIsChanged);
+            TreeNode loaded = access.Load(file);
+
+            Assert.Equal("Screen", loaded.Text);
+            Assert.Equal(128, ((Node)loaded.Tag).GetAttribute2Int("w"));
+            Assert.Equal(new[] { "Area0", "Area1" }, loaded.Nodes.Cast<TreeNode>().Select(t => ((Node)t.Tag).Name).ToArray());
+            Node second = (Node)loaded.Nodes[1].Tag;
+            Assert.Equal("a1", second.Lists["photo_list"][0]["file"]);
+            Assert.Equal("TestArea", loaded.Nodes[1].Name);
+            Assert.False(second.AttributeIsChanged);
+
+            File.WriteAllText(file, "<tr language=\"English\"/>");
+            Assert.Null(access.Load(file));
+        }
+
+        [Fact]
+        public void LanguageManagerListsFilesAndTranslates()
+        {
+            string dir = TempDir();
+            File.WriteAllText(Path.Combine(dir, "de.xml"), "<tr language=\"Deutsch\" NSISLanguage=\"1031\"><context name=\"Common\"><item source=\"Save\" tr=\"Speichern\"/></context></tr>");
+            File.WriteAllText(Path.Combine(dir, "notes.txt"), "not a language");
+            LanguageManager lm = LanguageManager.Instance;
+            try
+            {
+                Assert.Equal(1, lm.LoadDirectory(dir));
+                Assert.Equal("1031", lm.Languages.Single().NsisNum);
+                Assert.True(lm.Translate("Deutsch"));
+                Assert.Equal("Speichern", lm.Tr("Common", "Save"));
+                Assert.Equal("Open", lm.Tr("Common", "Open"));
+            }
+            finally
+            {
+                lm.LoadDirectory(HAppConfig.LanguageDir());
+                lm.Translate("English");
+            }
+        }
+
+        [Fact]
+        public void WalkUpsFindFrameSceneAndScreen()
+        {
+            TreeNode screen = new TreeNode(), scene = new TreeNode(), frame = new TreeNode(), area = new TreeNode();
+            Node.SetTreenodeAttribute(screen, new TestScreen());
+            Node.SetTreenodeAttribute(scene, new TestScene());
+            Node.SetTreenodeAttribute(frame, new TestFrame());
+            Node.SetTreenodeAttribute(area, new TestArea());
+            screen.Nodes.Add(scene);
+            scene.Nodes.Add(frame);
+            frame.Nodes.Add(area);
+
+            Assert.Same(frame, Node.GetFrameTreeNode(area));
+            Assert.Same(scene.Tag, Node.GetSceneNode(area));
+            Assert.Same(screen.Tag, Node.GetScreenNode(area));
+            Assert.Same(scene.Tag, Node.GetSceneNode(scene));
+            Assert.Null(Node.GetFrameTreeNode(scene));
+            Assert.Null(Node.GetFrameNode(null));
+        }
+    }
+}
