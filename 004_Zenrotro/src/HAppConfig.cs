@@ -554,18 +554,18 @@ namespace Zenrotro
         public static int GetOfficeVersion()
         {
             int n = 3;
-            if (Type.GetTypeFromProgID("Excel.Application") != null
-                 && Type.GetTypeFromProgID("Word.Application") != null
-                 && Type.GetTypeFromProgID("PowerPoint.Application") != null)
+            if (typeof(Microsoft.Office.Interop.Excel.ApplicationClass) != null
+                 && typeof(Microsoft.Office.Interop.Word.ApplicationClass) != null
+                 && typeof(Microsoft.Office.Interop.PowerPoint.ApplicationClass) != null)
             {
                 {
-                    if (Type.GetTypeFromProgID("Excel.Application").ToString() == "Microsoft.Office.Interop.Excel.ApplicationClass"
-                        && Type.GetTypeFromProgID("Word.Application").ToString() == "Microsoft.Office.Interop.Word.ApplicationClass"
-                       && Type.GetTypeFromProgID("PowerPoint.Application").ToString() == "Microsoft.Office.Interop.PowerPoint.ApplicationClass")
+                    if (typeof(Microsoft.Office.Interop.Excel.ApplicationClass).ToString() == "Microsoft.Office.Interop.Excel.ApplicationClass"
+                        && typeof(Microsoft.Office.Interop.Word.ApplicationClass).ToString() == "Microsoft.Office.Interop.Word.ApplicationClass"
+                       && typeof(Microsoft.Office.Interop.PowerPoint.ApplicationClass).ToString() == "Microsoft.Office.Interop.PowerPoint.ApplicationClass")
                     {
                         // Starts a real Word process to read its version; it is quit without
                         // saving and the COM object released afterwards.
-                        Microsoft.Office.Interop.Word.Application wordApp = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(Type.GetTypeFromProgID("Word.Application"));
+                        Microsoft.Office.Interop.Word.Application wordApp = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(typeof(Microsoft.Office.Interop.Word.ApplicationClass));
 
                         string ver = wordApp.Version;
                         if (ver == "12.0")
@@ -581,7 +581,8 @@ namespace Zenrotro
                         object saveFormat = false;
                         ((Microsoft.Office.Interop.Word._Application)wordApp).Quit(ref saveFormat, ref missing, ref missing);
                         //destroy
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(wordApp);
+                        if (System.Runtime.InteropServices.Marshal.IsComObject(wordApp))
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(wordApp);
                     }
                 }
             }

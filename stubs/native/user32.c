@@ -1,8 +1,9 @@
-/* user32.c - libuser32.so (also shipped as libUser32.so), a STAND-IN for the Windows API
- * user32.dll (Windows API stand-in), for the program's DllImport("user32.dll"/"User32.dll"/"User32").
+/* user32.c - libuser32.so, a STAND-IN for the Windows API user32.dll (Windows API stand-in),
+ * for the program's DllImport("user32.dll"), ("User32.dll") and ("User32"); libUser32.so is an
+ * empty library that needs this one, so both names reach the same instance.
  * - PostMessage/SendMessage (W, A and plain names): forwarded into the running Mono's
- *   System.Windows.Forms.XplatUI, as tested in shared/gaps/build-recipe.md section 7 (the
- *   recipe's code below is reused as is), so 0x500 reaches ShowWindow.WndProc.
+ *   System.Windows.Forms.XplatUI by the tested code below (reused unchanged), so a 0x500
+ *   posted by the renderer stand-in reaches ShowWindow.WndProc.
  * - GetSystemMenu, GetMenuItemCount, RemoveMenu, AppendMenu, InsertMenu: fake system menus
  *   (a handle and an item count per window, nothing shown).
  * - MoveWindow: returns TRUE and does nothing (the C# caller has to size the form itself).

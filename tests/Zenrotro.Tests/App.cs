@@ -6,6 +6,9 @@ using Zenrotro;
 
 namespace Zenrotro.Tests
 {
+    // Run the tests from out/ with the console runner (not `dotnet test`: its test host gives the
+    // program wrong paths):
+    //   cd out && MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe Zenrotro.Tests.dll -noappdomain -noshadow -parallel none [-class Zenrotro.Tests.X]
     /// <summary>
     /// The started program, shared by the tests: RvMain.Instance runs on its own UI thread as
     /// Program.Main runs it, from out/ (the tests' output folder) with its plugins and language files.
@@ -25,8 +28,9 @@ namespace Zenrotro.Tests
                     {
                         ui_ = new Thread(() =>
                         {
-                            Application.Idle += Ready;
-                            Application.Run(RvMain.Instance);
+                            RvMain main = RvMain.Instance;
+                            main.BeginInvoke(new Action(Ready));
+                            Application.Run(main);
                         });
                         ui_.SetApartmentState(ApartmentState.STA);
                         ui_.IsBackground = true;
@@ -43,9 +47,12 @@ namespace Zenrotro.Tests
             }
         }
 
-        private static void Ready(object sender, EventArgs e)
+        private static void Ready()
         {
-            Application.Idle -= Ready;
+            // the program stops these threads when its window closes; here they must not keep the
+            // test process alive once the tests are done
+            Field<Thread>(Communications.Instance, "communications_thread_").IsBackground = true;
+            Field<Thread>(TimingInstructionServer.Instance, "server_thread_").IsBackground = true;
             ready_.Set();
         }
 
@@ -77,7 +84,12 @@ namespace Zenrotro.Tests
         /// </summary>
         public static T Find<T>() where T : Form
         {
-            return (T)FindForm(f => f is T, 10000);
+            Form form = FindForm(f => f is T, 10000);
+            if (form == null)
+            {
+                throw new InvalidOperationException(typeof(T).Name + " did not open; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'")));
+            }
+            return (T)form;
         }
 
         private static Form FindForm(Func<Form, bool> match, int ms)
@@ -103,6 +115,15 @@ namespace Zenrotro.Tests
         }
 
         /// <summary>
+        /// A private field of the program (a control of a form, a member of a singleton).
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            System.Reflection.FieldInfo field = owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+            return (T)field.GetValue(owner);
+        }
+
+        /// <summary>
         /// Starts a modal dialog on the UI thread without waiting for it to close.
         /// </summary>
         public static void Begin(Action action)
@@ -120,7 +141,8 @@ namespace Zenrotro.Tests
             {
                 return null;
             }
-            string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { box.Text }));
+            // Mono's message box draws its message itself (field msgbox_text), not in a control
+            string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { box.Text, Field<string>(box, "msgbox_text") }));
             box.Invoke(new Action(() => { box.DialogResult = result; box.Close(); }));
             return text;
         }

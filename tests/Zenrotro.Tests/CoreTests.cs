@@ -150,19 +150,21 @@ namespace Zenrotro.Tests
             string dir = TempDir();
             File.WriteAllText(Path.Combine(dir, "de.xml"), "<tr language=\"Deutsch\" NSISLanguage=\"1031\"><context name=\"Common\"><item source=\"Save\" tr=\"Speichern\"/></context></tr>");
             File.WriteAllText(Path.Combine(dir, "notes.txt"), "not a language");
+            RvMain main = App.Main;
             LanguageManager lm = LanguageManager.Instance;
             try
             {
                 Assert.Equal(1, lm.LoadDirectory(dir));
                 Assert.Equal("1031", lm.Languages.Single().NsisNum);
-                Assert.True(lm.Translate("Deutsch"));
+                // the started program retranslates its menus on its own thread
+                Assert.True(App.Ui(() => lm.Translate("Deutsch")));
                 Assert.Equal("Speichern", lm.Tr("Common", "Save"));
                 Assert.Equal("Open", lm.Tr("Common", "Open"));
             }
             finally
             {
                 lm.LoadDirectory(HAppConfig.LanguageDir());
-                lm.Translate("English");
+                App.Ui(() => lm.Translate("English"));
             }
         }
 
