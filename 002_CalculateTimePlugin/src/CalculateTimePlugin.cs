@@ -23,7 +23,7 @@ namespace CalculateTimePlugin
         }
         public override Category Category //分类
         {
-            get { return Category.Other; }
+            get { return Category.Area; }
         }
         public override string Text //插件启动时，选择该控件显示的可选文本
         {

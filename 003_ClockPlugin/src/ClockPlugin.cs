@@ -9,13 +9,13 @@ using Zenrotro.Translation;
 namespace ClockPlugin
 {
 	/// <summary>
-	/// Registers clock items in the Control category under the type key "Clock".
+	/// Registers clock items in the Area category under the type key "Clock".
 	/// </summary>
 	public class ClockPlugin :NodePlugin
 	{
 		readonly Image icon_;
 		public override string Type { get { return "Clock"; } }
-		public override Category Category { get { return Category.Control; } }
+		public override Category Category { get { return Category.Area; } }
 		public override string Text { get { return LanguageManager.Instance.Tr("ClockPlugin", "Clock"); } }
 		public ClockPlugin()
 		{

@@ -10,7 +10,7 @@ using Zenrotro.Plugin;
 namespace ClockPlugin
 {
     /// <summary>
-    /// Draws the clock for one area, replacing the picture on each PlayNext and reporting End after
+    /// Draws the clock for one area, replacing the picture on each PlayNext and reporting RenderAll after
     /// 20 pictures.
     /// </summary>
     class ClockRender : IAreaRender
@@ -48,14 +48,14 @@ namespace ClockPlugin
         {
             node_ = node as Area;
             clock = ClockMainForm.Instance;
-            // Every picture session gets these same three entries: times 0, 0 and 200, all Normal.
+            // Every picture session gets these same three entries: times 0, 0 and 200, all IMMEDIATE_SHOW.
             effects_ = new Effect[3];
             effects_[0].times = 0;
-            effects_[0].type = EffectType.Normal;
+            effects_[0].type = EffectType.IMMEDIATE_SHOW;
             effects_[1].times = 0;
-            effects_[1].type = EffectType.Normal;
+            effects_[1].type = EffectType.IMMEDIATE_SHOW;
             effects_[2].times = 200;
-            effects_[2].type = EffectType.Normal;
+            effects_[2].type = EffectType.IMMEDIATE_SHOW;
         }
         //析构函数
         ~ClockRender()
@@ -117,7 +117,7 @@ namespace ClockPlugin
                 return;
             }
 
-            Frame frame_node = Node.GetFrameNode(node_.tree_node_);
+            Zenrotro.Data.Frame frame_node = Node.GetFrameNode(node_.tree_node_);
             if (frame_node == null)
             {
                 return;
@@ -172,12 +172,12 @@ namespace ClockPlugin
                 list_session_.RemoveAt(0);
             }
             COUNT_VALUE_ += 1;
-            // Start does not reset the counter, so End follows every 20th PlayNext call, counted
+            // Start does not reset the counter, so RenderAll follows every 20th PlayNext call, counted
             // across restarts.
             if (COUNT_VALUE_ >= 20)
             {
                 COUNT_VALUE_ = 0;
-                render_state_ = RenderState.End;
+                render_state_ = RenderState.RenderAll;
             }
 
             ClockImage.Dispose();
@@ -193,7 +193,7 @@ namespace ClockPlugin
 
             render_id_ = render_id;
             clock.InitDrawImage(node_);
-            render_state_ = RenderState.Start;
+            render_state_ = RenderState.RenderUnfinish;
 
             PlayNext();
         }

@@ -277,7 +277,7 @@ namespace ClockPlugin
 			g1.TranslateTransform(map_width/2.0f, map_width/2.0f);
 			
 			//先画分刻度
-			GraphicsState gState1 = g.Save();
+			GraphicsState gState1 = g1.Save();
 			// 60 steps of 6° bring the rotation back to the start. Steps where i % 5 == 0 are left
 			// for the hour ticks.
 			for(int i = 0; i < 60 ;i++){

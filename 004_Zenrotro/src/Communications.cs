@@ -894,7 +894,9 @@ namespace Zenrotro
                 {
                     hasNet = false;
 
-                    if (ni.OperationalStatus != OperationalStatus.Up || ni.Speed<1000000000)
+                    // Mono on Linux does not measure link speed (every adapter reports 1000000), so
+                    // the gigabit rule holds only where Windows reports the speed.
+                    if (ni.OperationalStatus != OperationalStatus.Up || (ni.Speed < 1000000000 && Environment.OSVersion.Platform == PlatformID.Win32NT))
                     {
                         //先判断物理线路是否连接正常
                         LostDev();

@@ -53,6 +53,8 @@ namespace PhotoPlugin
                     (D3DRenderer.EffectType)GetAttribute2Int("disp_effects"),
                     GetAttribute2Int("disp_interval"))/100;
                 duration += GetAttribute2Int("hold_interval");
+                // that is one picture's time: every picture of the list plays it
+                duration *= Lists.ContainsKey("photo_list") ? Lists["photo_list"].Count : 1;
             }
             return duration;
         }

@@ -2,6 +2,7 @@ using Zenrotro;
 using Zenrotro.Data;
 using Zenrotro.Plugin;
 using Zenrotro.Translation;
+using EquipmentSmartSettings;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

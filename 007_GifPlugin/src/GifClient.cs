@@ -215,6 +215,8 @@ namespace GifPlugin
 			int dispEffectIndex = DispEffect.SelectedIndex;
 			int clearEffectIndex = ClearEffect.SelectedIndex;
 			
+			eventFlag_ = false;//语言切换，但不引发事件，以免触发数据更新
+			
 			dispEffectDT_.Clear();
 			clearEffectDT_.Clear();
 			
@@ -240,8 +242,6 @@ namespace GifPlugin
             	dr["index"] = di.d3d_index;
             	clearEffectDT_.Rows.Add(dr);
             }
-			
-			eventFlag_ = false;//语言切换，但不引发事件，以免触发数据更新
 			
 			DispEffect.SelectedIndex = dispEffectIndex;
 			ClearEffect.SelectedIndex = clearEffectIndex;
@@ -284,7 +284,7 @@ namespace GifPlugin
 			
 			gifNode_.DispEffectIndex = (int)Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
 			
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eShow);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
 		}
 
 
@@ -310,7 +310,7 @@ namespace GifPlugin
 			
 			gifNode_.ClearEffectIndex = (int)Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
 			
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eClear);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);
 		}
 
 
@@ -326,7 +326,7 @@ namespace GifPlugin
 			
 			gifNode_.DispIntervalIndex = DispInterval.SelectedIndex;
 			
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eShow);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
 		}
 
 
@@ -342,7 +342,7 @@ namespace GifPlugin
 			
 			gifNode_.ClearIntervalIndex = ClearInterval.SelectedIndex;
 			
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eClear);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);
 		}
 		#endregion
 		#region 按钮触发事件
@@ -362,8 +362,8 @@ namespace GifPlugin
 			gifNode_.DispEffectIndex = (int)Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
 			gifNode_.ClearEffectIndex = (int)Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
 			
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eShow);
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eClear);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);
 			
 			eventFlag_ = true;
 			
@@ -386,8 +386,8 @@ namespace GifPlugin
 			gifNode_.DispEffectIndex = (int)Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
 			gifNode_.ClearEffectIndex = (int)Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
 
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eShow);
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eClear);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);
 			
 			eventFlag_ = true;
 			
@@ -422,7 +422,7 @@ namespace GifPlugin
 			
 			// Reverse of the load: 50 stores 5000.
 			gifNode_.RemainDelay = (int)HoldInterval.Value * 100;
-			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.eWait);
+			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_REMAIN);
 		}
 		
 		private void HoldValueLeave(object sender, EventArgs e)

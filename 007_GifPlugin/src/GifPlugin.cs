@@ -44,7 +44,7 @@ namespace GifPlugin
 
         public override Category Category
         {
-            get { return Category.RES; }
+            get { return Category.Area; }
         }
 
         public override string Text

@@ -20,7 +20,7 @@ namespace GifPlugin
 
         private GifNode gifNode_;
 
-        private RenderState state_ = RenderState.PREPARING;
+        private RenderState state_ = RenderState.RenderUnfinish;
 
         private uint areaID_;
 
@@ -61,12 +61,12 @@ namespace GifPlugin
 
         public GifRender(Node node)
         {
-            // A node that is not a GifNode leaves the render in FAULT, and Start and Preview then
+            // A node that is not a GifNode leaves the render in RenderError, and Start and Preview then
             // return early.
             gifNode_ = node as GifNode;
             if (gifNode_ == null)
             {
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
             }
             else
             {
@@ -79,7 +79,7 @@ namespace GifPlugin
 
         public void Start(uint renderID)
         {
-            if (state_ == RenderState.FAULT)
+            if (state_ == RenderState.RenderError)
             {
                 return;
             }
@@ -148,14 +148,14 @@ namespace GifPlugin
         {
             ShowWindow.Instance.ShowWindowHandler += ShowWindowEventHandler;
 
-            if (state_ == RenderState.FAULT)
+            if (state_ == RenderState.RenderError)
             {
                 return;
             }
 
             if (rendenID == 0 || gifNode_ == null)
             {
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
                 return;
             }
 
@@ -164,14 +164,14 @@ namespace GifPlugin
             {
                 string info = new FileInfo(srcFile).Name + "\n" + LanguageManager.Instance.Tr("GifClient", "File not Found.");
                 MsgBox.Show(info, LanguageManager.Instance.Tr("GifClient", "Warning"));
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
                 return;
             }
 
             Frame frameNode = Node.GetFrameNode(gifNode_.tree_node_);
             if (frameNode == null)
             {
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
                 return;
             }
 
@@ -216,7 +216,7 @@ namespace GifPlugin
         {
             if (areaID_ == 0 || picSession_ == IntPtr.Zero || gifNode_ == null)
             {
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
                 return;
             }
 
@@ -255,6 +255,19 @@ namespace GifPlugin
                     // GetPropertyItem throws when the file lacks this property. That lands in the
                     // catch below and is reported as an unsupported format.
                     property_ = srcPicture_.GetPropertyItem(20736);
+                    // Mono's libgdiplus gives the delay of the active frame only (GDI+ gives all of
+                    // them): gather them frame by frame, 4 bytes each.
+                    if (property_.Value.Length < maxFrames_ * 4)
+                    {
+                        byte[] delays = new byte[maxFrames_ * 4];
+                        for (int i = 0; i < maxFrames_; i++)
+                        {
+                            srcPicture_.SelectActiveFrame(fd_, i);
+                            Array.Copy(srcPicture_.GetPropertyItem(20736).Value, 0, delays, i * 4, 4);
+                        }
+                        srcPicture_.SelectActiveFrame(fd_, 0);
+                        property_.Value = delays;
+                    }
 
                     duration_ = ComputeDuration();
                 }
@@ -269,7 +282,7 @@ namespace GifPlugin
             // A failed load stops here, before any device or texture work.
             if (!loadSuccess)
             {
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
                 return;
             }
 
@@ -280,13 +293,13 @@ namespace GifPlugin
             {
                 string info = filename_ + "\n" + LanguageManager.Instance.Tr("GifClient", "Create D3D Resource Fail!");
                 MsgBox.Show(info, LanguageManager.Instance.Tr("GifClient", "Warning"));
-                state_ = RenderState.FAULT;
+                state_ = RenderState.RenderError;
             }
         }
 
         private void ShowCurrentFrame()
         {
-            if (state_ == RenderState.FAULT)
+            if (state_ == RenderState.RenderError)
             {
                 return;
             }
@@ -307,7 +320,7 @@ namespace GifPlugin
 
         private void StartTimer()
         {
-            if (state_ == RenderState.FAULT)
+            if (state_ == RenderState.RenderError)
             {
                 return;
             }
@@ -379,14 +392,14 @@ namespace GifPlugin
             }
 
             // WParam carries the area id and LParam the type. Only type 0 for this render's own
-            // area sets IDLE.
+            // area sets RenderAll (played once).
             uint areaID = (uint)(int)e.WParam;
             int type = (int)e.LParam;
             if (areaID_ == areaID)
             {
                 if (type == 0)
                 {
-                    state_ = RenderState.IDLE;
+                    state_ = RenderState.RenderAll;
                 }
             }
         }

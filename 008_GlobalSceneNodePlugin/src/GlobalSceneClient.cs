@@ -9,6 +9,7 @@ using Zenrotro;
 using Zenrotro.Data;
 using Zenrotro.Plugin;
 using Zenrotro.Translation;
+using EquipmentSmartSettings;
 
 namespace GlobalSceneNodePlugin 
 {
@@ -172,13 +173,13 @@ namespace GlobalSceneNodePlugin
 
         private void SetIMageList()
         {
-            // This builds 8 × 9 = 72 paths, \Image\M1_0.bmp to \Image\M8_8.bmp. The digit after
+            // This builds 8 × 9 = 72 paths, /Image/M1_0.bmp to /Image/M8_8.bmp. The digit after
             // "M" sits at character 8, which picturecomboBox_SelectedIndexChanged reads.
             for (int i = 1; i < 9; i++)
             {
                 for (int j = 0; j < 9; j++)
                 {
-                    imageList.Add(@"\Image\M" + i.ToString() + "_" + j.ToString() + ".bmp");
+                    imageList.Add(@"/Image/M" + i.ToString() + "_" + j.ToString() + ".bmp");
                 }
             }
         }
@@ -260,7 +261,7 @@ namespace GlobalSceneNodePlugin
             {
                 String frameImage = imageList[this.picturecomboBox.SelectedIndex];
                 if (frameImage.Length < 8) return;
-                // Character 8 is the digit after "\Image\M", e.g. "\Image\M3_4.bmp" gives a
+                // Character 8 is the digit after "/Image/M", e.g. "/Image/M3_4.bmp" gives a
                 // frameImageHeight of 3.
                 String temp = frameImage.Substring(8, 1);
                 int oldhight = node_.GetAttribute2Int("frameImageHeight");

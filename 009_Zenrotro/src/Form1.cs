@@ -342,7 +342,7 @@ namespace Zenrotro
                         {
                             // The file is reopened for each packet and closed before the
                             // comparison, so the early return on a mismatch leaves no handle open.
-                            upgrade_file_stream_ = new FileStream(upgrade_file_, FileMode.Open);
+                            upgrade_file_stream_ = new FileStream(upgrade_file_, FileMode.Open, FileAccess.Read);
                             long total_len = upgrade_file_stream_.Length;
 
                             // Offset of the requested packet. For example, packet 2 starts at 29 +
@@ -586,7 +586,9 @@ namespace Zenrotro
                 }
                 else
                 {
-                    FindCardFinish();
+                    // On the UI thread, which owns Timer: stopping it from this callback thread
+                    // races the message loop.
+                    this.Invoke(new MethodInvoker(FindCardFinish));
                 }
             }
         }
@@ -734,7 +736,7 @@ namespace Zenrotro
 
                     Console.WriteLine("netcard name = [{0}], description = [{1}]", netWorkInfo2.name, netWorkInfo2.description);
 
-                    if (netWorkInfo2.next.ToInt32() == 0)
+                    if (netWorkInfo2.next == IntPtr.Zero)
                     {
                         break;
                     }
@@ -931,7 +933,7 @@ namespace Zenrotro
                 upgrade_file_ = "";
                 AddNewLineInfo(Zenrotro.Translation.LanguageManager.Instance.Tr("FennoLix", "Select the upgrade file:") + openFileDialog1.FileName);
 
-                upgrade_file_stream_ = new FileStream(openFileDialog1.FileName, FileMode.Open);
+                upgrade_file_stream_ = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read);
                 upgrade_file_stream_.Seek(0, SeekOrigin.Begin);
                 byte[] header_buf = new byte[Form1.fireward_header.Length];
                 upgrade_file_stream_.Read(header_buf, 0, header_buf.Length);
@@ -1176,19 +1178,19 @@ namespace Zenrotro
             
             try
             {
-                upgrade_file_stream_ = new FileStream(upgrade_file_, FileMode.Open);
+                upgrade_file_stream_ = new FileStream(upgrade_file_, FileMode.Open, FileAccess.Read);
 
                 upgrade_file_stream_.Seek(Form1.fireward_header.Length + Form1.versoin_lenght_ + Form1.md5_lenght_, SeekOrigin.Begin);
                 
                 int card_no = (UpgradeAll.Checked ? 255 : (int.Parse(UpgradeCard.Value.ToString()) -1));
 
 	            int packet_id = 0;
-                long total_len = (upgrade_file_stream_.Length - Form1.fireward_header.Length + Form1.versoin_lenght_ + Form1.md5_lenght_);
+                long total_len = (upgrade_file_stream_.Length - (Form1.fireward_header.Length + Form1.versoin_lenght_ + Form1.md5_lenght_));
 	            // The do-while always sends at least one packet.
 	            do
 	            {
-                    upgrade_file_stream_.Read(upgrade_buf, 0, upgrade_buf.Length);
-                    SendUpgradeData(upgrade_buf, upgrade_buf.Length, card_no, packet_id++);
+                    int read_len = upgrade_file_stream_.Read(upgrade_buf, 0, upgrade_buf.Length);
+                    SendUpgradeData(upgrade_buf, read_len, card_no, packet_id++);
 		            DoEvent(20);
                     this.AddInfo(".");
 	            }while(packet_id*upgrade_buf.Length < total_len);

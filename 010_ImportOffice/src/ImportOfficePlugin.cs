@@ -6,7 +6,6 @@ using Zenrotro.Plugin;
 using Zenrotro.Data;
 using System.IO;
 using System.Windows.Forms;
-using Zenrotro.Controls;
 using Zenrotro;
 using System.Drawing;
 

@@ -103,7 +103,7 @@ namespace ImportOffice
                 e0.times = node_.GetAttribute2Int("disp_interval") * 100;
                 e0.type = (D3DRenderer.EffectType)node_.GetAttribute2Int(e.Key);
 
-                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.DISP, e0);
+                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CVHS_IN, e0);
                 return;
             }
             else if ("clear_effects" == e.Key)
@@ -113,7 +113,7 @@ namespace ImportOffice
                 e0.times = node_.GetAttribute2Int("clear_interval") * 100;
                 e0.type = (D3DRenderer.EffectType)node_.GetAttribute2Int(e.Key);
 
-                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CLEAR, e0);
+                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CVHS_OUT, e0);
                 return;
             }
             else if ("disp_interval" == e.Key)
@@ -122,7 +122,7 @@ namespace ImportOffice
                 e0.times = node_.GetAttribute2Int(e.Key) * 100;
                 e0.type = (D3DRenderer.EffectType)node_.GetAttribute2Int("disp_effects");
 
-                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.DISP, e0);
+                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CVHS_IN, e0);
                 return;
             }
             else if ("clear_interval" == e.Key)
@@ -131,17 +131,17 @@ namespace ImportOffice
                 e0.times = node_.GetAttribute2Int(e.Key) * 100;
                 e0.type = (D3DRenderer.EffectType)node_.GetAttribute2Int("clear_effects");
 
-                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CLEAR, e0);
+                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CVHS_OUT, e0);
                 return;
             }
             else if ("hold_interval" == e.Key)
             {
                 D3DRenderer.Effect e0 = new D3DRenderer.Effect();
                 e0.times = node_.GetAttribute2Int(e.Key) * 100;
-                // Hold carries only a time; its type is always EFFECT_NULL.
-                e0.type = D3DRenderer.EffectType.EFFECT_NULL;
+                // Hold carries only a time; its type is always IMMEDIATE_SHOW (no effect).
+                e0.type = D3DRenderer.EffectType.IMMEDIATE_SHOW;
 
-                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.HOLD, e0);
+                D3DRenderer.UpdatePictureSessionEffect(render_id_, importOffice_session_, D3DRenderer.EffectProcess.CVHS_REMAIN, e0);
                 return;
             }
             else if ("replay" == e.Key)
@@ -238,7 +238,7 @@ namespace ImportOffice
 
                     if (node_.Lists["Image_List"].Count <= 0)
                     {
-                        render_state_ = RenderState.Finished;
+                        render_state_ = RenderState.RenderError;
                         curren_index_ = 0;
                         return false;
                     }
@@ -261,7 +261,7 @@ namespace ImportOffice
                     return false;
                 }
 
-                // Pixels are locked as 32-bit ARGB to match GT_RGB32. The lock and the unmanaged
+                // Pixels are locked as 32-bit ARGB to match RGB_STREAM. The lock and the unmanaged
                 // copy of rgb are released only after the session has been created and added.
                 BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
                 D3DRenderer.RGB_Stream rgb = new D3DRenderer.RGB_Stream();
@@ -279,7 +279,7 @@ namespace ImportOffice
                 effects[1].type = (D3DRenderer.EffectType)node_.GetAttribute2Int("clear_effects");
                 effects[1].times = D3DRenderer.GeteffectDuration(bmp.Size, effects[1].type, node_.GetAttribute2Int("clear_interval"));
                 effects[2].times = node_.GetAttribute2Int("hold_interval") * 100;
-                effects[2].type = D3DRenderer.EffectType.EFFECT_NULL;
+                effects[2].type = D3DRenderer.EffectType.IMMEDIATE_SHOW;
 
                 // rects[0] is where the frame sits on screen; rects[1] is the area taken from the
                 // image.
@@ -310,7 +310,7 @@ namespace ImportOffice
 
                 IntPtr p1 = Marshal.AllocHGlobal(Marshal.SizeOf(rgb));
                 Marshal.StructureToPtr(rgb, p1, false);
-                importOffice_session_ = D3DRenderer.CreatePictureSession((int)GraphicType.GT_RGB32, p1, Marshal.SizeOf(rgb), effects, rects);
+                importOffice_session_ = D3DRenderer.CreatePictureSession((int)D3DRenderer.StreamFormat.RGB_STREAM, p1, Marshal.SizeOf(rgb), effects, rects);
                 D3DRenderer.AddPictureSession(render_id_, importOffice_session_, 0);
 
                 bmp.UnlockBits(bmpData);
@@ -326,8 +326,8 @@ namespace ImportOffice
         }
 
         /// <summary>
-        /// Advances to the next page. A missing source file or an empty list marks Finished.
-        /// Running past the last page marks Loop and restarts at 0. The index is wrapped before and
+        /// Advances to the next page. A missing source file or an empty list marks RenderError.
+        /// Running past the last page marks RenderAll and restarts at 0. The index is wrapped before and
         /// after playing, e.g. with 3 pages, playing page 2 leaves the index at 0.
         /// </summary>
         public void PlayNext()
@@ -339,33 +339,33 @@ namespace ImportOffice
             if (!File.Exists(officefilename))
             {
                 Stop();
-                render_state_ = RenderState.Finished;
+                render_state_ = RenderState.RenderError;
                 curren_index_ = 0;
                 return;
             }
 
             if (!node_.Lists.ContainsKey("Image_List") || node_.Lists["Image_List"].Count == 0)
             {
-                render_state_ = RenderState.Finished;
+                render_state_ = RenderState.RenderError;
                 return;
             }
 
             if (node_.Lists["Image_List"].Count <= curren_index_)
             {
-                render_state_ = RenderState.Loop;
+                render_state_ = RenderState.RenderAll;
                 curren_index_ = 0;
             }
 
             ///play some file.
             if (!PlayFile(curren_index_++))
             {
-                render_state_ = RenderState.Finished;
+                render_state_ = RenderState.RenderError;
                 return;
             }
 
             if (node_.Lists["Image_List"].Count <= curren_index_)
             {
-                render_state_ = RenderState.Loop;
+                render_state_ = RenderState.RenderAll;
                 curren_index_ = 0;
             }
         }
@@ -388,7 +388,7 @@ namespace ImportOffice
 
             }
 
-            render_state_ = RenderState.Playing;
+            render_state_ = RenderState.RenderUnfinish;
             render_id_ = render_id;
             curren_index_ = 0;
 
@@ -418,14 +418,14 @@ namespace ImportOffice
                         }
                         catch (SystemException)
                         {
-                            render_state_ = RenderState.Finished;
+                            render_state_ = RenderState.RenderError;
                             symbel_ = false;
                             return;
                         }
                     }
                     else
                     {
-                        render_state_ = RenderState.Finished;
+                        render_state_ = RenderState.RenderError;
                         symbel_ = false;
                         return;
                     }

@@ -170,7 +170,7 @@ namespace SceneNodePlugin
         private void ShowDuration()
         {
             if (node_ == null || is_init_) return;
-            if (node_.PlayMode == Zenrotro.Data.Scene.EN_PlayMode.loop_time)
+            if (node_.PlayMode == Zenrotro.Data.Scene.EN_PlayMode.EN_LoopTime)
             {
                 // Shows one pass divided by 10, times the loop count: Duration() 25 with 3 loops
                 // reads "2.5 * 3".
@@ -236,7 +236,7 @@ namespace SceneNodePlugin
             {
                 for (int j = 0; j <= 8; j++)
                 {
-                    imageList.Add("\\Image\\M" + i + "_" + j + ".bmp");
+                    imageList.Add("/Image/M" + i + "_" + j + ".bmp");
                 }
             }
         }
@@ -343,8 +343,8 @@ namespace SceneNodePlugin
                 {
                     return;
                 }
-                // Paths have the form "\Image\M<i>_<j>.bmp", so character 8 is the single digit i,
-                // used as the border height; "\Image\M3_5.bmp" gives 3.
+                // Paths have the form "/Image/M<i>_<j>.bmp", so character 8 is the single digit i,
+                // used as the border height; "/Image/M3_5.bmp" gives 3.
                 height = height.Substring(8, 1);
 
                 int old_height = node_.GetAttribute2Int("frameImageHeight");
@@ -379,7 +379,7 @@ namespace SceneNodePlugin
                 {
                     switch (node.Category)
                     {
-                        case Zenrotro.Data.Category.frame:
+                        case Zenrotro.Data.Category.Frame:
                             {
                                 Zenrotro.Data.Frame frame = node as Zenrotro.Data.Frame;
                                 if (frame != null)
@@ -388,7 +388,7 @@ namespace SceneNodePlugin
                                 }
                                 break;
                             }
-                        case Zenrotro.Data.Category.area:
+                        case Zenrotro.Data.Category.Area:
                             {
                                 Zenrotro.Data.Area area = node as Zenrotro.Data.Area;
                                 if (area != null)

@@ -2,11 +2,71 @@ using System;
 
 using Zenrotro.Data;
 using System.Drawing;
+using System.Windows.Forms;
+using Zenrotro.Plugin;
 using Zenrotro.Translation;
-using Zenrotro.Meta.V01;
 
 namespace SceneNodePlugin
 {
+    /// <summary>
+    /// 场景插件: AddFile inserts a new programme after the selected one (or last, never ahead of the
+    /// global scene at index 0) and selects it.
+    /// </summary>
+    public class SceneNodePlugin : NodePlugin
+    {
+        public override string Type
+        {
+            get { return "Scene"; }
+        }
+
+        public override Category Category
+        {
+            get { return Category.Scene; }
+        }
+
+        public override string Text
+        {
+            get { return LanguageManager.Instance.Tr("SceneNodePlugin", "Program"); }
+        }
+
+        public override Image Icon
+        {
+            get { return Resource.icon; }
+        }
+
+        public override INodeClient NodeClient
+        {
+            get { return SceneClient.Instance; }
+        }
+
+        public override Node Create()
+        {
+            return new SceneNode();
+        }
+
+        public override IAreaRender CreateAreaRender(Node node)
+        {
+            return new SceneRender(node as Scene);
+        }
+
+        public override void AddFile(TreeNode tree_node)
+        {
+            TreeNode screen_tree_node = Node.GetScreenTreeNode(tree_node);
+            if (screen_tree_node == null)
+            {
+                return;
+            }
+            TreeNode scene_tree_node = Node.GetSceneTreeNode(tree_node);
+            SceneNode node = new SceneNode();
+            TreeNode new_tree_node = new TreeNode();
+            Node.SetTreenodeAttribute(new_tree_node, node);
+            screen_tree_node.Nodes.Insert(scene_tree_node == null ? screen_tree_node.Nodes.Count : scene_tree_node.Index + 1, new_tree_node);
+            node.Name = node.GetUniqueName(node.Name);
+            new_tree_node.Text = node.Name;
+            screen_tree_node.TreeView.SelectedNode = new_tree_node;
+        }
+    }
+
     /// <summary>
     /// Combo box entry pairing display text with an image; ToString returns only the text, so the
     /// list shows the text.
@@ -60,22 +120,9 @@ namespace SceneNodePlugin
        
         public override Node Clone()
         {
+            // The children are not touched here: Paste binds each pasted child to a clone of its own
+            // node (Node.SetTreenodeAttribute), so the copied scene keeps its own children.
             SceneNode node = new SceneNode();
-            // An element with no tree node has no child elements to copy.
-            if (tree_node_ != null)
-            {
-                for (int i = 0; i < tree_node_.Nodes.Count; ++i)
-                {
-                    // Tree nodes whose Tag is not a Node are skipped rather than cloned.
-                    Node child = tree_node_.Nodes[i].Tag as Node;  
-                    if (child != null)
-                    {
-                        Node cloneNode = child.Clone();
-                        Node.SetTreenodeAttribute(tree_node_.Nodes[i], cloneNode);
-                    }
-                }
-            }
-           
             Copy(node);
             return node;
         }

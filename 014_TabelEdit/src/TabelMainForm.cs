@@ -1321,7 +1321,7 @@ namespace TabelEdit
 		       Zenrotro.MsgBox.Show(Zenrotro.Translation.LanguageManager.Instance.Tr("TabelPlugin","Not to be merged cells!"), Zenrotro.Translation.LanguageManager.Instance.Tr("TabelPlugin","Prompt"));
 		       return;
 		    }
-            if(Zenrotro.MsgBox.Show(Zenrotro.Translation.LanguageManager.Instance.Tr("TabelPlugin","Merge cells retain only the starting cell data, please careful operation!"), Zenrotro.Translation.LanguageManager.Instance.Tr("TabelPlugin","Warning"))==DialogResult.OK)
+            if(Zenrotro.MsgBox.Show(Zenrotro.Translation.LanguageManager.Instance.Tr("TabelPlugin","Merge cells retain only the starting cell data, please careful operation!"), Zenrotro.Translation.LanguageManager.Instance.Tr("TabelPlugin","Warning"), MessageBoxButtons.OKCancel)==DialogResult.OK)
             {
 	            SourceGrid.Cells.RichTextBox oldCell = this.grid1.GetCell(startRowIndex, startColIndex) as SourceGrid.Cells.RichTextBox;
 	            SourceGrid.Cells.Views.RichTextBox oldview = this.grid1.GetCell(startRowIndex, startColIndex).View as SourceGrid.Cells.Views.RichTextBox;
@@ -1380,6 +1380,10 @@ namespace TabelEdit
 				{
 					coleCount++;
 				}
+				else
+				{
+					break;
+				}
 			}
             SourceGrid.Cells.RichTextBox splitCell =
                 this.grid1.
@@ -1424,7 +1428,7 @@ namespace TabelEdit
                             view.BackColor = splitview.BackColor;
                     }
 
-                    splitview.Border = selectedBorder;
+                    view.Border = selectedBorder;
                     SourceGrid.Cells.Editors.RichTextBox edit = new SourceGrid.Cells.Editors.RichTextBox();
                     edit.EditableMode = SourceGrid.EditableMode.SingleClick;
                     edit.Control.Multiline = true;
@@ -1800,7 +1804,6 @@ namespace TabelEdit
                     return;
                 }
             }
-            this.grid1.Rows.Clear();
             AddTabel window = new AddTabel();
             window.AddTabelRowAndCloumnHandler +=
                 new AddTabel.AddTabelRowAndCloumn(
@@ -1940,8 +1943,10 @@ namespace TabelEdit
 					// slice in the full export.
 					graphics1.DrawImage(bitImg, new System.Drawing.Rectangle(x, h, bitImg.Width, heightList[i]+1),
 					new System.Drawing.Rectangle(0, jindex-1, bitImg.Width,heightList[i]+1), System.Drawing.GraphicsUnit.Pixel);
-					string FilePath = Zenrotro.HAppConfig.GetUniqueName(Zenrotro.HAppConfig.WorkDir() + "\\TabelImage",
- 					                                 "tabel", ".png",0);
+					// The full path turns the work folder's backslashes into the system's separators
+					// (Bitmap.Save hands the name to the native image library as it is).
+					string FilePath = System.IO.Path.GetFullPath(Zenrotro.HAppConfig.GetUniqueName(Zenrotro.HAppConfig.WorkDir() + "\\TabelImage",
+ 					                                 "tabel", ".png",0));
 					bit.Save(FilePath);
 					list.Add(FilePath);
 					bit.Dispose();
@@ -2249,7 +2254,7 @@ namespace TabelEdit
         {
             // The import goes on only if Excel is registered for COM and GetOfficeVersion returns
             // 2. Otherwise the same install message is shown.
-            object obj = Type.GetTypeFromProgID("Excel.Application");
+            object obj = typeof(Microsoft.Office.Interop.Excel.ApplicationClass);
             if (null != obj && obj.ToString() == "Microsoft.Office.Interop.Excel.ApplicationClass")
             {
             if(Zenrotro.HAppConfig.GetOfficeVersion() == 2)
@@ -2473,8 +2478,8 @@ namespace TabelEdit
             app.AlertBeforeOverwriting=false;
             Microsoft.Office.Interop.Excel.Worksheet worksheet = (Microsoft.Office.Interop.Excel.Worksheet)(app.ActiveSheet);
             //加1表示长度
-            int row=(worksheet.UsedRange.Rows.Count+1);
-            int col=(worksheet.UsedRange.Columns.Count+1);
+            int row=(worksheet.UsedRange.Row+worksheet.UsedRange.Rows.Count);
+            int col=(worksheet.UsedRange.Column+worksheet.UsedRange.Columns.Count);
             if(col>16)
             {
                app.Workbooks.Close();
@@ -2708,7 +2713,6 @@ namespace TabelEdit
             openFileDialog.Filter = "htb（*.htb）|*.htb";
             if(openFileDialog.ShowDialog() == DialogResult.OK)
         	{
-                this.grid1.Rows.Clear();
                 AnalysisXmlInitTabel(openFileDialog.FileName);
 			    this.grid1.SpecialKeys = 
 				SourceGrid.GridSpecialKeys.Tab |
@@ -2804,12 +2808,11 @@ namespace TabelEdit
 				{
 				   tooltip.Dispose();
 				}
-				// These reset values differ from the field initialisers: the background is black
-				// and the key is (0,0,0).
+				// These reset values differ from the field initialisers: the background is black.
 				tabelLineColor = Color.White.ToArgb();//线的颜色
 				tabelBackColor = Color.Black.ToArgb();//背景颜色
 				tabelCharColor = Color.FromArgb(255, 255, 254).ToArgb();//设置字体颜色
-				colorKey=Color.FromArgb(0,0,0).ToArgb();//透明色
+				colorKey=Color.FromArgb(1, 2, 3).ToArgb();//透明色
 		        if(this.toolStripComboBoxFont.Items.Count>0)
 		        {
 		            this.toolStripComboBoxFont.SelectedIndex = font_index;
@@ -3015,8 +3018,8 @@ namespace TabelEdit
 		        // assignment cannot go out of range.
 		        numericwidth.Value = width > 300 ? 300 : width;
 
-		        if (height > 300)
-		            height = 300;
+		        if (height > 150)
+		            height = 150;
 		        // Heights below 15, the box's minimum, are raised to 15.
 		        numericheight.Value = height < 15 ? 15 : height;
 		        numerValueChanged_symbol = false;//避免被初始化结束

@@ -45,7 +45,7 @@ namespace TextPlugin
         public TextRender(Zenrotro.Data.Node node)
         {
             // A node that is not an Area leaves node_ null with no handlers, and Start then
-            // reports Render_Stop.
+            // reports RenderError.
             node_ = node as Zenrotro.Data.Area;
             if (null == node_)
             {
@@ -85,7 +85,7 @@ namespace TextPlugin
                 // Live updates size the effect by the frame content size, while PlayFile uses the
                 // bitmap size.
                 eff.times = Zenrotro.D3DRenderer.GeteffectDuration(frame.ContentSize, eff.type, node_.GetAttribute2Int("disp_interval"));
-                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.EffectType_Disp, eff);
+                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.CVHS_IN, eff);
                
                 return;
             }
@@ -93,27 +93,27 @@ namespace TextPlugin
             {
                 eff.type = (Zenrotro.D3DRenderer.EffectType)node_.GetAttribute2Int(e.Key);
                 eff.times = Zenrotro.D3DRenderer.GeteffectDuration(frame.ContentSize, eff.type, node_.GetAttribute2Int("clear_interval"));
-                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.EffectType_Clear, eff);
+                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT, eff);
             }
             else if ("disp_interval" == e.Key)
             {
                 eff.type = (Zenrotro.D3DRenderer.EffectType)node_.GetAttribute2Int("disp_effects");
                 eff.times = Zenrotro.D3DRenderer.GeteffectDuration(frame.ContentSize, eff.type, node_.GetAttribute2Int(e.Key));
-                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.EffectType_Disp, eff);
+                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.CVHS_IN, eff);
             }
             else if ("clear_interval" == e.Key)
             {
                 eff.type = (Zenrotro.D3DRenderer.EffectType)node_.GetAttribute2Int("clear_effects");
                 eff.times = Zenrotro.D3DRenderer.GeteffectDuration(frame.ContentSize, eff.type, node_.GetAttribute2Int(e.Key));
-                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.EffectType_Clear, eff);
+                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT, eff);
             }
             else if ("hold_interval" == e.Key)
             {
                 // Hold has no transition; its time is the interval scaled by 100, so hold_interval
                 // 30 gives 3000.
                 eff.times = node_.GetAttribute2Int(e.Key) *100;
-                eff.type = Zenrotro.D3DRenderer.EffectType.Effect_none;
-                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.EffectType_Hold, eff);
+                eff.type = Zenrotro.D3DRenderer.EffectType.IMMEDIATE_SHOW;
+                Zenrotro.D3DRenderer.UpdatePictureSessionEffect(render_id_, picture_session_, Zenrotro.D3DRenderer.EffectProcess.CVHS_REMAIN, eff);
             }
         }
         public void Stop()
@@ -133,18 +133,18 @@ namespace TextPlugin
             {
                 if (!node_.Lists.ContainsKey("photo_list") || node_.Lists["photo_list"].Count <= 0)
                 {
-                    render_state_ = Zenrotro.Plugin.RenderState.Render_Stop;
+                    render_state_ = Zenrotro.Plugin.RenderState.RenderError;
                     return;
                 }
                 //播放文件
                 if (!PlayFile(curren_index_++))
                 {
-                    render_state_ = Zenrotro.Plugin.RenderState.Render_Stop;
+                    render_state_ = Zenrotro.Plugin.RenderState.RenderError;
                     return;
                 }
                 if (node_.Lists["photo_list"].Count <= curren_index_)
                 {
-                    render_state_ = Zenrotro.Plugin.RenderState.Render_Success;
+                    render_state_ = Zenrotro.Plugin.RenderState.RenderAll;
                     curren_index_ = 0;
                 }
 
@@ -178,7 +178,7 @@ namespace TextPlugin
             {
                 bitmap = null;
                 // A file that fails to load drops the whole photo_list, so the next PlayNext finds
-                // no list and stops with Render_Stop.
+                // no list and stops with RenderError.
                 node_.Lists.Remove("photo_list");
             }
             if (null == bitmap)
@@ -208,7 +208,7 @@ namespace TextPlugin
             effs[1].type = (Zenrotro.D3DRenderer.EffectType)node_.GetAttribute2Int("clear_effects");
             effs[1].times = Zenrotro.D3DRenderer.GeteffectDuration(bitmap.Size, effs[1].type, node_.GetAttribute2Int("clear_interval"));
             effs[2].times = node_.GetAttribute2Int("hold_interval") * 100;
-            effs[2].type = Zenrotro.D3DRenderer.EffectType.Effect_none;
+            effs[2].type = Zenrotro.D3DRenderer.EffectType.IMMEDIATE_SHOW;
             uint key = (uint)TextPlugin.EditorColorKey.ToArgb();
             ///////创建区域
             Zenrotro.D3DRenderer.Rect[] desrect = new Zenrotro.D3DRenderer.Rect[2];
@@ -237,11 +237,11 @@ namespace TextPlugin
             // Preview needs the preview image and all five effect attributes; if any is missing,
             // the area stays empty because the old session is already stopped.
             if (null == node_ || !node_.CMD.ContainsKey("preview_image") ||
-                !node_.ContainsKey("clear_effects") ||
-                !node_.ContainsKey("clear_interval") ||
-                !node_.ContainsKey("disp_effects") ||
-                !node_.ContainsKey("disp_interval") ||
-                !node_.ContainsKey("hold_interval"))
+                !node_.Attributes.ContainsKey("clear_effects") ||
+                !node_.Attributes.ContainsKey("clear_interval") ||
+                !node_.Attributes.ContainsKey("disp_effects") ||
+                !node_.Attributes.ContainsKey("disp_interval") ||
+                !node_.Attributes.ContainsKey("hold_interval"))
             {
                 return;
             }
@@ -282,13 +282,13 @@ namespace TextPlugin
             desrect[1].h = bitmap.Height;
             Zenrotro.D3DRenderer.Effect[] effs = new Zenrotro.D3DRenderer.Effect[3];
             effs[0].times = node_.GetAttribute2Int("disp_interval") * 100;
-            effs[0].type = Zenrotro.D3DRenderer.EffectType.Effect_none;
+            effs[0].type = Zenrotro.D3DRenderer.EffectType.IMMEDIATE_SHOW;
             effs[1].times = node_.GetAttribute2Int("clear_interval") * 100;
-            effs[1].type = Zenrotro.D3DRenderer.EffectType.Effect_none;
+            effs[1].type = Zenrotro.D3DRenderer.EffectType.IMMEDIATE_SHOW;
             // The preview hold is fixed at 40000 and ignores hold_interval; preview effects also
             // skip GeteffectDuration and use plain intervals times 100.
             effs[2].times = 400 * 100;
-            effs[2].type = Zenrotro.D3DRenderer.EffectType.Effect_none;
+            effs[2].type = Zenrotro.D3DRenderer.EffectType.IMMEDIATE_SHOW;
             uint key = (uint)TextPlugin.EditorColorKey.ToArgb();
             picture_session_ = Zenrotro.D3DRenderer.CreatePictureSession(3, unmanagedPointer, System.Runtime.InteropServices.Marshal.SizeOf(img),
                 effs, desrect, key);
@@ -332,11 +332,11 @@ namespace TextPlugin
         {
             if (null == node_)
             {
-                render_state_ = Zenrotro.Plugin.RenderState.Render_Stop;
+                render_state_ = Zenrotro.Plugin.RenderState.RenderError;
                 return;
             }
             render_id_ = render_id;
-            render_state_ = Zenrotro.Plugin.RenderState.Render_Play;
+            render_state_ = Zenrotro.Plugin.RenderState.RenderUnfinish;
             curren_index_ = 0;
 
             TextPlugin.Export2Image(node_);

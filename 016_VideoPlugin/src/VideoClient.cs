@@ -796,8 +796,8 @@ namespace VideoPlugin
 		#region private
 		private void LoadVideoSourceTimes()
 		{
-		  	this.CurrentPosTime.Text = minYear_ + minTime_;
-		  	this.TotalTimes.Text = minYear_ + ConvertTime((int)this.videoParam_.TotalTimes_VP);
+		  	this.CurrentPosTime.Value = DateTime.Parse(minYear_ + minTime_);
+		  	this.TotalTimes.Value = DateTime.Parse(minYear_ + ConvertTime((int)this.videoParam_.TotalTimes_VP));
 		  	this.VideoProgress.Value = (int)this.videoParam_.StartTime_VP;
 		}
 		
@@ -806,14 +806,14 @@ namespace VideoPlugin
 		  	this.CutOutEnable.Checked = this.videoParam_.CutOutEnable_VP;
 		  	if(!this.videoParam_.CutOutEnable_VP)
 		  	{
-				this.CO_Start_Value.Text = minYear_ + minTime_;
-				this.CO_End_Value.Text = minYear_ + ConvertTime((int)this.videoParam_.TotalTimes_VP);
+				this.CO_Start_Value.Value = DateTime.Parse(minYear_ + minTime_);
+				this.CO_End_Value.Value = DateTime.Parse(minYear_ + ConvertTime((int)this.videoParam_.TotalTimes_VP));
 				EnableCutOut(false);
 		  	}
 		  	else
 		  	{
-				this.CO_Start_Value.Text = minYear_ + ConvertTime((int)this.videoParam_.CutOutStartTime_VP);
-				this.CO_End_Value.Text = minYear_ + ConvertTime((int)this.videoParam_.CutOutEndTime_VP);
+				this.CO_Start_Value.Value = DateTime.Parse(minYear_ + ConvertTime((int)this.videoParam_.CutOutStartTime_VP));
+				this.CO_End_Value.Value = DateTime.Parse(minYear_ + ConvertTime((int)this.videoParam_.CutOutEndTime_VP));
 				EnableCutOut(true);
 		  	}
 		}
@@ -1019,7 +1019,7 @@ namespace VideoPlugin
 		{
 			string s;
 			s = ConvertTime(this.VideoProgress.Value);
-			this.CurrentPosTime.Text = minYear_ + s;
+			this.CurrentPosTime.Value = DateTime.Parse(minYear_ + s);
 		}
 
 		void ProgressValueChanged(object sender, EventArgs e)
@@ -1285,8 +1285,9 @@ namespace VideoPlugin
 		static VideoClient instance_ = null;
 
 		/// <summary>
-		/// The pickers parse Text as a full date, so every time string is prefixed with this fixed
-		/// day to keep it inside the MinDate/MaxDate range set on 2000/1/1.
+		/// The pickers' values are parsed as full dates (Mono's DateTimePicker.Text would parse only
+		/// its "HH:mm:ss" format), so every time string is prefixed with this fixed day to keep it
+		/// inside the MinDate/MaxDate range set on 2000/1/1.
 		/// </summary>
 		private static readonly string minYear_ = "2000/1/1 ";
 		private static readonly string minTime_ = "00:00:00";

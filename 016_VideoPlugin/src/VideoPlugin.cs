@@ -23,7 +23,7 @@ namespace VideoPlugin
 		
 		public override Category Category 
 		{ 
-			get { return Category.Media; } 
+			get { return Category.Area; } 
 		}
 		
 		public override string Text 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Zenrotro;
 using Zenrotro.Data;
 using Zenrotro.Plugin;
-using Zenrotro.Utils;
 using Zenrotro.Translation;
 
 namespace VideoPlugin
@@ -38,30 +37,30 @@ namespace VideoPlugin
         {
             get
             {
-                RenderState renderState = RenderState.RS_Error;
+                RenderState renderState = RenderState.RenderError;
 
                 switch (this.videoParam_.State_VP)
                 {
                     case VideoState.State_UnInit:
-                        renderState = RenderState.RS_Playing;
+                        renderState = RenderState.RenderUnfinish;
                         break;
                     case VideoState.State_Start:
-                        renderState = RenderState.RS_Playing;
+                        renderState = RenderState.RenderUnfinish;
                         break;
                     case VideoState.State_Stop:
-                        renderState = RenderState.RS_Playing;
+                        renderState = RenderState.RenderUnfinish;
                         break;
                     case VideoState.State_Finish:
-                        renderState = RenderState.RS_Finish;
+                        renderState = RenderState.RenderAll;
                         break;
                     case VideoState.State_Error:
-                        renderState = RenderState.RS_Error;
+                        renderState = RenderState.RenderError;
                         break;
                     case VideoState.State_Pause:
-                        renderState = RenderState.RS_Playing;
+                        renderState = RenderState.RenderUnfinish;
                         break;
                     default:
-                        renderState = RenderState.RS_Error;
+                        renderState = RenderState.RenderError;
                         break;
                 }
                 return renderState;
@@ -269,7 +268,7 @@ namespace VideoPlugin
             switch (key)
             {
                 case VideoParam.VideoParamKey.VPK_KeepRatio:
-                    D3DRenderer.UpdatePictureSessionFillType(this.areaID_, this.picSession_, (int)videoParam_.FillType_VP);
+                    D3DRenderer.UpdatePictureSessionFillType(this.areaID_, this.picSession_, videoParam_.FillType_VP);
                     break;
                 case VideoParam.VideoParamKey.VPK_SpecifyArea:
                     D3DRenderer.Rect areaRect = new D3DRenderer.Rect();

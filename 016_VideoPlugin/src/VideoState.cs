@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Zenrotro.Data;
 using Zenrotro;
 using Zenrotro.Translation;
-using Zenrotro.Pool;
-using Zenrotro.D3DRenderer;
-using Zenrotro.Control;
+using static Zenrotro.D3DRenderer;
 
 namespace VideoPlugin
 {
@@ -80,12 +78,12 @@ public enum VideoState
                 if (value)
                 {
                     videoNode_.SetAttribute("KeepRatio", "1");
-                    fillType_ = Zenrotro.D3DRenderer.FillType.FillType_KeepRatio;
+                    fillType_ = Zenrotro.D3DRenderer.FillType.FT_KeepRatio;
                 }
                 else
                 {
                     videoNode_.SetAttribute("KeepRatio", "0");
-                    fillType_ = Zenrotro.D3DRenderer.FillType.FillType_NULL;
+                    fillType_ = Zenrotro.D3DRenderer.FillType.FT_Full;
                 }
             }
         }
@@ -218,7 +216,7 @@ public enum VideoState
         /// Every property setter that writes an attribute needs this node. It is null until
         /// ParseVideoNode succeeds, so setting those properties before then will fail.
         /// </summary>
-        private VideoPlugin.VideoNode videoNode_;
+        private VideoNode videoNode_;
         //预览标志
         private bool previewModel_;
         public bool PreviewModel_VP
@@ -464,11 +462,11 @@ public enum VideoState
                 }
                 if (keepRatio_)
                 {
-                    fillType_ = Zenrotro.D3DRenderer.FillType.FillType_KeepRatio;
+                    fillType_ = Zenrotro.D3DRenderer.FillType.FT_KeepRatio;
                 }
                 else
                 {
-                    fillType_ = Zenrotro.D3DRenderer.FillType.FillType_NULL;
+                    fillType_ = Zenrotro.D3DRenderer.FillType.FT_Full;
                 }
                 strValue = videoNode.GetAttribute2String("RT_Value");
                 if (strValue != "")
@@ -553,7 +551,7 @@ public enum VideoState
                 }
                 else
                 {
-                    intValue = (int)EffectType.EFFECT_NULL;
+                    intValue = (int)EffectType.IMMEDIATE_SHOW;
                 }
                 // Stored numbers are cast to EffectType without checking that they name a defined
                 // member.
@@ -566,7 +564,7 @@ public enum VideoState
                 }
                 else
                 {
-                    intValue = (int)EffectType.EFFECT_NULL;
+                    intValue = (int)EffectType.IMMEDIATE_SHOW;
                 }
                 clearEffect_ = (EffectType)intValue;
 
@@ -632,7 +630,7 @@ public enum VideoState
             // UnInit marks an item that has not been parsed or played. State_Finish is -1, so code
             // must not treat states as non-negative indexes.
             state_ = VideoState.State_UnInit;
-            fillType_ = Zenrotro.D3DRenderer.FillType.FillType_NULL;
+            fillType_ = Zenrotro.D3DRenderer.FillType.FT_Full;
         }
     };
 }

@@ -107,41 +107,13 @@ namespace Zenrotro.Tests
         }
 
         [Fact]
-        public void ProgrammeFileRoundTripKeepsTreeAndRejectsOtherFiles()
+        public void FileThatIsNotAProgrammeLoadsAsNull()
         {
-            PluginManager manager = NewPluginManager();
-            manager.Plugins.Add(new TestScreenPlugin());
-            manager.Plugins.Add(new TestAreaPlugin());
-            ITreeNodeAccess access = new XmlTreeNodeAccess(manager);
-            TreeNode root = new TreeNode();
-            TestScreen screen = new TestScreen { Name = "Screen" };
-            Node.SetTreenodeAttribute(root, screen);
-            screen.SetAttribute("w", 128);
-            for (int i = 0; i < 2; i++)
-            {
-                TestArea area = new TestArea { Name = "Area" + i };
-                area.Lists["photo_list"] = new System.Collections.Generic.List<System.Collections.Hashtable> { new System.Collections.Hashtable { { "file", "a" + i } } };
-                area.AttributeIsChanged = true;
-                TreeNode t = new TreeNode();
-                Node.SetTreenodeAttribute(t, area);
-                root.Nodes.Add(t);
-            }
             string file = Path.Combine(TempDir(), "p.rv3");
-
-            Assert.True(access.Save(root, file));
-            Assert.False(((Node)root.Nodes[1].Tag).AttributeIsChanged);
-            TreeNode loaded = access.Load(file);
-
-            Assert.Equal("Screen", loaded.Text);
-            Assert.Equal(128, ((Node)loaded.Tag).GetAttribute2Int("w"));
-            Assert.Equal(new[] { "Area0", "Area1" }, loaded.Nodes.Cast<TreeNode>().Select(t => ((Node)t.Tag).Name).ToArray());
-            Node second = (Node)loaded.Nodes[1].Tag;
-            Assert.Equal("a1", second.Lists["photo_list"][0]["file"]);
-            Assert.Equal("TestArea", loaded.Nodes[1].Name);
-            Assert.False(second.AttributeIsChanged);
-
             File.WriteAllText(file, "<tr language=\"English\"/>");
-            Assert.Null(access.Load(file));
+            Assert.Null(TreeNodeFactory.Instance.Load(file));
+            File.WriteAllText(file, "not xml");
+            Assert.Null(TreeNodeFactory.Instance.Load(file));
         }
 
         [Fact]

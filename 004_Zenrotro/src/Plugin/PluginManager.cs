@@ -122,6 +122,8 @@ namespace Zenrotro.Plugin
                         }
                     }
                 }
+                // release the file, which is otherwise kept open
+                reader.Close();
 
                 // sort by priority
                 plugins_.Sort(SortByPriority);

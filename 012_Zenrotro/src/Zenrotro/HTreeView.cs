@@ -1151,10 +1151,11 @@ namespace Zenrotro
 
                 if (pi.Category == Category.Scene)
                 {
-                    // Scenes and content items are inserted by the plugin itself. The plugin is
-                    // given the selected node, or for content the enclosing area. Content returns
-                    // here and never reaches the creation code below.
+                    // Scenes and content items are inserted and selected by the plugin itself. The
+                    // plugin is given the selected node, or for content the enclosing area. Both
+                    // return here: the creation code below would select a node outside the tree.
                     pi.AddFile(SelectedNode);
+                    return;
                 }
                 else if (pi.Category == Category.Frame)
                 {

@@ -556,7 +556,7 @@ namespace Zenrotro
                     client_form.ShowInTaskbar = false;
                     client_form.Show();
                 }
-                if (PlayManager.Instance.Status != PlayStatus.PLAY_MODEL_STOP)
+                if (PlayManager.Instance.Status == PlayStatus.PLAY_MODEL_STOP)
                 {
                     if (node.Category == Zenrotro.Data.Category.Controller)
                     {

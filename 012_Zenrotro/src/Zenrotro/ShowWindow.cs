@@ -208,9 +208,9 @@ namespace Zenrotro
         /// <param name="size"></param>
         public void ScreenSizeChang(Size size)
         {
-            // The native window is resized before the scene is removed and the renderer is
-            // updated, so UpdateWindowSize gets the new size.
-            MoveWindow(this.Handle, this.Left, this.Top, size.Width, size.Height, true);
+            // The window is resized before the scene is removed and the renderer is updated, so
+            // UpdateWindowSize gets the new size.
+            SetBounds(this.Left, this.Top, size.Width, size.Height);
             RemoveScene();
             D3DRenderer.UpdateWindowSize((uint)size.Width, (uint)size.Height);
 

@@ -1,0 +1,9 @@
+namespace PhotoPlugin
+{
+    /// <summary>
+    /// 图片资源 (Resource1.resx), read through ResourceManager(typeof(Resource1)).
+    /// </summary>
+    class Resource1
+    {
+    }
+}
