@@ -2252,8 +2252,9 @@ namespace TabelEdit
         }
         private void importexcel_Click(object sender,EventArgs e)
         {
-            // The import goes on only if Excel is registered for COM and GetOfficeVersion returns
-            // 2. Otherwise the same install message is shown.
+            // The import goes on only if the Excel application class is there (ProgID lookup does
+            // not exist under Mono) and GetOfficeVersion returns 2. Otherwise the same install
+            // message is shown.
             object obj = typeof(Microsoft.Office.Interop.Excel.ApplicationClass);
             if (null != obj && obj.ToString() == "Microsoft.Office.Interop.Excel.ApplicationClass")
             {

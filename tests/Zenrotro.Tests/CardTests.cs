@@ -342,6 +342,7 @@ namespace Zenrotro.Tests
             CardFound();
             string schedule = HAppConfig.SettingDir().Replace('\\', '/') + "schedule.xml";
             ToolStripStatusLabel power = App.Field<ToolStripStatusLabel>(App.Main, "PowerState");
+            File.Delete(schedule);
             App.Ui(() => App.Field<ToolStripMenuItem>(App.Main, "CloseScreenBtn").PerformClick());
             try
             {

@@ -297,14 +297,22 @@ namespace Zenrotro.Tests
             Assert.True(Wait(() => (photo = App.Main.NodeView.SelectedNode.Tag as Node) != null && photo.Type == "Photo", 5000));
             Assert.Equal(files, App.Ui(() => photo.Lists["photo_list"].Select(h => h["filename"].ToString()).ToArray()));
 
-            // the render shows the first picture, and the second once the first has run its
-            // effects and its 5 s hold (the renderer's 0x500)
-            object render = null;
-            Assert.True(Wait(() => (render = AreaRender(frame)) != null && (int)Get(render, "curren_index_") == 1, 5000));
-            DateTime first = DateTime.Now;
-            Assert.True(Wait(() => ((IAreaRender)render).RenderState == RenderState.RenderAll, 15000));
-            Assert.True(DateTime.Now - first > TimeSpan.FromSeconds(4));
-            Assert.Equal(0, App.Ui(() => (int)Get(render, "curren_index_")));
+            // played, the render shows the first picture, and the second once the first has run
+            // its effects and its 5 s hold (the renderer's 0x500)
+            App.Ui(() => App.Main.PlayBtn.PerformClick());
+            try
+            {
+                object render = null;
+                Assert.True(Wait(() => (render = AreaRender(frame)) != null && (int)Get(render, "curren_index_") == 1, 5000));
+                DateTime first = DateTime.Now;
+                Assert.True(Wait(() => ((IAreaRender)render).RenderState == RenderState.RenderAll, 15000));
+                Assert.True(DateTime.Now - first > TimeSpan.FromSeconds(4));
+                Assert.Equal(0, App.Ui(() => (int)Get(render, "curren_index_")));
+            }
+            finally
+            {
+                App.Ui(() => App.Main.StopBtn.PerformClick());
+            }
         }
 
         [Fact]

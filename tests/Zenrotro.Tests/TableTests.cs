@@ -225,6 +225,14 @@ namespace Zenrotro.Tests
             Assert.Equal("4", Text(0, 4));
             Assert.Equal("3", Text(3, 0));
             Assert.Equal(" ", Text(3, 4));
+
+            // a second New asks first; cancelling its dialog keeps the table
+            Begin("newbuilt");
+            App.CloseDialog(DialogResult.Yes, 5000);
+            Form dialog = Dialog("AddTabel");
+            App.Ui(() => dialog.CancelButton.PerformClick());
+            Until(() => !dialog.Visible);
+            Assert.Equal(4, App.Ui(() => Grid1.RowsCount));
         }
 
         [Fact]

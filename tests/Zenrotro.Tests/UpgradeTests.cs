@@ -135,7 +135,7 @@ namespace Zenrotro.Tests
         public void Dispose()
         {
             Thread.Sleep(200);
-            Form.Invoke(new Action(() => Form.Close()));
+            Begin(() => Form.Close());
             Communications comm = Communications.Instance;
             Communications.SetCatchesCBFun(App.Field<Communications.RealTimeParaHandle>(comm, "cb_get_real_time_para_"), App.Field<Communications.RealTimeParaHandle>(comm, "cb_card_finded_"));
             link_.Resume();
