@@ -95,6 +95,11 @@ namespace VideoPlugin
             else
             {
                 Visible = false;
+                // Mono gives the owner of a modal dialog back only when it closes, not when hidden
+                if (Owner != null)
+                {
+                    Owner.Enabled = true;
+                }
                 // Resetting the index lets the shared instance run another batch.
                 fileIndex_ = 0;
                 VideoPlugin.Instance.InsertFinish(frameNode_);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 using Zenrotro;
 
 namespace Zenrotro.Tests
@@ -54,6 +55,27 @@ namespace Zenrotro.Tests
             Field<Thread>(Communications.Instance, "communications_thread_").IsBackground = true;
             Field<Thread>(TimingInstructionServer.Instance, "server_thread_").IsBackground = true;
             ready_.Set();
+        }
+
+        /// <summary>
+        /// Closes the started program as File > Exit does, answering No to a save question, and waits
+        /// for its UI thread to end: it then stops its threads and disposes its windows itself.
+        /// </summary>
+        public static void Exit()
+        {
+            if (ui_ == null)
+            {
+                return;
+            }
+            // a window left disabled (by a dialog that did not give it back) does not close
+            Assert.True(Ui(() => RvMain.Instance.Enabled), "the main window is disabled");
+            Begin(() => RvMain.Instance.Close());
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!ui_.Join(200))
+            {
+                CloseDialog(DialogResult.No);
+                Assert.True(DateTime.Now < end, "the program did not end");
+            }
         }
 
         public static void Ui(Action action)
@@ -136,7 +158,8 @@ namespace Zenrotro.Tests
         /// </summary>
         public static string CloseDialog(DialogResult result, int ms = 0)
         {
-            Form box = FindForm(f => f.GetType().Name == "MessageBoxForm", ms);
+            // once shown: closed before, it gives no answer
+            Form box = FindForm(f => f.GetType().Name == "MessageBoxForm" && f.Visible, ms);
             if (box == null)
             {
                 return null;
@@ -145,6 +168,18 @@ namespace Zenrotro.Tests
             string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { box.Text, Field<string>(box, "msgbox_text") }));
             box.Invoke(new Action(() => { box.DialogResult = result; box.Close(); }));
             return text;
+        }
+    }
+
+    /// <summary>
+    /// Each test class ends the program it started: left open to the end of the process, its
+    /// controls are disposed by Mono's finalizers, which throw there and fail the run.
+    /// </summary>
+    public sealed class ProgramExit : IDisposable
+    {
+        public void Dispose()
+        {
+            App.Exit();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Zenrotro.Tests
     /// The controller cards of the started program (the card stand-in's one card on this machine's
     /// adapter) and the dialogs that set them up.
     /// </summary>
-    public class CardTests
+    public class CardTests : IClassFixture<ProgramExit>
     {
         private static string Status()
         {
@@ -416,6 +416,7 @@ namespace Zenrotro.Tests
                 App.Begin(() => App.Field<Button>(form, "OK").PerformClick());
                 Assert.Contains("synchronization to project", App.CloseDialog(DialogResult.Yes, 5000));
                 Assert.True(Wait(() => !form.Visible));
+                Assert.True(App.Ui(() => App.Main.Enabled));
                 Assert.Equal(size, App.Ui(() => screen.Size));
                 Assert.Equal(40, App.Ui(() => screen.X));
                 Assert.Equal(size, App.Ui(() => ShowWindow.Instance.Size));

@@ -19,7 +19,7 @@ namespace Zenrotro.Tests
     /// Clock, count time, text and photo areas (plug-ins ClockPlugin, CalculateTimePlugin,
     /// TextPlugin, PhotoPlugin) and playback, in the started program.
     /// </summary>
-    public class ContentTests
+    public class ContentTests : IClassFixture<ProgramExit>
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 

@@ -68,7 +68,7 @@ namespace Zenrotro.Tests
         public void Finish() { }
     }
 
-    public class CoreTests
+    public class CoreTests : IClassFixture<ProgramExit>
     {
         private static PluginManager NewPluginManager()
         {

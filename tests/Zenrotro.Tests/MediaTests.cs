@@ -164,6 +164,7 @@ namespace Zenrotro.Tests
             Assert.Contains("text.avi", message);
             Assert.Contains("Don't Support the Video Format!", message);
             Assert.True(Wait(() => frame.Nodes.Count == 3, 10000));
+            Assert.True(App.Ui(() => App.Main.Enabled));
             // each goes right after the selected (first) area
             Assert.Equal(new[] { 20, 20, 30 }, App.Ui(() => frame.Nodes.Cast<TreeNode>().Select(n => ((Area)n.Tag).Duration()).ToArray()));
             Assert.Equal(new[] { two, two, three }, App.Ui(() => frame.Nodes.Cast<TreeNode>().Select(n => ((Node)n.Tag).GetAttribute2String("FilePath")).ToArray()));

@@ -17,7 +17,7 @@ namespace Zenrotro.Tests
     /// Office document areas (plugin 010) in the started program: documents made here with
     /// LibreOffice are added to a window as a user adds them, then changed, played and deleted.
     /// </summary>
-    public class OfficeTests
+    public class OfficeTests : IClassFixture<ProgramExit>
     {
         private static readonly string dir_ = Path.Combine(Path.GetTempPath(), "zenrotro-office-" + Guid.NewGuid().ToString("N"));
         private static TreeNode scene_;

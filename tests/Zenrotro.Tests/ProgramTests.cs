@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Zenrotro.Tests
 {
-    public class ProgramTests
+    public class ProgramTests : IClassFixture<ProgramExit>
     {
         [Fact]
         public void StartOpensMainAndOutputWindows()

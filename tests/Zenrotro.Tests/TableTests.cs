@@ -18,7 +18,7 @@ namespace Zenrotro.Tests
     /// Table areas (014 TabelEdit and its Table plug-in) in the started program: the table editor
     /// in the right panel, used through its toolbar, its dialogs and its grid as the user does.
     /// </summary>
-    public class TableTests
+    public class TableTests : IClassFixture<ProgramExit>
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private static readonly string dir_ = Path.Combine(Path.GetTempPath(), "zenrotro-table-" + Guid.NewGuid().ToString("N"));
@@ -289,13 +289,16 @@ namespace Zenrotro.Tests
             Assert.Equal("a1", Text(1, 1));
 
             Select(1, 1, 1, 1);
-            App.Ui(() => App.Field<ToolStripComboBox>(Editor, "toolStripComboBoxFont").SelectedItem = "DejaVu Serif");
+            // a family other than the one shown, so the choice is a change
+            ToolStripComboBox fonts = App.Field<ToolStripComboBox>(Editor, "toolStripComboBoxFont");
+            string family = App.Ui(() => fonts.Items.Cast<string>().First(f => f != (string)fonts.SelectedItem));
+            App.Ui(() => fonts.SelectedItem = family);
             App.Ui(() => App.Field<ToolStripComboBox>(Editor, "toolStripComboBoxSize").SelectedItem = "14");
             Click("toolStripButtonFontBold");
             Click("toolStripButtonFontItalic");
             Click("toolStripButtonUnderline");
             Font font = App.Ui(() => Cell(1, 1).SelectionFont);
-            Assert.Equal("DejaVu Serif", font.Name);
+            Assert.Equal(family, font.Name);
             Assert.Equal(14f, font.Size);
             Assert.True(font.Bold && font.Italic && font.Underline);
 

@@ -18,7 +18,7 @@ namespace Zenrotro.Tests
     /// The programme tree of the started program, through the screen, scene, global scene and
     /// frame plug-ins it loads from out/plugins.
     /// </summary>
-    public class TreeTests
+    public class TreeTests : IClassFixture<ProgramExit>
     {
         private static HTreeView Tree
         {

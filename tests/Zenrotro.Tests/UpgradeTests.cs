@@ -139,6 +139,7 @@ namespace Zenrotro.Tests
             Communications comm = Communications.Instance;
             Communications.SetCatchesCBFun(App.Field<Communications.RealTimeParaHandle>(comm, "cb_get_real_time_para_"), App.Field<Communications.RealTimeParaHandle>(comm, "cb_card_finded_"));
             link_.Resume();
+            App.Exit();
         }
     }
 

@@ -279,6 +279,8 @@ namespace Zenrotro
             // Hides rather than closes, so FormClosing and its position restore do not run on this
             // path.
             this.Hide();
+            // Mono gives the owner of a modal dialog back only when it closes, not when hidden
+            Owner.Enabled = true;
 
             Communications.SaveSetting(HAppConfig.DefaultSettingFile());
             for (int i = 0; i < screen_node_list_.Count; ++i)
