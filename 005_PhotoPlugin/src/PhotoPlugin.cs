@@ -81,17 +81,7 @@ namespace PhotoPlugin
             }
             PhotoNode photo_node = new PhotoNode();
             AddImages(photo_node, files);
-            TreeNode node = new TreeNode();
-            Node.SetTreenodeAttribute(node, photo_node);
-            TreeView tree = fram_tree_node.TreeView;
-            if (tree != null)
-            {
-                int index = fram_tree_node.Nodes.IndexOf(tree.SelectedNode);
-                fram_tree_node.Nodes.Insert(index < 0 ? fram_tree_node.Nodes.Count : index + 1, node);
-                tree.SelectedNode = node;
-            }
-            photo_node.Name = photo_node.GetUniqueName(LanguageManager.Instance.Tr("PhotoPlugin", "Picture"));
-            node.Text = photo_node.Name;
+            InsertArea(fram_tree_node, photo_node, LanguageManager.Instance.Tr("PhotoPlugin", "Picture"));
         }
 
         /// <summary>

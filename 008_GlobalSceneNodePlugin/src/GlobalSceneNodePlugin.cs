@@ -42,9 +42,13 @@ namespace GlobalSceneNodePlugin
             return new GlobalSceneNode();
         }
 
+        /// <summary>
+        /// The Scene plugin's SceneRender draws a global scene too (under every programme).
+        /// </summary>
         public override IAreaRender CreateAreaRender(Node node)
         {
-            return new GlobalSceneRender(node as Scene);
+            NodePlugin scene = PluginManager.Instance.Plugins.Find(p => p.Type == "Scene");
+            return scene == null ? null : scene.CreateAreaRender(node);
         }
 
         public override void AddFile(TreeNode tree_node)

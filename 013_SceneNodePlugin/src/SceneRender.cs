@@ -10,9 +10,11 @@ using Zenrotro.Plugin;
 namespace SceneNodePlugin
 {
     /// <summary>
-    /// 场景渲染: one area session over the whole screen below the frames (layer 1), with the scene's
-    /// border and its background colour or image as one still picture. ShowWindow only creates it
-    /// when the scene is shown and removes it with the scene, so it is drawn here at once.
+    /// 场景渲染: one area session over the whole screen below the frames (layer 1; a global scene,
+    /// under every programme, layer 0), with the scene's border and its background colour or image
+    /// as one still picture. ShowWindow only creates it when the scene is shown (a global scene at
+    /// Play) and removes it with the scene, so it is drawn here at once. The global-scene plug-in
+    /// renders through it too.
     /// </summary>
     class SceneRender : IAreaRender
     {
@@ -22,18 +24,19 @@ namespace SceneNodePlugin
 
         public SceneRender(Scene scene)
         {
+            bool global = scene.Type == "GlobalScene";
             D3DRenderer.Frame frame = new D3DRenderer.Frame();
             frame.frame_image = "";
             if (scene.FrameHeight > 0)
             {
                 frame.frame_image = HAppConfig.GetStartupPath() + scene.GetAttribute2String("frameImage");
                 frame.effect = (D3DRenderer.FrameEffect)scene.GetAttribute2Int("frameEffct");
-                // SceneClient stores the speed list index, 0 for speed 1.
-                frame.speed = scene.GetAttribute2Int("frameSpeed") + 1;
+                // SceneClient stores the speed list index, 0 for speed 1; GlobalSceneClient the speed.
+                frame.speed = scene.GetAttribute2Int("frameSpeed") + (global ? 0 : 1);
                 frame.pixel_height = scene.FrameHeight;
             }
             Size size = scene.Size;
-            area_session_ = D3DRenderer.CreateAreaSession(0, 0, size.Width, size.Height, scene.GetAttribute2Int("alpha") * 255 / 100, 1, frame);
+            area_session_ = D3DRenderer.CreateAreaSession(0, 0, size.Width, size.Height, scene.GetAttribute2Int("alpha") * 255 / 100, global ? 0 : 1, frame);
             render_id_ = D3DRenderer.RegisterAreaSession(area_session_);
 
             using (Bitmap background = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb))

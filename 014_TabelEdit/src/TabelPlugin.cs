@@ -66,17 +66,7 @@ namespace TabelEdit
             string path = HAppConfig.GetUniqueName(HAppConfig.WorkDir() + "TabelImage", "tabel", ".htb", 0);
             File.WriteAllText(path, " ");
             tabel_node.SetAttribute("tabelFilePath", path);
-            TreeNode node = new TreeNode();
-            Node.SetTreenodeAttribute(node, tabel_node);
-            TreeView tree = fram_tree_node.TreeView;
-            if (tree != null)
-            {
-                int index = fram_tree_node.Nodes.IndexOf(tree.SelectedNode);
-                fram_tree_node.Nodes.Insert(index < 0 ? fram_tree_node.Nodes.Count : index + 1, node);
-                tree.SelectedNode = node;
-            }
-            tabel_node.Name = tabel_node.GetUniqueName(LanguageManager.Instance.Tr("TabelPlugin", "Table"));
-            node.Text = tabel_node.Name;
+            InsertArea(fram_tree_node, tabel_node, LanguageManager.Instance.Tr("TabelPlugin", "Table"));
         }
     }
 }

@@ -77,17 +77,7 @@ namespace TextPlugin
                 return;
             }
             TextNode text_node = new TextNode();
-            TreeNode node = new TreeNode();
-            Node.SetTreenodeAttribute(node, text_node);
-            TreeView tree = fram_tree_node.TreeView;
-            if (tree != null)
-            {
-                int index = fram_tree_node.Nodes.IndexOf(tree.SelectedNode);
-                fram_tree_node.Nodes.Insert(index < 0 ? fram_tree_node.Nodes.Count : index + 1, node);
-                tree.SelectedNode = node;
-            }
-            text_node.Name = text_node.GetUniqueName(LanguageManager.Instance.Tr("TextPlugin", "Text"));
-            node.Text = text_node.Name;
+            InsertArea(fram_tree_node, text_node, LanguageManager.Instance.Tr("TextPlugin", "Text"));
         }
 
         /// <summary>

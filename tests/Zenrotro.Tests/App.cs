@@ -146,6 +146,36 @@ namespace Zenrotro.Tests
         }
 
         /// <summary>
+        /// A field of owner or of a base class, else a property (a plug-in's private members).
+        /// </summary>
+        public static object Get(object owner, string name)
+        {
+            System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                System.Reflection.FieldInfo f = t.GetField(name, any);
+                if (f != null)
+                {
+                    return f.GetValue(owner);
+                }
+            }
+            return owner.GetType().GetProperty(name, any).GetValue(owner, null);
+        }
+
+        /// <summary>
+        /// Whether done holds within ms, the UI thread handling what is queued meanwhile.
+        /// </summary>
+        public static bool Wait(Func<bool> done, int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!Ui(done) && DateTime.Now < end)
+            {
+                Pump(100);
+            }
+            return Ui(done);
+        }
+
+        /// <summary>
         /// Starts a modal dialog on the UI thread without waiting for it to close.
         /// </summary>
         public static void Begin(Action action)

@@ -23,19 +23,6 @@ namespace Zenrotro.Tests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        private static object Get(object owner, string name)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, Any);
-                if (f != null)
-                {
-                    return f.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         private static object Call(object owner, string name, params object[] args)
         {
             return owner.GetType().GetMethod(name, Any).Invoke(owner, args);
@@ -47,16 +34,6 @@ namespace Zenrotro.Tests
         private static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", Any).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        private static bool Wait(Func<bool> done, int ms)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (!App.Ui(done) && DateTime.Now < end)
-            {
-                App.Pump(100);
-            }
-            return App.Ui(done);
         }
 
         /// <summary>
@@ -108,8 +85,8 @@ namespace Zenrotro.Tests
         private static object Dialog()
         {
             Form form = null;
-            Assert.True(Wait(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
-            return Get(form, "owner");
+            Assert.True(App.Wait(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
+            return App.Get(form, "owner");
         }
 
         /// <summary>
@@ -117,8 +94,8 @@ namespace Zenrotro.Tests
         /// </summary>
         private static object AreaRender(TreeNode frame)
         {
-            object frame_render = ((Hashtable)Get(ShowWindow.Instance, "render_list_"))[frame];
-            return frame_render == null ? null : Get(frame_render, "area_render_");
+            object frame_render = ((Hashtable)App.Get(ShowWindow.Instance, "render_list_"))[frame];
+            return frame_render == null ? null : App.Get(frame_render, "area_render_");
         }
 
         private static string Fingerprint(Bitmap bitmap)
@@ -136,7 +113,7 @@ namespace Zenrotro.Tests
             TreeNode frame = NewFrame();
             Node clock = AddArea("Clock");
             Form form = Plugin("Clock").NodeClient.Client;
-            Assert.True(Wait(() => AreaRender(frame) != null && AreaRender(frame).GetType().Name == "ClockRender", 5000));
+            Assert.True(App.Wait(() => AreaRender(frame) != null && AreaRender(frame).GetType().Name == "ClockRender", 5000));
             // the picture ClockRender.PlayNext hands to the renderer
             Func<string> image = () => App.Ui(() => Fingerprint((Bitmap)Call(form, "drawClocktimer_Tick", clock, 0, 0)));
             ComboBox type = App.Field<ComboBox>(form, "clockTypeCombox");
@@ -184,7 +161,7 @@ namespace Zenrotro.Tests
             DateTimePicker target = App.Field<DateTimePicker>(form, "objTimePicker");
             ComboBox style = App.Field<ComboBox>(form, "countStyleCombox");
             object render = null;
-            Assert.True(Wait(() => (render = AreaRender(frame)) != null && render.GetType().Name == "CalculateTimeRender", 5000));
+            Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && render.GetType().Name == "CalculateTimeRender", 5000));
 
             App.Ui(() => { target.Value = DateTime.Now.AddHours(1); style.SelectedIndex = 0; });
             long first = CountedSeconds(render);
@@ -243,10 +220,10 @@ namespace Zenrotro.Tests
             object dialog = Dialog();
             App.Ui(() =>
             {
-                ((Panel)Get(dialog, "selectedColorPanel")).BackColor = green;
-                ((Button)Get(dialog, "okButton")).PerformClick();
+                ((Panel)App.Get(dialog, "selectedColorPanel")).BackColor = green;
+                ((Button)App.Get(dialog, "okButton")).PerformClick();
             });
-            Assert.True(Wait(() => text.GetAttribute2Int("color") == green.ToArgb(), 5000));
+            Assert.True(App.Wait(() => text.GetAttribute2Int("color") == green.ToArgb(), 5000));
 
             // leaving the editor plays the text: its pages are exported
             SelectNode(frame);
@@ -290,11 +267,11 @@ namespace Zenrotro.Tests
             object dialog = Dialog();
             App.Ui(() =>
             {
-                ((ComboBox)Get(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-                ((Button)Get(dialog, "openSaveButton")).PerformClick();
+                ((ComboBox)App.Get(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
+                ((Button)App.Get(dialog, "openSaveButton")).PerformClick();
             });
             Node photo = null;
-            Assert.True(Wait(() => (photo = App.Main.NodeView.SelectedNode.Tag as Node) != null && photo.Type == "Photo", 5000));
+            Assert.True(App.Wait(() => (photo = App.Main.NodeView.SelectedNode.Tag as Node) != null && photo.Type == "Photo", 5000));
             Assert.Equal(files, App.Ui(() => photo.Lists["photo_list"].Select(h => h["filename"].ToString()).ToArray()));
 
             // played, the render shows the first picture, and the second once the first has run
@@ -303,11 +280,11 @@ namespace Zenrotro.Tests
             try
             {
                 object render = null;
-                Assert.True(Wait(() => (render = AreaRender(frame)) != null && (int)Get(render, "curren_index_") == 1, 5000));
+                Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && (int)App.Get(render, "curren_index_") == 1, 5000));
                 DateTime first = DateTime.Now;
-                Assert.True(Wait(() => ((IAreaRender)render).RenderState == RenderState.RenderAll, 15000));
+                Assert.True(App.Wait(() => ((IAreaRender)render).RenderState == RenderState.RenderAll, 15000));
                 Assert.True(DateTime.Now - first > TimeSpan.FromSeconds(4));
-                Assert.Equal(0, App.Ui(() => (int)Get(render, "curren_index_")));
+                Assert.Equal(0, App.Ui(() => (int)App.Get(render, "curren_index_")));
             }
             finally
             {
@@ -349,7 +326,7 @@ namespace Zenrotro.Tests
             Assert.False(App.Ui(() => App.Main.NodeView.Enabled));
             Assert.Equal(scene, playing());
             Assert.Equal("ClockRender", App.Ui(() => AreaRender(frame).GetType().Name));
-            Assert.True(Wait(() => playing() == other, 5000));
+            Assert.True(App.Wait(() => playing() == other, 5000));
             Assert.Equal("ClockRender", App.Ui(() => AreaRender(other_frame).GetType().Name));
 
             App.Ui(() => ShowWindow.Instance.pause.PerformClick());
@@ -357,7 +334,7 @@ namespace Zenrotro.Tests
             Assert.Equal(other, playing());
             Assert.True(App.Ui(() => App.Main.PlayBtn.Enabled));
             App.Ui(() => ShowWindow.Instance.play.PerformClick());
-            Assert.True(Wait(() => playing() == scene, 5000));
+            Assert.True(App.Wait(() => playing() == scene, 5000));
 
             App.Ui(() => App.Main.StopBtn.PerformClick());
             Assert.True(App.Ui(() => App.Main.NodeView.Enabled && App.Main.PlayBtn.Enabled && !App.Main.StopBtn.Enabled));

@@ -31,32 +31,9 @@ namespace Zenrotro.Tests
             return file;
         }
 
-        private static object Get(object owner, string name)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, Any);
-                if (f != null)
-                {
-                    return f.GetValue(owner);
-                }
-            }
-            return owner.GetType().GetProperty(name, Any).GetValue(owner, null);
-        }
-
         private static void Raise(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, Any).Invoke(control, new object[] { e });
-        }
-
-        private static bool Wait(Func<bool> done, int ms)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (!App.Ui(done) && DateTime.Now < end)
-            {
-                App.Pump(100);
-            }
-            return App.Ui(done);
         }
 
         /// <summary>
@@ -85,12 +62,12 @@ namespace Zenrotro.Tests
             App.Ui(() => { HAppConfig.Instance.SetSetting("last_gif_dir", empty); HAppConfig.Instance.SetSetting("last_video_dir", empty); });
             App.Begin(() => App.Main.NodeView.AddNode(PluginManager.Instance.GetAreaPlugin().First(p => p.Type == type)));
             Form form = null;
-            Assert.True(Wait(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
+            Assert.True(App.Wait(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
             App.Ui(() =>
             {
-                object dialog = Get(form, "owner");
-                ((ComboBox)Get(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-                ((Button)Get(dialog, "openSaveButton")).PerformClick();
+                object dialog = App.Get(form, "owner");
+                ((ComboBox)App.Get(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
+                ((Button)App.Get(dialog, "openSaveButton")).PerformClick();
             });
         }
 
@@ -104,7 +81,7 @@ namespace Zenrotro.Tests
         /// </summary>
         private static IntPtr Session(Node video)
         {
-            return (IntPtr)(int)Get(Get(video, "VideoRender_VR"), "videoID_");
+            return (IntPtr)(int)App.Get(App.Get(video, "VideoRender_VR"), "videoID_");
         }
 
         [Fact]
@@ -113,18 +90,18 @@ namespace Zenrotro.Tests
             string gif = Make("a.gif", "testsrc=duration=0.6:size=32x24:rate=5");
             TreeNode frame = NewFrame();
             AddFiles("Gif", gif);
-            Assert.True(Wait(() => frame.Nodes.Count == 1 && App.Main.NodeView.SelectedNode == frame.Nodes[0], 10000));
+            Assert.True(App.Wait(() => frame.Nodes.Count == 1 && App.Main.NodeView.SelectedNode == frame.Nodes[0], 10000));
             Node node = (Node)frame.Nodes[0].Tag;
             Form client = PluginManager.Instance.GetNodePlugin(node).NodeClient.Client;
             // frames and delays read (3 x 200 ms); the hold covers at least one loop
-            Assert.Equal("3", App.Ui(() => ((TextBox)Get(client, "Frames_V")).Text));
-            Assert.Equal("0.6S", App.Ui(() => ((TextBox)Get(client, "Duration_V")).Text));
+            Assert.Equal("3", App.Ui(() => ((TextBox)App.Get(client, "Frames_V")).Text));
+            Assert.Equal("0.6S", App.Ui(() => ((TextBox)App.Get(client, "Duration_V")).Text));
             Assert.Equal(32, node.GetAttribute2Int("PictureWidth"));
             App.Ui(() =>
             {
-                ((Button)Get(client, "NoEffect")).PerformClick();
-                ((ComboBox)Get(client, "DispInterval")).SelectedIndex = 2;
-                ((NumericUpDown)Get(client, "HoldInterval")).Value = 10;
+                ((Button)App.Get(client, "NoEffect")).PerformClick();
+                ((ComboBox)App.Get(client, "DispInterval")).SelectedIndex = 2;
+                ((NumericUpDown)App.Get(client, "HoldInterval")).Value = 10;
             });
             Assert.Equal(0, node.GetAttribute2Int("DispEffectIndex"));
             Assert.Equal(2, node.GetAttribute2Int("DispIntervalIndex"));
@@ -137,8 +114,8 @@ namespace Zenrotro.Tests
             try
             {
                 object render = null;
-                Assert.True(Wait(() => (render = Get(node, "GifRender_GR")) != null && (int)Get(render, "currentIndex_") > 0, 5000));
-                Assert.True(Wait(() => Get(node, "GifRender_GR") != render, 5000));
+                Assert.True(App.Wait(() => (render = App.Get(node, "GifRender_GR")) != null && (int)App.Get(render, "currentIndex_") > 0, 5000));
+                Assert.True(App.Wait(() => App.Get(node, "GifRender_GR") != render, 5000));
             }
             finally
             {
@@ -156,14 +133,14 @@ namespace Zenrotro.Tests
             TreeNode frame = NewFrame();
 
             AddFiles("Video", two);
-            Assert.True(Wait(() => frame.Nodes.Count == 1, 10000));
+            Assert.True(App.Wait(() => frame.Nodes.Count == 1, 10000));
             Assert.Equal(20, ((Area)frame.Nodes[0].Tag).Duration());
 
             AddFiles("Video", three, text, two);
             string message = App.CloseDialog(DialogResult.OK, 10000);
             Assert.Contains("text.avi", message);
             Assert.Contains("Don't Support the Video Format!", message);
-            Assert.True(Wait(() => frame.Nodes.Count == 3, 10000));
+            Assert.True(App.Wait(() => frame.Nodes.Count == 3, 10000));
             Assert.True(App.Ui(() => App.Main.Enabled));
             // each goes right after the selected (first) area
             Assert.Equal(new[] { 20, 20, 30 }, App.Ui(() => frame.Nodes.Cast<TreeNode>().Select(n => ((Area)n.Tag).Duration()).ToArray()));
@@ -176,34 +153,34 @@ namespace Zenrotro.Tests
             string video = Make("four.avi", "testsrc=duration=4:size=64x48:rate=10");
             TreeNode frame = NewFrame();
             AddFiles("Video", video);
-            Assert.True(Wait(() => frame.Nodes.Count == 1 && App.Main.NodeView.SelectedNode == frame.Nodes[0], 10000));
+            Assert.True(App.Wait(() => frame.Nodes.Count == 1 && App.Main.NodeView.SelectedNode == frame.Nodes[0], 10000));
             Node node = (Node)frame.Nodes[0].Tag;
             Form client = PluginManager.Instance.GetNodePlugin(node).NodeClient.Client;
-            Assert.True(Wait(() => client.Enabled && Session(node) != IntPtr.Zero, 10000));
-            Assert.Equal("64", App.Ui(() => ((TextBox)Get(client, "SS_W_Value")).Text));
+            Assert.True(App.Wait(() => client.Enabled && Session(node) != IntPtr.Zero, 10000));
+            Assert.Equal("64", App.Ui(() => ((TextBox)App.Get(client, "SS_W_Value")).Text));
 
             App.Ui(() =>
             {
-                Raise((Control)Get(client, "KeepRatio"), "OnClick", EventArgs.Empty);
-                Raise((Control)Get(client, "SpecifyArea"), "OnClick", EventArgs.Empty);
-                ((NumericUpDown)Get(client, "SA_X_Value")).Value = 8;
-                ((NumericUpDown)Get(client, "SA_W_Value")).Value = 32;
-                ((Button)Get(client, "SA_Set")).PerformClick();
-                Raise((Control)Get(client, "CutOutEnable"), "OnClick", EventArgs.Empty);
-                ((DateTimePicker)Get(client, "CO_Start_Value")).Value = new DateTime(2000, 1, 1, 0, 0, 1);
-                ((DateTimePicker)Get(client, "CO_End_Value")).Value = new DateTime(2000, 1, 1, 0, 0, 3);
-                ((Button)Get(client, "CO_Set")).PerformClick();
-                ((NumericUpDown)Get(client, "RT_Value")).Value = 3;
+                Raise((Control)App.Get(client, "KeepRatio"), "OnClick", EventArgs.Empty);
+                Raise((Control)App.Get(client, "SpecifyArea"), "OnClick", EventArgs.Empty);
+                ((NumericUpDown)App.Get(client, "SA_X_Value")).Value = 8;
+                ((NumericUpDown)App.Get(client, "SA_W_Value")).Value = 32;
+                ((Button)App.Get(client, "SA_Set")).PerformClick();
+                Raise((Control)App.Get(client, "CutOutEnable"), "OnClick", EventArgs.Empty);
+                ((DateTimePicker)App.Get(client, "CO_Start_Value")).Value = new DateTime(2000, 1, 1, 0, 0, 1);
+                ((DateTimePicker)App.Get(client, "CO_End_Value")).Value = new DateTime(2000, 1, 1, 0, 0, 3);
+                ((Button)App.Get(client, "CO_Set")).PerformClick();
+                ((NumericUpDown)App.Get(client, "RT_Value")).Value = 3;
             });
             Assert.Equal(new[] { "1", "1", "8", "32", "1", "1", "3", "1", "3", "3" },
                 new[] { "KeepRatio", "SpecifyArea", "SA_X_Value", "SA_W_Value", "CutOutEnable", "CO_Start_Value", "CO_End_Value", "StartTime", "EndTime", "RT_Value" }.Select(node.GetAttribute2String));
             // FT_KeepRatio in the renderer's picture session
-            Assert.Equal(3, Marshal.ReadInt32((IntPtr)Get(Get(node, "VideoParam_VP"), "PicSession"), 8));
+            Assert.Equal(3, Marshal.ReadInt32((IntPtr)App.Get(App.Get(node, "VideoParam_VP"), "PicSession"), 8));
 
             // seek: drag the position bar to 2 s; the decoder goes on from there
             App.Ui(() =>
             {
-                TrackBar bar = (TrackBar)Get(client, "VideoProgress");
+                TrackBar bar = (TrackBar)App.Get(client, "VideoProgress");
                 Raise(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 bar.Value = 2;
                 Raise(bar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
@@ -217,7 +194,7 @@ namespace Zenrotro.Tests
             string video = Make("red.avi", "color=c=red:size=64x48:rate=10:duration=1");
             TreeNode frame = NewFrame();
             AddFiles("Video", video);
-            Assert.True(Wait(() => frame.Nodes.Count == 1, 10000));
+            Assert.True(App.Wait(() => frame.Nodes.Count == 1, 10000));
             Node node = (Node)frame.Nodes[0].Tag;
             node.SetAttribute("RT_Value", "2");
 
@@ -237,16 +214,16 @@ namespace Zenrotro.Tests
             try
             {
                 object render = null;
-                Assert.True(Wait(() => (render = Get(node, "VideoRender_VR")) != null && Session(node) != IntPtr.Zero, 10000));
-                area = (uint)Get(render, "areaID_");
+                Assert.True(App.Wait(() => (render = App.Get(node, "VideoRender_VR")) != null && Session(node) != IntPtr.Zero, 10000));
+                area = (uint)App.Get(render, "areaID_");
                 // a red frame reached the renderer's texture (BGRA)
                 IntPtr texture = Marshal.ReadIntPtr(Session(node), 24);
-                Assert.True(Wait(() => Marshal.ReadInt32(Marshal.ReadIntPtr(texture, 8)) != 0, 5000));
+                Assert.True(App.Wait(() => Marshal.ReadInt32(Marshal.ReadIntPtr(texture, 8)) != 0, 5000));
                 byte[] pixel = new byte[4];
                 Marshal.Copy(Marshal.ReadIntPtr(texture, 8), pixel, 0, 4);
                 Assert.True(pixel[2] > 200 && pixel[1] < 60 && pixel[0] < 60);
                 // two passes of 1 s, then one "area finished" to the output window
-                Assert.True(Wait(() => finished > 0, 10000));
+                Assert.True(App.Wait(() => finished > 0, 10000));
                 Assert.True(clock.ElapsedMilliseconds >= 2000);
                 Assert.Equal(1, finished);
             }

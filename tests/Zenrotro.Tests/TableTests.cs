@@ -33,19 +33,6 @@ namespace Zenrotro.Tests
             get { return App.Field<SourceGrid.Grid>(Editor, "grid1"); }
         }
 
-        private static object Get(object owner, string name)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, Any);
-                if (f != null)
-                {
-                    return f.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         private static void Until(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(15);
@@ -84,11 +71,11 @@ namespace Zenrotro.Tests
         /// </summary>
         private static void PickFile(string file)
         {
-            object dialog = Get(Dialog("DialogForm"), "owner");
+            object dialog = App.Get(Dialog("DialogForm"), "owner");
             App.Ui(() =>
             {
-                ((ComboBox)Get(dialog, "fileNameComboBox")).Text = file;
-                ((Button)Get(dialog, "openSaveButton")).PerformClick();
+                ((ComboBox)App.Get(dialog, "fileNameComboBox")).Text = file;
+                ((Button)App.Get(dialog, "openSaveButton")).PerformClick();
             });
         }
 
@@ -98,11 +85,11 @@ namespace Zenrotro.Tests
         private static void PickColor(string item, Color color)
         {
             Begin(item);
-            object dialog = Get(Dialog("DialogForm"), "owner");
+            object dialog = App.Get(Dialog("DialogForm"), "owner");
             App.Ui(() =>
             {
-                ((Panel)Get(dialog, "selectedColorPanel")).BackColor = color;
-                ((Button)Get(dialog, "okButton")).PerformClick();
+                ((Panel)App.Get(dialog, "selectedColorPanel")).BackColor = color;
+                ((Button)App.Get(dialog, "okButton")).PerformClick();
             });
         }
 
@@ -442,12 +429,12 @@ namespace Zenrotro.Tests
                 {
                     App.Ui(() =>
                     {
-                        object frame_render = ((Hashtable)Get(ShowWindow.Instance, "render_list_"))[frame];
-                        object render = frame_render == null ? null : Get(frame_render, "area_render_");
-                        if (render != null && (IntPtr)Get(render, "picture_session_") != IntPtr.Zero)
+                        object frame_render = ((Hashtable)App.Get(ShowWindow.Instance, "render_list_"))[frame];
+                        object render = frame_render == null ? null : App.Get(frame_render, "area_render_");
+                        if (render != null && (IntPtr)App.Get(render, "picture_session_") != IntPtr.Zero)
                         {
                             // 1 once the first page is handed over, 0 once the last one is
-                            shown.Add((int)Get(render, "curren_index_"));
+                            shown.Add((int)App.Get(render, "curren_index_"));
                         }
                     });
                     Thread.Sleep(10);

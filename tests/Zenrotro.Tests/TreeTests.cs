@@ -119,6 +119,13 @@ namespace Zenrotro.Tests
         /// The rectangle of the renderer's area session of a frame (what the output window shows),
         /// read from the session the frame render of ShowWindow holds.
         /// </summary>
+        private static int Layer(object render)
+        {
+            int[] session = new int[6];
+            Marshal.Copy(App.Field<IntPtr>(render, "area_session_"), session, 0, 6);
+            return session[5];
+        }
+
         private static Rectangle OnOutput(TreeNode frame)
         {
             IFrameRender render = App.Ui(() => (IFrameRender)App.Field<Hashtable>(ShowWindow.Instance, "render_list_")[frame]);
@@ -182,6 +189,11 @@ namespace Zenrotro.Tests
             Assert.Equal(new[] { "Frame", "Frame1" }, App.Ui(() => scene.Nodes.Cast<TreeNode>().Select(t => t.Text).ToArray()));
             // the new frame is on the output window
             Assert.Equal(new Rectangle(0, 0, 32, 32), OnOutput(Selected));
+            // the scene is drawn under its frames (layer 1), the global scene, as at Play, under every programme (0)
+            Assert.Equal(1, Layer(App.Field<Hashtable>(ShowWindow.Instance, "render_list_")[scene]));
+            App.Ui(() => ShowWindow.Instance.AddGlobalScene(global));
+            Assert.Equal(0, Layer(App.Field<Hashtable>(ShowWindow.Instance, "global_render_list_")[global]));
+            App.Ui(() => ShowWindow.Instance.RemoveGlobalScene());
             // one global scene a screen
             Select(screen);
             Assert.DoesNotContain("Add Global Scene", App.Ui(() =>

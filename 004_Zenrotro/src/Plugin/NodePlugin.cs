@@ -54,5 +54,24 @@ namespace Zenrotro.Plugin
         public virtual void AppQuit()
         {
         }
+
+        /// <summary>
+        /// Puts a new area's node right after the selected child of the frame, or at its end, makes
+        /// it the selection and names it name, made unique.
+        /// </summary>
+        protected static void InsertArea(TreeNode fram_tree_node, Node area, string name)
+        {
+            TreeNode node = new TreeNode();
+            Node.SetTreenodeAttribute(node, area);
+            TreeView tree = fram_tree_node.TreeView;
+            if (tree != null)
+            {
+                int index = fram_tree_node.Nodes.IndexOf(tree.SelectedNode);
+                fram_tree_node.Nodes.Insert(index < 0 ? fram_tree_node.Nodes.Count : index + 1, node);
+                tree.SelectedNode = node;
+            }
+            area.Name = area.GetUniqueName(name);
+            node.Text = area.Name;
+        }
     }
 }
