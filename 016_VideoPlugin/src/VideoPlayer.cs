@@ -112,8 +112,22 @@ namespace VideoPlugin
                 int total, width, height;
                 double fps;
                 bool ok = Probe(file, out total, out width, out height, out fps);
-                progress.BeginInvoke(new MethodInvoker(delegate { progress.InsertResult(id, ok, (uint)total); }));
+                Post(progress, delegate { progress.InsertResult(id, ok, (uint)total); });
             });
+        }
+
+        /// <summary>
+        /// Hands a probe's result to the UI thread, unless the program has closed meanwhile.
+        /// </summary>
+        private static void Post(Control ui, MethodInvoker result)
+        {
+            try
+            {
+                ui.BeginInvoke(result);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         public int GetVideoID(VideoRender render)
@@ -138,7 +152,7 @@ namespace VideoPlugin
             {
                 int total, width, height;
                 bool ok = Probe(s.file_, out total, out width, out height, out s.fps_);
-                ui.BeginInvoke(new MethodInvoker(delegate { Opened(id, s, ok, total, width, height); }));
+                Post(ui, delegate { Opened(id, s, ok, total, width, height); });
             });
             return true;
         }

@@ -16,7 +16,7 @@ namespace Zenrotro.Tests
     /// GIF and video areas (plug-ins GifPlugin and VideoPlugin) in the started program, with media
     /// made by ffmpeg for the test.
     /// </summary>
-    public class MediaTests
+    public class MediaTests : IClassFixture<ProgramExit>
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private static readonly string dir_ = Path.Combine(Path.GetTempPath(), "zenrotro-media-" + Guid.NewGuid().ToString("N"));
