@@ -196,7 +196,20 @@ namespace Zenrotro.Tests
             }
             // Mono's message box draws its message itself (field msgbox_text), not in a control
             string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { box.Text, Field<string>(box, "msgbox_text") }));
-            box.Invoke(new Action(() => { box.DialogResult = result; box.Close(); }));
+            box.Invoke(new Action(() =>
+            {
+                // a click on its button ("Yes", "No", ...), as the user answers
+                Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == result.ToString());
+                if (button != null)
+                {
+                    button.PerformClick();
+                }
+                else
+                {
+                    box.DialogResult = result;
+                    box.Close();
+                }
+            }));
             return text;
         }
     }

@@ -362,7 +362,10 @@ namespace Zenrotro.Tests
             DataGridView table = App.Field<DataGridView>(form, "InstruTable");
             Action<string, int, DateTime> entry = (button, command, time) =>
             {
-                App.Begin(() => App.Field<Button>(form, button).PerformClick());
+                // once the user can click it: the window shown and no dialog still over it
+                Button b = App.Field<Button>(form, button);
+                Assert.True(Wait(() => b.CanSelect));
+                App.Begin(() => b.PerformClick());
                 InstructionAttribute attribute = App.Find<InstructionAttribute>();
                 App.Ui(() =>
                 {
@@ -375,9 +378,16 @@ namespace Zenrotro.Tests
             // two entries, the first (Close Screen in an hour) edited to Open Screen in 3 s
             entry("Add", 0, DateTime.Now.AddHours(1));
             entry("Add", 2, DateTime.Now.AddHours(1));
-            App.Ui(() => table.CurrentCell = table.Rows[0].Cells[1]);
+            // a click on a row: it alone is selected and current
+            Action<int> click = row => App.Ui(() =>
+            {
+                table.ClearSelection();
+                table.CurrentCell = table.Rows[row].Cells[1];
+                table.Rows[row].Selected = true;
+            });
+            click(0);
             entry("Edit", 1, DateTime.Now.AddSeconds(3));
-            App.Ui(() => table.CurrentCell = table.Rows[1].Cells[1]);
+            click(1);
             App.Begin(() => App.Field<Button>(form, "Delete").PerformClick());
             Assert.Contains("Delete the instruction?", App.CloseDialog(DialogResult.Yes, 5000));
             // "Use" ticked
