@@ -141,8 +141,7 @@ namespace Zenrotro.Tests
         /// </summary>
         public static T Field<T>(object owner, string name)
         {
-            System.Reflection.FieldInfo field = owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-            return (T)field.GetValue(owner);
+            return (T)Get(owner, name);
         }
 
         /// <summary>
