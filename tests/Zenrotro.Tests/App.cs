@@ -183,6 +183,40 @@ namespace Zenrotro.Tests
         }
 
         /// <summary>
+        /// Types text (a file name, or several in quotes) into the open file dialog and presses its
+        /// Open/Save button.
+        /// </summary>
+        public static void FileDialog(string text)
+        {
+            AnswerCommonDialog(dialog => ((ComboBox)Get(dialog, "fileNameComboBox")).Text = text, "openSaveButton");
+        }
+
+        /// <summary>
+        /// Picks the colour in the open colour dialog and presses OK.
+        /// </summary>
+        public static void ColorDialog(System.Drawing.Color color)
+        {
+            AnswerCommonDialog(dialog => ((Panel)Get(dialog, "selectedColorPanel")).BackColor = color, "okButton");
+        }
+
+        /// <summary>
+        /// Fills in Mono's open common dialog (shown in its form "DialogForm"), presses its button and
+        /// waits until its ShowDialog has returned: only then has the code that opened it the answer.
+        /// </summary>
+        private static void AnswerCommonDialog(Action<object> fill, string button)
+        {
+            Form form = FindForm(f => f.GetType().Name == "DialogForm" && f.Visible, 10000);
+            Assert.True(form != null, "no file or colour dialog opened");
+            object dialog = Get(form, "owner");
+            Begin(() =>
+            {
+                fill(dialog);
+                ((Button)Get(dialog, button)).PerformClick();
+            });
+            Assert.True(Wait(() => !form.Modal, 20000), "the dialog did not close");
+        }
+
+        /// <summary>
         /// Answers an open message box with result and returns its text, or null when none opens.
         /// </summary>
         public static string CloseDialog(DialogResult result, int ms = 0)
@@ -209,6 +243,12 @@ namespace Zenrotro.Tests
                     box.Close();
                 }
             }));
+            // until its ShowDialog has returned: only then has the code that asked the answer
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (box.Modal && DateTime.Now < end)
+            {
+                Thread.Sleep(20);
+            }
             return text;
         }
     }

@@ -92,23 +92,6 @@ namespace Zenrotro.Tests
         /// <summary>
         /// Types a file name into the open file dialog and presses its Open/Save button.
         /// </summary>
-        private static void FileDialog(string file)
-        {
-            Form form = App.Ui(() => (Form)null);
-            for (int i = 0; i < 100 && form == null; i++)
-            {
-                Thread.Sleep(100);
-                form = App.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm"));
-            }
-            object dialog = App.Field<object>(form, "owner");
-            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            App.Ui(() =>
-            {
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = file;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
-            });
-        }
-
         /// <summary>
         /// The value of the key as card 0 reports it (read back as the program reads a card).
         /// </summary>
@@ -205,11 +188,11 @@ namespace Zenrotro.Tests
                 Assert.Equal("0000000000400080", DefaultSs().GetAttribute("CardInformation"));
 
                 App.Begin(() => App.Field<Button>(form, "SaveBtn").PerformClick());
-                FileDialog(file);
+                App.FileDialog(file);
                 App.Ui(() => App.Field<Button>(form, "DataPolarityBtn").PerformClick());
                 Assert.Equal(polarity, Communications.GetRealTimePara(EN_RealTimeParameters.DataPolarity));
                 App.Begin(() => App.Field<Button>(form, "LoadBtn").PerformClick());
-                FileDialog(file);
+                App.FileDialog(file);
                 Assert.True(Wait(() => Communications.GetRealTimePara(EN_RealTimeParameters.DataPolarity) == 1 - polarity));
             });
             File.Delete(file);
@@ -373,7 +356,8 @@ namespace Zenrotro.Tests
                     App.Field<DateTimePicker>(attribute, "ExecutionTime").Value = time;
                     App.Field<Button>(attribute, "OK").PerformClick();
                 });
-                Assert.True(Wait(() => !attribute.Visible));
+                // closed and its ShowDialog returned: the same dialog opens again only then
+                Assert.True(Wait(() => !attribute.Modal));
             };
             // two entries, the first (Close Screen in an hour) edited to Open Screen in 3 s
             entry("Add", 0, DateTime.Now.AddHours(1));
@@ -390,6 +374,8 @@ namespace Zenrotro.Tests
             click(1);
             App.Begin(() => App.Field<Button>(form, "Delete").PerformClick());
             Assert.Contains("Delete the instruction?", App.CloseDialog(DialogResult.Yes, 5000));
+            // removed once the answer has reached the code that asked
+            Assert.True(Wait(() => table.Rows.Count == 1));
             // "Use" ticked
             App.Ui(() => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { new DataGridViewCellEventArgs(0, 0) }));
             App.Ui(() => App.Field<Button>(form, "OK").PerformClick());

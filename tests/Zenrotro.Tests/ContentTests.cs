@@ -80,16 +80,6 @@ namespace Zenrotro.Tests
         }
 
         /// <summary>
-        /// The open modal dialog of Mono's CommonDialog (file, colour), found by its form.
-        /// </summary>
-        private static object Dialog()
-        {
-            Form form = null;
-            Assert.True(App.Wait(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
-            return App.Get(form, "owner");
-        }
-
-        /// <summary>
         /// The area render the output window's render of this frame is playing.
         /// </summary>
         private static object AreaRender(TreeNode frame)
@@ -217,12 +207,7 @@ namespace Zenrotro.Tests
             Assert.IsType<Bitmap>(text.CMD["preview_image"]);
             Color green = Color.FromArgb(0, 255, 0);
             App.Begin(() => App.Field<Button>(form, "colorButton").PerformClick());
-            object dialog = Dialog();
-            App.Ui(() =>
-            {
-                ((Panel)App.Get(dialog, "selectedColorPanel")).BackColor = green;
-                ((Button)App.Get(dialog, "okButton")).PerformClick();
-            });
+            App.ColorDialog(green);
             Assert.True(App.Wait(() => text.GetAttribute2Int("color") == green.ToArgb(), 5000));
 
             // leaving the editor plays the text: its pages are exported
@@ -264,12 +249,7 @@ namespace Zenrotro.Tests
             string[] files = { Picture("a.png", Color.Red), Picture("b.png", Color.Blue) };
             TreeNode frame = NewFrame();
             App.Begin(() => App.Main.NodeView.AddNode(Plugin("Photo")));
-            object dialog = Dialog();
-            App.Ui(() =>
-            {
-                ((ComboBox)App.Get(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-                ((Button)App.Get(dialog, "openSaveButton")).PerformClick();
-            });
+            App.FileDialog(string.Join(" ", files.Select(f => "\"" + f + "\"")));
             Node photo = null;
             Assert.True(App.Wait(() => (photo = App.Main.NodeView.SelectedNode.Tag as Node) != null && photo.Type == "Photo", 5000));
             Assert.Equal(files, App.Ui(() => photo.Lists["photo_list"].Select(h => h["filename"].ToString()).ToArray()));

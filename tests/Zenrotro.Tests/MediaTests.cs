@@ -61,14 +61,7 @@ namespace Zenrotro.Tests
             string empty = Directory.CreateDirectory(Path.Combine(dir_, "empty")).FullName;
             App.Ui(() => { HAppConfig.Instance.SetSetting("last_gif_dir", empty); HAppConfig.Instance.SetSetting("last_video_dir", empty); });
             App.Begin(() => App.Main.NodeView.AddNode(PluginManager.Instance.GetAreaPlugin().First(p => p.Type == type)));
-            Form form = null;
-            Assert.True(App.Wait(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
-            App.Ui(() =>
-            {
-                object dialog = App.Get(form, "owner");
-                ((ComboBox)App.Get(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-                ((Button)App.Get(dialog, "openSaveButton")).PerformClick();
-            });
+            App.FileDialog(string.Join(" ", files.Select(f => "\"" + f + "\"")));
         }
 
         private static void SelectNode(TreeNode tree_node)

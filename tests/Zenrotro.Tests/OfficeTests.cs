@@ -180,13 +180,7 @@ namespace Zenrotro.Tests
                 tree.SelectedNode = frame;
                 tree.AddNode(Plugin("Office"));
             });
-            Form dialog = null;
-            Wait(() => (dialog = App.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm"))) != null);
-            App.Ui(() =>
-            {
-                dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = file;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            });
+            App.FileDialog(file);
             Wait(() => App.Ui(() => frame.Nodes.Count > count));
             Area area = App.Ui(() => (Area)tree.SelectedNode.Tag);
             Wait(() => Images(area).Count > 0);

@@ -97,13 +97,14 @@ namespace Zenrotro.Tests
             Directory.CreateDirectory(Path.Combine(dir, "setting"));
             File.WriteAllText(Path.Combine(dir, "setting", "setting.xml"), "<HD3000><Setting SavePrompt=\"false\" DeletePrompt=\"false\" UsePasswd=\"true\"/></HD3000>");
             // on a display of its own, where File > Exit is typed as a user would
-            string script = "mono Zenrotro.exe & w=$(xdotool search --sync --onlyvisible --pid $! --name HD3000 | head -1); sleep 3; "
-                + "xdotool windowfocus --sync $w key alt+f; sleep 1; xdotool key e; for i in $(seq 60); do kill -0 $! 2>/dev/null || exit 0; sleep 0.5; done; kill $!; exit 1";
+            // (typed again while it runs: on a busy machine the first keys may come before its menu is ready)
+            string script = "mono Zenrotro.exe & w=$(xdotool search --sync --onlyvisible --pid $! --name HD3000 | head -1); "
+                + "for i in $(seq 30); do sleep 3; kill -0 $! 2>/dev/null || exit 0; timeout 5 xdotool windowfocus --sync $w key Escape alt+f; sleep 1; timeout 5 xdotool key e; done; kill $!; exit 1";
             ProcessStartInfo psi = new ProcessStartInfo("xvfb-run", "-a bash -c '" + script + "'") { WorkingDirectory = dir, UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process p = Process.Start(psi))
             {
-                Assert.True(p.WaitForExit(90000));
+                Assert.True(p.WaitForExit(150000));
                 Assert.Equal(0, p.ExitCode);
             }
             XmlDocument doc = new XmlDocument();

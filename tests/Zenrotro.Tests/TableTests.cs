@@ -67,30 +67,12 @@ namespace Zenrotro.Tests
         }
 
         /// <summary>
-        /// Picks the file in the open file dialog (Mono's FileDialog).
-        /// </summary>
-        private static void PickFile(string file)
-        {
-            object dialog = App.Get(Dialog("DialogForm"), "owner");
-            App.Ui(() =>
-            {
-                ((ComboBox)App.Get(dialog, "fileNameComboBox")).Text = file;
-                ((Button)App.Get(dialog, "openSaveButton")).PerformClick();
-            });
-        }
-
-        /// <summary>
         /// Clicks the colour button and picks the colour in Mono's colour dialog.
         /// </summary>
         private static void PickColor(string item, Color color)
         {
             Begin(item);
-            object dialog = App.Get(Dialog("DialogForm"), "owner");
-            App.Ui(() =>
-            {
-                ((Panel)App.Get(dialog, "selectedColorPanel")).BackColor = color;
-                ((Button)App.Get(dialog, "okButton")).PerformClick();
-            });
+            App.ColorDialog(color);
         }
 
         /// <summary>
@@ -342,7 +324,7 @@ namespace Zenrotro.Tests
 
             string copy = Path.Combine(dir_, "copy.htb");
             Begin("Saveto");
-            PickFile(copy);
+            App.FileDialog(copy);
             Until(() => File.Exists(copy));
 
             Begin("ClearTabel");
@@ -352,7 +334,7 @@ namespace Zenrotro.Tests
             Assert.Empty(App.Ui(() => table.Lists["TabelImage_list"]));
 
             Begin("importtabel");
-            PickFile(copy);
+            App.FileDialog(copy);
             Until(() => Grid1.RowsCount == 3);
             AssertSavedTable();
         }
@@ -377,7 +359,7 @@ namespace Zenrotro.Tests
             }
             AddTable();
             Begin("importexcel");
-            PickFile(file);
+            App.FileDialog(file);
             Until(() => Grid1.RowsCount == 4);
 
             Assert.Equal(3, App.Ui(() => Grid1.ColumnsCount));

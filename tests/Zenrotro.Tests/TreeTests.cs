@@ -134,25 +134,6 @@ namespace Zenrotro.Tests
             return new Rectangle(session[0], session[1], session[2], session[3]);
         }
 
-        /// <summary>
-        /// Types a file name into the open file dialog and presses its Open/Save button.
-        /// </summary>
-        private static void FileDialog(string file)
-        {
-            Form form = null;
-            for (int i = 0; i < 100 && form == null; i++)
-            {
-                Thread.Sleep(100);
-                form = App.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm"));
-            }
-            object dialog = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-            App.Ui(() =>
-            {
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = file;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
-            });
-        }
-
         private static void Mouse(string name, MouseButtons button, int x, int y)
         {
             App.Ui(() => typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ShowWindow.Instance, new object[] { new MouseEventArgs(button, 1, x, y, 0) }));
@@ -346,7 +327,7 @@ namespace Zenrotro.Tests
             // Save As, then Save
             Select(screen);
             App.Begin(() => App.Field<ToolStripMenuItem>(App.Main, "saveAsMenuItem").PerformClick());
-            FileDialog(file);
+            App.FileDialog(file);
             Wait(() => File.Exists(file));
             App.Ui(() => ((Scene)scene.Tag).SetAttribute("loop_time", 3));
             App.Ui(() => App.Field<ToolStripMenuItem>(App.Main, "saveMenuItem").PerformClick());
@@ -354,7 +335,7 @@ namespace Zenrotro.Tests
 
             // Open closes the open screen and loads the file again
             App.Begin(() => App.Field<ToolStripMenuItem>(App.Main, "openMenuItem").PerformClick());
-            FileDialog(file);
+            App.FileDialog(file);
             Wait(() => Tree.Nodes.Count == 1 && Tree.Nodes[0] != screen && Tree.Nodes[0].Nodes.Count == 1);
             TreeNode opened = App.Ui(() => Tree.Nodes.Cast<TreeNode>().Single());
             Assert.NotSame(screen, opened);
