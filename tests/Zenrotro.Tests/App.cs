@@ -243,7 +243,8 @@ namespace Zenrotro.Tests
                     box.Close();
                 }
             }));
-            // until its ShowDialog has returned: only then has the code that asked the answer
+            // until its ShowDialog has returned: only then has the code that asked the answer (read
+            // here, not through Main: boxes are answered at start and exit too)
             DateTime end = DateTime.Now.AddSeconds(10);
             while (box.Modal && DateTime.Now < end)
             {

@@ -90,9 +90,6 @@ namespace Zenrotro.Tests
         }
 
         /// <summary>
-        /// Types a file name into the open file dialog and presses its Open/Save button.
-        /// </summary>
-        /// <summary>
         /// The value of the key as card 0 reports it (read back as the program reads a card).
         /// </summary>
         private static int CardValue(EN_RealTimeParameters key)
