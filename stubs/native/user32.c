@@ -7,7 +7,6 @@
  * - GetSystemMenu, GetMenuItemCount, RemoveMenu, AppendMenu, InsertMenu: fake system menus
  *   (a handle and an item count per window, nothing shown).
  * - MoveWindow: returns TRUE and does nothing (the C# caller has to size the form itself).
- * - MsgBoxW: prints caption and text to stderr, returns IDOK (1).
  * Only these are exported: Mono's own user32 P/Invokes bind here too once this file exists. */
 /* user32.c - stand-in libuser32.so for a WinForms program running under Mono (X11 driver).
  * PostMessage/SendMessage are forwarded to Mono's internal static methods
@@ -262,11 +261,4 @@ int MoveWindow(void *hwnd, int x, int y, int w, int h, int repaint)
 {
   T("MoveWindow hwnd=%p %d,%d %dx%d (not moved)", hwnd, x, y, w, h);
   return 1;
-}
-
-int MsgBoxW(void *hwnd, const uint16_t *text, const uint16_t *caption, unsigned type)
-{
-  char t[1024], c[256];
-  fprintf(stderr, "MsgBoxW [%s] %s\n", w2u(caption, c, sizeof c), w2u(text, t, sizeof t));
-  return 1;   /* IDOK */
 }

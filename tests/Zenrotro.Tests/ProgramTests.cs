@@ -9,7 +9,26 @@ using Xunit;
 
 namespace Zenrotro.Tests
 {
-    public class ProgramTests : IClassFixture<ProgramExit>
+    /// <summary>
+    /// A second language, in the program's language folder while the class runs: the program lists
+    /// the folder when it starts and reads the file again on each switch.
+    /// </summary>
+    public sealed class TesterLanguage : IDisposable
+    {
+        private readonly string file_ = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language", "Tester.xml");
+
+        public TesterLanguage()
+        {
+            File.WriteAllText(file_, "<tr language=\"Tester\" NSISLanguage=\"9999\"><context name=\"Zenrotro.RvMain\"><item source=\"&amp;File\" tr=\"&amp;Datei\"/></context></tr>");
+        }
+
+        public void Dispose()
+        {
+            File.Delete(file_);
+        }
+    }
+
+    public class ProgramTests : IClassFixture<TesterLanguage>, IClassFixture<ProgramExit>
     {
         [Fact]
         public void StartOpensMainAndOutputWindows()
@@ -48,15 +67,26 @@ namespace Zenrotro.Tests
             {
                 App.Begin(() => menu.PerformClick());
                 SoftwareSettingFram form = App.Find<SoftwareSettingFram>();
-                App.Ui(() => { form.Checks[4].Checked = !was; form.AcceptButton.PerformClick(); });
+                App.Ui(() => { form.Checks[4].Checked = !was; form.Checks[1].Checked = false; form.AcceptButton.PerformClick(); });
                 App.Ui(() => HAppConfig.Instance.SaveSetting(HAppConfig.GetDefaultSetting()));
                 XmlDocument doc = new XmlDocument();
                 doc.Load(HAppConfig.GetDefaultSetting().Replace('\\', '/'));
                 Assert.Equal(!was, bool.Parse(doc.DocumentElement.FirstChild.Attributes["LockShowWindow"].Value));
+
+                // Reset shows the defaults, Cancel drops them
+                Assert.True(App.Wait(() => !form.Modal, 10000));
+                App.Begin(() => menu.PerformClick());
+                SoftwareSettingFram again = App.Find<SoftwareSettingFram>();
+                App.Ui(() => again.Controls.OfType<Button>().First(b => b.Text == "Reset").PerformClick());
+                Assert.True(App.Ui(() => again.Checks[1].Checked));
+                App.Ui(() => ((Button)again.CancelButton).PerformClick());
+                Assert.True(App.Wait(() => !again.Modal, 10000));
+                Assert.False(HAppConfig.Instance.GetSetting2Bool("SavePrompt"));
             }
             finally
             {
                 HAppConfig.Instance.SetSetting("LockShowWindow", was);
+                HAppConfig.Instance.SetSetting("SavePrompt", true);
             }
         }
 

@@ -358,6 +358,16 @@ namespace Zenrotro.Tests
             App.Ui(() => Tree.Init());
             Assert.Equal(file, App.Ui(() => ((Controller)Tree.Nodes[0].Tag).Filename));
             Assert.Equal(new[] { "Time" }, Types(App.Ui(() => Tree.Nodes[0].Nodes[0].Nodes[0])));
+
+            // a scene added and a setting edited in its panel: Exit asks, Yes saves them
+            Add("Scene", App.Ui(() => Tree.Nodes[0].Nodes[0]));
+            App.Ui(() => App.Field<NumericUpDown>(Panel(), "LoopTimeVal").Value = 5);
+            FormClosingEventArgs exit = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            App.Begin(() => Tree.RvMain_FormClosing(App.Main, exit));
+            Assert.Contains("changed", App.CloseDialog(DialogResult.Yes, 10000));
+            App.Ui(() => App.Main.AskedExit = false);
+            Assert.Contains("loop_time\" Value=\"5\"", File.ReadAllText(file));
+            Assert.Equal(2, App.Ui(() => Zenrotro.Data.Access.TreeNodeFactory.Instance.Load(file).Nodes.Count));
         }
     }
 }

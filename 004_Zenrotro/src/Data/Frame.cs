@@ -143,8 +143,7 @@ namespace Zenrotro.Data
                 Attributes["w"] = value.Width;
                 Attributes["h"] = value.Height;
 
-                // Only the full-rectangle setter raises this flag; the single-axis setters below
-                // do not.
+                // The single-axis setters below raise it through SetAttribute.
                 AttributeIsChanged = true;
 
                 if (RectangleChanged != null)

@@ -44,9 +44,19 @@ namespace Zenrotro.Data
 
         public abstract string Type { get; }
         public abstract Category Category { get; }
-        public string Name { get; set; }
+        private string name_;
+        public string Name
+        {
+            get { return name_; }
+            set
+            {
+                AttributeIsChanged |= name_ != value;
+                name_ = value;
+            }
+        }
         /// <summary>
-        /// 未保存标志; SetAttribute leaves it alone, callers set it.
+        /// 未保存标志: raised by a new value of an attribute or of the name and by the insert of a
+        /// new node; cleared when the programme is loaded or saved.
         /// </summary>
         public bool AttributeIsChanged { get; set; }
 
@@ -55,6 +65,7 @@ namespace Zenrotro.Data
         #region attributes and commands
         public void SetAttribute(string key, object value)
         {
+            AttributeIsChanged |= Convert.ToString(Attributes[key]) != Convert.ToString(value);
             Attributes[key] = value;
             if (AttributeChangedHandler != null)
             {
@@ -190,6 +201,7 @@ namespace Zenrotro.Data
         {
             tree_node.Tag = node;
             node.tree_node_ = tree_node;
+            node.AttributeIsChanged = true;
             tree_node.Text = node.Name;
             tree_node.Name = node.Type;
             tree_node.ImageKey = node.Type;

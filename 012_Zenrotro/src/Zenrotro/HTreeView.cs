@@ -1430,6 +1430,8 @@ namespace Zenrotro
             //标记为新文件
             screen_node.CMD["is_new_file"] = true;
             screen_node.Filename = e.ScreenName;
+            // an untouched new screen is not asked about
+            screen_node.AttributeIsChanged = false;
             this.SelectedNode = tree_node;
             
         }

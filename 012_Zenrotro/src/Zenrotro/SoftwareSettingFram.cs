@@ -69,8 +69,8 @@ namespace Zenrotro
 
         private void Reset_Click(object sender, EventArgs e)
         {
-            HAppConfig.Instance.ResetSetting();
-            ShowSetting();
+            // the defaults of HAppConfig.ResetSetting, stored by OK
+            Checks[0].Checked = Checks[1].Checked = Checks[2].Checked = true;
         }
 
         private void OK_Click(object sender, EventArgs e)
