@@ -107,23 +107,26 @@ namespace VideoPlugin
         public void TestVideo(int id, string file)
         {
             Progress progress = Progress.Instance;
+            SynchronizationContext ui = SynchronizationContext.Current;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 int total, width, height;
                 double fps;
                 bool ok = Probe(file, out total, out width, out height, out fps);
-                Post(progress, delegate { progress.InsertResult(id, ok, (uint)total); });
+                Post(ui, delegate { progress.InsertResult(id, ok, (uint)total); });
             });
         }
 
         /// <summary>
-        /// Hands a probe's result to the UI thread, unless the program has closed meanwhile.
+        /// Hands a probe's result to the UI thread through the context the probe started on, not
+        /// through a window (the reused Progress loses its handle when its modal loop ends), unless
+        /// the program has closed meanwhile.
         /// </summary>
-        private static void Post(Control ui, MethodInvoker result)
+        private static void Post(SynchronizationContext ui, MethodInvoker result)
         {
             try
             {
-                ui.BeginInvoke(result);
+                ui.Post(delegate { result(); }, null);
             }
             catch (InvalidOperationException)
             {
@@ -147,7 +150,7 @@ namespace VideoPlugin
             s.file_ = render.RenderVideoNode.GetAttribute2String("FilePath");
             sessions_[id] = s;
             initFlag_ = true;
-            Control ui = RvMain.Instance;
+            SynchronizationContext ui = SynchronizationContext.Current;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 int total, width, height;

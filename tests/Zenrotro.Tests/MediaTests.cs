@@ -138,6 +138,10 @@ namespace Zenrotro.Tests
             // each goes right after the selected (first) area
             Assert.Equal(new[] { 20, 20, 30 }, App.Ui(() => frame.Nodes.Cast<TreeNode>().Select(n => ((Area)n.Tag).Duration()).ToArray()));
             Assert.Equal(new[] { two, two, three }, App.Ui(() => frame.Nodes.Cast<TreeNode>().Select(n => ((Node)n.Tag).GetAttribute2String("FilePath")).ToArray()));
+
+            // one more file on its own, after several at once
+            AddFiles("Video", three);
+            Assert.True(App.Wait(() => frame.Nodes.Count == 4, 10000));
         }
 
         [Fact]
