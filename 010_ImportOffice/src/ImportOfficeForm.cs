@@ -139,9 +139,9 @@ namespace ImportOffice
             node_.SetAttribute(key, value);
             node_.AttributeIsChanged = true;
 
-            // Alignment is re-exported by the render's own handler; the colour settings change
-            // every page, so the images are made again here.
-            if ((key == "SwapBlackAndWhite" || key == "ColorInversion") && node_.GetFramNode() != null)
+            // The alignment and colour settings change the pages, so the images are made again
+            // here: the render's own handler hears of them only while its area is showing.
+            if ((key == "alignvertical" || key == "alignhorizonta" || key == "SwapBlackAndWhite" || key == "ColorInversion") && node_.GetFramNode() != null)
             {
                 ImportOfficePlugin.DeleteImageFile(node_);
                 ImportOfficePlugin.ExportImage(node_, node_.GetFramNode().Size);

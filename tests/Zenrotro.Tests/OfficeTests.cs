@@ -39,7 +39,8 @@ namespace Zenrotro.Tests
         [Fact]
         public void ChangingAlignmentColoursMakesImagesAgain()
         {
-            Area area = AddOffice(NewFrame(), MakeDocument("xlsx"));
+            TreeNode frame = NewFrame();
+            Area area = AddOffice(frame, MakeDocument("xlsx"));
             string first = Images(area)[0];
             Assert.True(Corner(first) > 0.9f);
             int centred = Content(first).X;
@@ -50,6 +51,17 @@ namespace Zenrotro.Tests
             Assert.True(Content(Images(area)[0]).X < centred);
             Set(area, "ColorInversion", 1);
             Assert.True(Corner(Images(area)[0]) > 0.9f);
+
+            // the preview has gone on to another area of the frame when the alignment changes
+            Set(area, "disp_effects", 0);
+            Set(area, "clear_effects", 0);
+            Set(area, "hold_interval", 1);
+            Area other = AddOffice(frame, MakeDocument("xlsx"));
+            App.Ui(() => App.Main.NodeView.SelectedNode = area.tree_node_);
+            Wait(() => App.Ui(() => Render(area) == null && Render(other) != null));
+            int middle = Content(Images(area)[0]).Y;
+            Set(area, "alignvertical", 0);
+            Assert.True(Content(Images(area)[0]).Y < middle);
         }
 
         [Fact]
