@@ -110,7 +110,11 @@ namespace FramePlugin
             if (area_render_ != null && area_render_.RenderState == RenderState.RenderUnfinish)
             {
                 area_render_.PlayNext();
-                return;
+                // a picture that cannot be made ends the area, as one that cannot start
+                if (area_render_.RenderState != RenderState.RenderError)
+                {
+                    return;
+                }
             }
             if (area_index_ + 1 >= frame_.GetAreaList().Count)
             {
@@ -158,31 +162,43 @@ namespace FramePlugin
         }
 
         /// <summary>
-        /// Starts (or previews) the area at index, the first one when index is past the last.
+        /// Starts (or previews) the area at index, the first one when index is past the last. An
+        /// area that has no render or whose render cannot start makes no picture: the next one
+        /// plays instead, and when none can, the window counts as finished, as an empty one does.
         /// </summary>
         private void PlayArea(int index, bool preview)
         {
             StopArea();
             List<Area> areas = frame_.GetAreaList();
-            if (areas.Count == 0)
+            for (int tried = 0; tried < areas.Count; tried++, index++)
             {
-                is_finish_ = true;
-                return;
+                if (index >= areas.Count)
+                {
+                    // past the last area while skipping: the window has played through
+                    is_finish_ |= tried > 0;
+                    index = 0;
+                }
+                area_index_ = index;
+                area_render_ = PluginManager.Instance.GetAreaRender(areas[area_index_]);
+                if (area_render_ == null)
+                {
+                    continue;
+                }
+                if (preview)
+                {
+                    area_render_.Preview(render_id_);
+                }
+                else
+                {
+                    area_render_.Start(render_id_);
+                }
+                if (area_render_.RenderState != RenderState.RenderError)
+                {
+                    return;
+                }
+                StopArea();
             }
-            area_index_ = index < areas.Count ? index : 0;
-            area_render_ = PluginManager.Instance.GetAreaRender(areas[area_index_]);
-            if (area_render_ == null)
-            {
-                return;
-            }
-            if (preview)
-            {
-                area_render_.Preview(render_id_);
-            }
-            else
-            {
-                area_render_.Start(render_id_);
-            }
+            is_finish_ = true;
         }
 
         private void StopArea()

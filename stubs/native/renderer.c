@@ -5,9 +5,10 @@
  * (wParam = render id of the area session, lParam = picture index) to the window given to
  * InitRenderer when a picture has run its effects (in + remain + out, in ms), then goes on to
  * the next picture of that area (cyclically).
- * - Timing runs in status PLAYING (0) and PREVIEW (2, the start status); PAUSE (3, this
- *   stand-in's value for the pause that D3DRenderer.PlayStatus lacks) freezes it, STOP (1)
- *   freezes it and rewinds every area to picture 0. A picture whose three times are all 0
+ * - Timing runs in status PLAYING (0), PREVIEW (2, the start status) and STOP (1), which first
+ *   rewinds every area to picture 0: the program never asks for PREVIEW again after a Stop, and
+ *   goes on previewing what it hands over. PAUSE (3, this stand-in's value for the pause that
+ *   D3DRenderer.PlayStatus lacks) freezes it. A picture whose three times are all 0
  *   stays (no post). Only registered areas (RegisterAreaSession) play; posting starts with
  *   StartRenderer and ends with MSGT_QUIT.
  * - Handles (area and picture sessions, the fake device) are in low memory: the C# code casts
@@ -186,7 +187,7 @@ static void *render_thread(void *arg)
     pthread_mutex_lock(&mu);
     now = now_ms(); dt = now - last; last = now;
     if (quit) { pthread_mutex_unlock(&mu); break; }
-    run = status == PLAYING || status == PREVIEW;
+    run = status != PAUSE;
     wnd = hwnd;
     for (int i = 0; run && i < areas.n && np < 64; i++) {
       struct area *a = areas.v[i];

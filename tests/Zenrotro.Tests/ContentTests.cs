@@ -319,6 +319,9 @@ namespace Zenrotro.Tests
             App.Ui(() => App.Main.StopBtn.PerformClick());
             Assert.True(App.Ui(() => App.Main.NodeView.Enabled && App.Main.PlayBtn.Enabled && !App.Main.StopBtn.Enabled));
             Assert.Equal(scene, App.Ui(() => App.Main.NodeView.SelectedNode));
+            // after Stop the output goes on previewing: the selected clock gets a new picture each 0.2 s
+            SelectNode(frame.Nodes[0]);
+            Assert.True(App.Wait(() => AreaRender(frame) != null && (int)App.Get(AreaRender(frame), "COUNT_VALUE_") >= 3, 5000));
         }
     }
 }

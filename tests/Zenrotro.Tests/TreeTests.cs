@@ -290,6 +290,11 @@ namespace Zenrotro.Tests
         public void FrameRenderPlaysItsAreasInTurn()
         {
             TreeNode frame = Add("Frame", Add("Scene", NewScreen()));
+            // first an area whose render cannot start: a picture area holding a text file named .png
+            string bad = Path.Combine(Path.GetTempPath(), "zenrotro-not-a-picture.png");
+            File.WriteAllText(bad, "not a picture");
+            App.Begin(() => Tree.AddNode(PluginManager.Instance.GetAreaPlugin().First(p => p.Type == "Photo")));
+            App.FileDialog(bad);
             NodePlugin time = App.Ui(() => PluginManager.Instance.GetAreaPlugin().First(p => p.Type == "Time"));
             App.Ui(() => Tree.AddNode(time));
             App.Ui(() => Tree.AddNode(time));
@@ -307,9 +312,10 @@ namespace Zenrotro.Tests
                 return render.IsFinish;
             };
 
-            Assert.Equal(0, App.Ui(() => App.Field<int>(render, "area_index_")));
-            Assert.False(App.Ui(() => finish_until(1)));
-            Assert.True(App.Ui(() => finish_until(0)));
+            // the picture area is passed over, each time round
+            Assert.Equal(1, App.Ui(() => App.Field<int>(render, "area_index_")));
+            Assert.False(App.Ui(() => finish_until(2)));
+            Assert.True(App.Ui(() => finish_until(1)));
             Assert.NotNull(App.Ui(() => App.Field<IAreaRender>(render, "area_render_")));
         }
 
