@@ -177,9 +177,6 @@ namespace TextPlugin
             catch (Exception)
             {
                 bitmap = null;
-                // A file that fails to load drops the whole photo_list, so the next PlayNext finds
-                // no list and stops with RenderError.
-                node_.Lists.Remove("photo_list");
             }
             if (null == bitmap)
             {

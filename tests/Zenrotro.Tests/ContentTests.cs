@@ -265,6 +265,14 @@ namespace Zenrotro.Tests
                 Assert.True(App.Wait(() => ((IAreaRender)render).RenderState == RenderState.RenderAll, 15000));
                 Assert.True(DateTime.Now - first > TimeSpan.FromSeconds(4));
                 Assert.Equal(0, App.Ui(() => (int)App.Get(render, "curren_index_")));
+
+                // once playback has reached a file that no longer loads, the list still holds it and
+                // the others, and the next Play plays them again
+                File.WriteAllText(files[1], "not a picture");
+                Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && ((IAreaRender)render).RenderState == RenderState.RenderError, 20000));
+                Assert.Equal(files, App.Ui(() => photo.Lists["photo_list"].Select(h => h["filename"].ToString()).ToArray()));
+                App.Ui(() => { App.Main.StopBtn.PerformClick(); App.Main.PlayBtn.PerformClick(); });
+                Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && (int)App.Get(render, "curren_index_") == 1 && ((IAreaRender)render).RenderState == RenderState.RenderUnfinish, 5000));
             }
             finally
             {
