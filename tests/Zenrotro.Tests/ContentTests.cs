@@ -324,6 +324,15 @@ namespace Zenrotro.Tests
             App.Ui(() => ShowWindow.Instance.play.PerformClick());
             Assert.True(App.Wait(() => playing() == scene, 5000));
 
+            // Play Next a second into a scene: the next one plays its full 2 s
+            object manager = typeof(ShowWindow).Assembly.GetType("Zenrotro.PlayManager").GetProperty("Instance").GetValue(null, null);
+            Assert.True(App.Wait(() => (int)App.Get(manager, "play_time_") == 1, 3000));
+            App.Ui(() => App.Field<ToolStripMenuItem>(ShowWindow.Instance, "PlayNext").PerformClick());
+            DateTime next = DateTime.Now;
+            Assert.Equal(other, playing());
+            Assert.True(App.Wait(() => playing() == scene, 5000));
+            Assert.True(DateTime.Now - next > TimeSpan.FromSeconds(1.5));
+
             App.Ui(() => App.Main.StopBtn.PerformClick());
             Assert.True(App.Ui(() => App.Main.NodeView.Enabled && App.Main.PlayBtn.Enabled && !App.Main.StopBtn.Enabled));
             Assert.Equal(scene, App.Ui(() => App.Main.NodeView.SelectedNode));

@@ -245,8 +245,6 @@ namespace Zenrotro
             {
                 this.Play();
             }
-            // Does not reset play_time_, so the new scene keeps the elapsed count of the previous
-            // one.
             var i = 0;
             do
             {
@@ -263,6 +261,7 @@ namespace Zenrotro
                     scene_index_ = 0;
                 }
             } while (i++ < screen_tree_node_.Nodes.Count && !Play(scene_index_));
+            play_time_ = 0;
         }
 
         public void PlayPrevious()
@@ -302,6 +301,7 @@ namespace Zenrotro
                     scene_index_ = screen_tree_node_.Nodes.Count - 1;
                 }
             } while (i++ < screen_tree_node_.Nodes.Count && !Play(scene_index_));
+            play_time_ = 0;
         }
     }
 }
