@@ -251,8 +251,7 @@ namespace ClockPlugin
 			DateTime now = System.DateTime.Now;
 			timeZone = new SetTimeZone();
 			timeZone.GetTimeZone(node.GetAttribute2String("timeZoneItemStr"));
-			// After this call, hour, minute, day and the lunar date come from the converted time.
-			// Seconds, year and month are still taken from the local `now`.
+			// After this call, the date, time and lunar date come from the converted time.
 			timeZone.TransformTime(now);
 			Graphics g = Graphics.FromImage(ClockBitmap);
 			g.SmoothingMode = SmoothingMode.HighQuality;
@@ -606,11 +605,10 @@ namespace ClockPlugin
 			string str = null;
 			
 			string year, month, day;
-			int cur_year = now.Year;
+			int cur_year = timeZone.year;
 			year = cur_year.ToString();
-			int cur_month = now.Month;
+			int cur_month = timeZone.month;
 			month = cur_month.ToString();
-			// The day comes from the converted time, while the year and month come from `now`.
 			day = timeZone.day.ToString();
 			// Month and day are padded to two digits for every format except case 4, which uses
 			// the unpadded timeZone.day.
@@ -634,10 +632,10 @@ namespace ClockPlugin
 					str = day + "/" + month + "/" + year;
 					break;
 				case 3:
-					str = ClockCommon.monthstring(1, now.Month) + " " + day + "," + year;
+					str = ClockCommon.monthstring(1, timeZone.month) + " " + day + "," + year;
 					break;
 				case 4:
-					str = timeZone.day + " " + ClockCommon.monthstring(1, now.Month) + "," + year;
+					str = timeZone.day + " " + ClockCommon.monthstring(1, timeZone.month) + "," + year;
 					break;
 				case 5:
 					str = year + "年" + month + "月" + day + "日";
@@ -680,13 +678,13 @@ namespace ClockPlugin
 				min = timeZone.minute.ToString();
 			}
 			string sec;
-			if (now.Second < 10)
+			if (timeZone.seconed < 10)
 			{
-				sec = "0" + now.Second;
+				sec = "0" + timeZone.seconed;
 			}
 			else
 			{
-				int sect = now.Second;
+				int sect = timeZone.seconed;
 				sec = sect.ToString();
 			}
 			// Worked values in 12-hour mode: hour 15 gives "PM 3", hour 12 gives "PM 12", hour 9
