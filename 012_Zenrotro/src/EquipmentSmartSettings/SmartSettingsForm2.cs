@@ -1103,9 +1103,10 @@ namespace EquipmentSmartSettings
         /// </summary>
         private void SetDataGridView()
         {
-            // Clearing the grid also resets areaList and the point counter, so numbering restarts
-            // at 1. returnPoint is not cleared here.
+            // Clearing the grid also resets areaList, the undo record and the point counter, so
+            // numbering restarts at 1.
             this.areaList.Clear();
+            this.returnPoint.Clear();
             Entersymbel = 0;
             this.dataGridView1.Rows.Clear();
             this.dataGridView1.Columns.Clear();
