@@ -267,12 +267,13 @@ namespace Zenrotro.Tests
                 Assert.Equal(0, App.Ui(() => (int)App.Get(render, "curren_index_")));
 
                 // once playback has reached a file that no longer loads, the list still holds it and
-                // the others, and the next Play plays them again
+                // the others, and the area plays on from its first picture
                 File.WriteAllText(files[1], "not a picture");
-                Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && ((IAreaRender)render).RenderState == RenderState.RenderError, 20000));
+                object first_pass = render, second_pass = null;
+                Assert.True(App.Wait(() => (second_pass = AreaRender(frame)) != null && second_pass != first_pass, 10000));
+                Assert.True(App.Wait(() => ((IAreaRender)second_pass).RenderState == RenderState.RenderError, 15000));
                 Assert.Equal(files, App.Ui(() => photo.Lists["photo_list"].Select(h => h["filename"].ToString()).ToArray()));
-                App.Ui(() => { App.Main.StopBtn.PerformClick(); App.Main.PlayBtn.PerformClick(); });
-                Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && (int)App.Get(render, "curren_index_") == 1 && ((IAreaRender)render).RenderState == RenderState.RenderUnfinish, 5000));
+                Assert.True(App.Wait(() => (render = AreaRender(frame)) != null && render != second_pass && (int)App.Get(render, "curren_index_") == 1, 5000));
             }
             finally
             {
