@@ -322,6 +322,8 @@ namespace Zenrotro.Tests
         [Fact]
         public void ProgrammeIsSavedOpenedClosedAndReopenedAtStart()
         {
+            // the card search the program starts with (one card) has ended: the new screen has no adapter yet
+            Assert.True(App.Wait(() => Communications.Instance.FindCardState == EN_FindCardState.CheckingCard, 30000));
             TreeNode screen = NewScreen();
             TreeNode scene = Add("Scene", screen);
             TreeNode frame = Add("Frame", scene);
@@ -365,6 +367,14 @@ namespace Zenrotro.Tests
             Assert.Equal(file, App.Ui(() => ((Controller)Tree.Nodes[0].Tag).Filename));
             Assert.Equal(new[] { "Time" }, Types(App.Ui(() => Tree.Nodes[0].Nodes[0].Nodes[0])));
 
+            // a card search that ends on the untouched programme records its adapter on it, and Exit asks nothing
+            App.Ui(() => Communications.Instance.ForceFindingCard());
+            string netcard = HAppConfig.Instance.GetSetting2String("last_netcard");
+            Assert.True(App.Wait(() => Communications.Instance.FindCardState == EN_FindCardState.CheckingCard && ((Controller)Tree.Nodes[0].Tag).LastNetCardName == netcard, 30000));
+            App.Begin(() => Tree.RvMain_FormClosing(App.Main, new FormClosingEventArgs(CloseReason.UserClosing, false)));
+            Assert.Null(App.CloseDialog(DialogResult.No, 3000));
+            App.Ui(() => App.Main.AskedExit = false);
+
             // a scene added and a setting edited in its panel: Exit asks, Yes saves them
             Add("Scene", App.Ui(() => Tree.Nodes[0].Nodes[0]));
             App.Ui(() => App.Field<NumericUpDown>(Panel(), "LoopTimeVal").Value = 5);
@@ -373,6 +383,7 @@ namespace Zenrotro.Tests
             Assert.Contains("changed", App.CloseDialog(DialogResult.Yes, 10000));
             App.Ui(() => App.Main.AskedExit = false);
             Assert.Contains("loop_time\" Value=\"5\"", File.ReadAllText(file));
+            Assert.Contains("last_netcard\" Value=\"" + netcard + "\"", File.ReadAllText(file));
             Assert.Equal(2, App.Ui(() => Zenrotro.Data.Access.TreeNodeFactory.Instance.Load(file).Nodes.Count));
         }
     }

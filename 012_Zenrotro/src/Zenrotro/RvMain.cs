@@ -211,13 +211,16 @@ namespace Zenrotro
             }
 
             // The selected screen node records the last network card name from the settings, and
-            // the value is written only when it changed.
+            // the value is written only when it changed. The adapter the search records by itself
+            // is no change to the programme: the node's changed flag stays as it was.
             Zenrotro.Data.Controller screen_node = Zenrotro.Data.Node.GetScreenNode(NodeView.SelectedNode);
             if (screen_node != null)
             {
                 if (screen_node.LastNetCardName != HAppConfig.Instance.GetSetting2String("last_netcard"))
                 {
+                    bool changed = screen_node.AttributeIsChanged;
                     screen_node.LastNetCardName = HAppConfig.Instance.GetSetting2String("last_netcard");
+                    screen_node.AttributeIsChanged = changed;
                 }
             }
 
