@@ -108,8 +108,8 @@ namespace ClockPlugin
 			}
 			if(this.dateSymbel == "true"){
 				string showStr = null;
-				string year = nowTime.Year.ToString();
-				string month = nowTime.Month.ToString();
+				string year = timeZone.year.ToString();
+				string month = timeZone.month.ToString();
 				string date =  timeZone.day.ToString();
 				// Month and day are zero-padded to two digits, so 9 becomes "09".
 				if(month.Length < 2) month = "0" +month;
@@ -126,10 +126,10 @@ namespace ClockPlugin
 						showStr = date+"/"+ month +"/" +year ;
 						break;
 					case 3:   //Dec 9,2017
-						showStr = ClockCommon.monthstring(1,nowTime.Month) +" "+ date + "," + year;
+						showStr = ClockCommon.monthstring(1,timeZone.month) +" "+ date + "," + year;
 						break;
 					case 4:  //9 Dec,2017
-						showStr = date+" "+ClockCommon.monthstring(1,nowTime.Month)+","+year ;
+						showStr = date+" "+ClockCommon.monthstring(1,timeZone.month)+","+year ;
 						break;  // 2017y12m9d
 					case 5:
 						showStr = year+"年"+month+"月"+date+"日" ;

@@ -557,11 +557,15 @@ namespace ClockPlugin
 			}
 			if (weekSymbel == "true")
 			{
-				// Except for weektype 1, the width is measured from the local DayOfWeek name.
-				string curstr = System.Convert.ToString(System.DateTime.Now.DayOfWeek);
+				// The weekday text SingleDisplay draws: EnWeek unless weektype is 1 or 2.
+				string curstr = ClockCommon.EnWeek(timeZone);
 				if (this.weektype == 1)
 				{
 					curstr = ClockCommon.Week(timeZone);
+				}
+				else if (this.weektype == 2)
+				{
+					curstr = ClockCommon.JanEnWeek(timeZone);
 				}
 				float curwidth =
 					this.GetStrSize(curstr, this.weekFontName, this.weekFontSize).Width;

@@ -127,6 +127,17 @@ namespace Zenrotro.Tests
             Assert.NotEqual(east, no_lunar);
             App.Ui(() => Click(App.Field<CheckBox>(form, "digiClockDatecheckBox")));
             Assert.NotEqual(no_lunar, image());
+            // one line holding the short weekday ("Mon.") alone is drawn centred: as much room left of it as right
+            App.Ui(() => Click(App.Field<CheckBox>(form, "digitalClocktopTextCheckBox")));
+            App.Ui(() => Click(App.Field<CheckBox>(form, "digitalClockMultiSinglecheckBox")));
+            App.Ui(() => App.Field<ComboBox>(form, "digiClockWeekTypeCombox").SelectedIndex = 2);
+            int[] margins = App.Ui(() =>
+            {
+                Bitmap line = (Bitmap)Call(form, "drawClocktimer_Tick", clock, 0, 0);
+                int[] ink = Enumerable.Range(0, line.Width).Where(x => Enumerable.Range(0, line.Height).Any(y => line.GetPixel(x, y).A != 0)).ToArray();
+                return new[] { ink.First(), line.Width - 1 - ink.Last() };
+            });
+            Assert.InRange(margins[0] - margins[1], -6, 6);
             App.Ui(() => type.SelectedIndex = 2);
             Assert.Equal(2, clock.GetAttribute2Int("ClockType"));
             Assert.NotEqual(digital, image());
