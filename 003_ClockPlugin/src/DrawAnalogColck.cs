@@ -96,7 +96,6 @@ namespace ClockPlugin
 		}
 		private void DrawClockString(Graphics g)
 		{
-			DateTime nowTime = DateTime.Now;
 			// Each line is centred horizontally: x = width/2 - textWidth/2, e.g. width 200 and
 			// text 60 wide give x = 70. The y values come from GetTextInfoArea, which must run
 			// first.
