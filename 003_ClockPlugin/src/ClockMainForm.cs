@@ -1794,7 +1794,10 @@ namespace ClockPlugin
             catch (SyntaxErrorException)
             {
             }
-            is_init_ = false;
+            finally
+            {
+                is_init_ = false;
+            }
         }
        
 
