@@ -51,7 +51,7 @@ namespace Zenrotro
 
 		#region 对库函数的调用做32和64位操作系统的兼容适配
 		
-		[DllImport("network32.dll", EntryPoint = "_SetCatchesCBFun@8", CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("network32.dll", EntryPoint = "_SetCatchesCBFun@8", CallingConvention = CallingConvention.StdCall)]
 		[return: MarshalAs(UnmanagedType.I1)]
 		public static extern void SetCatchesCBFun32(RealTimeParaHandle cb_rt_para, RealTimeParaHandle cb_card_finded);
 
@@ -499,6 +499,7 @@ namespace Zenrotro
 			SetCatchesCBFun(cb_get_real_time_para_, cb_card_finded_);
 			GC.KeepAlive(cb_get_real_time_para_);
 			GC.KeepAlive(cb_card_finded_);
+			registered_callbacks_ = new RealTimeParaHandle[] { cb_get_real_time_para_, cb_card_finded_ };
 			InitNetwork();
 
 			// The worker thread drives the whole find, read and check cycle. It polls once per
@@ -509,6 +510,8 @@ namespace Zenrotro
 		} 
 
 		static Communications instance_ = null;
+		// Holds the delegates last handed to the native library, which may still call them after Destroy.
+		static RealTimeParaHandle[] registered_callbacks_ = null;
 		/// <summary>
 		/// Created on first use, and creating it starts the worker thread and the adapter scan.
 		/// There is no locking, so the first access has to come from a single thread.
@@ -903,7 +906,7 @@ namespace Zenrotro
                     }
                     else if (find_card_timeout_count_ > 4)//network is ok!!
                     {
-                        card_finded_--;
+                        card_finded_ = Math.Max(card_finded_ - 1, 0);
                         find_card_timeout_count_ = 0;
                         if (HandleLLostCard != null)
                             HandleLLostCard(find_card_index_);
