@@ -233,6 +233,8 @@ namespace Zenrotro
                     case EffectType.DOWN_COVER:
                     case EffectType.UP_SERIES_MOVE:
                     case EffectType.DOWN_SERIES_MOVE:
+                    case EffectType.HT_UP_SERIES_MOVE:
+                    case EffectType.HT_DOWN_SERIES_MOVE:
                         time = (int)(size.Height * HAppConfig.Instance.RefreshRate() / SpeedList[speed]);
                         break;
                     case EffectType.HORIZONTAL_DIVIDE:
