@@ -56,8 +56,8 @@ namespace Zenrotro.Data
 
                 // Width is limited by the area budget divided by the requested height; e.g.
                 // MaxAcreage 65536 and height 64 allow at most 1024, further capped by MaxSize. A
-                // zero height throws here.
-                int maxWidth = MaxAcreage / value.Height;
+                // height below the minimum is counted as the minimum here.
+                int maxWidth = MaxAcreage / Math.Max(value.Height, MinSize.Height);
                 if (maxWidth > MaxSize.Width)
                 {
                     maxWidth = this.MaxSize.Width;
