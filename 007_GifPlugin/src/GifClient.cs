@@ -100,6 +100,10 @@ namespace GifPlugin
 		public void Finish()
 		{
 			// Undoes the preview flag set in Init.
+			if(null == gifNode_)
+			{
+				return;
+			}
 			gifNode_.PreviewModule = false;
 		}
 
