@@ -157,7 +157,7 @@ namespace GlobalSceneNodePlugin
 
             imageComboxitem item = (imageComboxitem)(this.picturecomboBox.Items[e.Index]);
             Image m = item.Img;
-            Bitmap temp = new Bitmap(HAppConfig.GetStartupPath() + imageList[e.Index]);
+            Image temp = m;
             // This centres the bitmap vertically in the row, e.g. a 22-pixel row and a 4-pixel
             // image give Y + 9.
             int temHeight= e.Bounds.Y + (e.Bounds.Height / 2 - temp.Height / 2); 
@@ -168,7 +168,10 @@ namespace GlobalSceneNodePlugin
             string s = temp.Height.ToString();
             StringFormat sf = new StringFormat();
             sf.LineAlignment = StringAlignment.Center;
-            e.Graphics.DrawString(s, new Font("微软雅黑", 9), Brushes.Red, recFont, sf);
+            Font font = new Font("微软雅黑", 9);
+            e.Graphics.DrawString(s, font, Brushes.Red, recFont, sf);
+            font.Dispose();
+            sf.Dispose();
         }
 
         private void SetIMageList()
@@ -185,6 +188,7 @@ namespace GlobalSceneNodePlugin
         }
         private void ChoiceColor_Click(object sender, EventArgs e)
         {
+            if (node_ == null) return;
             colorDialog1.Color = Int2Color(node_.GetAttribute2Int("bg_color"));
             if (DialogResult.OK == colorDialog1.ShowDialog())
             {
@@ -195,6 +199,7 @@ namespace GlobalSceneNodePlugin
 
         private void ChoiceImage_Click(object sender, EventArgs e)
         {                        
+            if (node_ == null) return;
             openFileDialog1.Filter = HAppConfig.SupportImage();
             openFileDialog1.InitialDirectory = HAppConfig.Instance.GetSetting2String("last_imge_dir");
             if (DialogResult.OK == openFileDialog1.ShowDialog())
