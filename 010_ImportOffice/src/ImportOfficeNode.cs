@@ -148,6 +148,10 @@ namespace ImportOffice
                 }
                 SetAttribute("not_exit_", 1);
                 ImportOfficePlugin.DeleteImageFile(this);
+                if (Lists.ContainsKey("Image_List"))
+                {
+                    Lists["Image_List"].Clear();
+                }
                 SetAttribute("PageCount", 0);
                 MessageBox.Show(LanguageManager.Instance.Tr("ImportOffice", "The specified file is not exist!"), LanguageManager.Instance.Tr("TabelPlugin", "Prompt"));
             }
