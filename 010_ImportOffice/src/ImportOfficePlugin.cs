@@ -194,11 +194,12 @@ namespace ImportOffice
 
             List<string> list = null;
             try {
-               // Any SystemException from the conversion leaves list null, and the method then
-               // returns 0 just as it does on success.
+               // Any SystemException from the conversion clears Symbel and the method then
+               // returns -1 as a failure.
                list = officeForm.ExportImage( node.GetAttribute2String( "officeFilename"), size, node.GetAttribute2Int("alignvertical"), node.GetAttribute2Int("alignhorizonta"), node.GetAttribute2Int("SwapBlackAndWhite"), node.GetAttribute2Int("ColorInversion"));
             }catch (System.SystemException) {
-
+                Symbel = false;
+                return -1;
             }
 
             if (list == null) {            
