@@ -436,9 +436,18 @@ namespace ImportOffice
                     // triggers a re-export.
                     if (node_.GetAttribute2Int("FreamChanged") == 1)
                     {
-                        ImportOfficePlugin.DeleteImageFile(node_);
-                        ImportOfficePlugin.ExportImage(node_, framNode.Size);
-                        node_.SetAttribute("FreamChanged", 0);
+                        try
+                        {
+                            ImportOfficePlugin.DeleteImageFile(node_);
+                            ImportOfficePlugin.ExportImage(node_, framNode.Size);
+                            node_.SetAttribute("FreamChanged", 0);
+                        }
+                        catch (SystemException)
+                        {
+                            render_state_ = RenderState.RenderError;
+                            symbel_ = false;
+                            return;
+                        }
                     }
                 }
 
