@@ -25,6 +25,7 @@ namespace EquipmentSmartSettings
             // The window is hidden here so the dialog disappears when it is disposed from
             // GetcardLostorConnection.
             this.Hide();
+            base.Dispose(disposing);
         }
         #endregion
 
