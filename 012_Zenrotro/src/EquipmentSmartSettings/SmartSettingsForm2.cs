@@ -111,6 +111,7 @@ namespace EquipmentSmartSettings
 
                 dataDiaplayStatecomboBox.SelectedIndex = 1;
                 OeDisplayStatuscomboBox.SelectedIndex  = 1;
+                Close();
                 Dispose();   //装船非法推出
             }
             // dev_connect_ records whether the card was connected when the dialog was built. If a
@@ -124,6 +125,7 @@ namespace EquipmentSmartSettings
             {
                 dataDiaplayStatecomboBox.SelectedIndex = 1;
                 OeDisplayStatuscomboBox.SelectedIndex = 1;
+                Close();
                 Dispose();   //装船非法推出
             }
         }
@@ -270,6 +272,8 @@ namespace EquipmentSmartSettings
         private void backtoTab1_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
 
             Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)1);
             // This resends the start-up defaults, so page 1 looks on the card as it did when the
@@ -293,6 +297,8 @@ namespace EquipmentSmartSettings
         private void gotoTab2_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             autotimer.Enabled = false;
 
             //拨开A通道
@@ -334,6 +340,8 @@ namespace EquipmentSmartSettings
         private void backtoTab2_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
 
             dataAradioButton.Checked = true;
 
@@ -354,6 +362,8 @@ namespace EquipmentSmartSettings
         private void gotoTab3_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             autotimer.Enabled = false;
 
             OeAradioButton.Checked = true;
@@ -398,6 +408,8 @@ namespace EquipmentSmartSettings
         private void backtoTab3_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
 
             OeAradioButton.Checked = true;
             Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
@@ -421,6 +433,8 @@ namespace EquipmentSmartSettings
         private void gotoTab4_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             autotimer.Enabled = false;
             switch (this.OeDisplayStatuscomboBox.SelectedIndex)
             {
@@ -495,6 +509,8 @@ namespace EquipmentSmartSettings
         private void backtoTab4_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             stateAradioButton.Checked = true;
             Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为r0R
             Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);
@@ -513,6 +529,8 @@ namespace EquipmentSmartSettings
         private void gotoTab5_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             autotimer.Enabled = false;
 
             GetColorChanleDate();
@@ -538,6 +556,8 @@ namespace EquipmentSmartSettings
         private void backtoTab5_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             // Going back from the scan-mode page turns IsScanLine off and restores the default
             // 16-line ScanLine.
             Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)0);
@@ -557,6 +577,8 @@ namespace EquipmentSmartSettings
         private void gotoTab6_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             autotimer.Enabled = false;
 
             //获取RGB高度
@@ -599,6 +621,8 @@ namespace EquipmentSmartSettings
         private void backttoTab6_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             // This stops grid clicks from being treated as point entry once the tracing page is
             // left.
             keys_symbol_ = false;
@@ -628,6 +652,8 @@ namespace EquipmentSmartSettings
         private void gotoTab7_Click(object sender, EventArgs e)
         {
             GetcardLostorConnection();
+            if (IsDisposed)
+                return;
             autotimer.Enabled = false;
 
             keys_symbol_ = true;    //开启键盘触动功能
