@@ -279,6 +279,11 @@ namespace Zenrotro
 
         private void FindCard_FormClosed(object sender, FormClosedEventArgs e)
         {
+            Communications.Instance.HandleFindCardFinish -= new Communications.FindCardFinishHandle(HandleFindCardFinish);
+            Communications.Instance.HandleRealTimePara -= new Communications.RealTimeParaHandle(HandleRealTimePara);
+            Communications.Instance.HandleReadCardFinish -= new Communications.ReadCardFinishHandle(HandleReadCardFinish);
+            Communications.Instance.HandleCardFinded -= new Communications.CardFindedHandle(HandleCardFinded);
+            LanguageManager.Instance.Translated -= OnTranslated;
             if (reload_setting_)
             {
                 Communications.LoadFile(temp_setting_filename_);
