@@ -263,6 +263,18 @@ namespace Zenrotro.Tests
             });
             Assert.Same(other, App.Ui(() => second.Parent));
             Assert.Equal(new[] { first }, App.Ui(() => scene.Nodes.Cast<TreeNode>().ToArray()));
+
+            // dragged back while the screen is selected: both scenes are marked to be saved
+            Select(screen);
+            App.Ui(() =>
+            {
+                ((Node)scene.Tag).AttributeIsChanged = ((Node)other.Tag).AttributeIsChanged = false;
+                Point target = Tree.PointToScreen(new Point(scene.Bounds.X + 2, scene.Bounds.Y + 2));
+                DragEventArgs e = new DragEventArgs(new DataObject(second), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tree, new object[] { e });
+            });
+            Assert.Same(scene, App.Ui(() => second.Parent));
+            Assert.True(App.Ui(() => ((Node)scene.Tag).AttributeIsChanged && ((Node)other.Tag).AttributeIsChanged));
         }
 
         [Fact]

@@ -439,6 +439,8 @@ namespace Zenrotro
             if (DialogResult.OK == dlg.ShowDialog())
             {
                 Controller screen_node = Node.GetScreenNode(tree_node);
+                if (screen_node == null)
+                    return;
                 screen_node.Name = Path.GetFileNameWithoutExtension(dlg.FileName);
                 TreeNode screen_node2 = Node.GetScreenTreeNode(tree_node);
                 if (screen_node2 != null)
@@ -696,11 +698,11 @@ namespace Zenrotro
             if (root_node != null && root_node.Parent != new_node && root_node != new_node)
             {
                 #region 拖曳区域节点
-                // NodePosChang marks the parent of the selected node as changed, and that node is
-                // the one being dragged.
-                NodePosChang();
+                // The parent of the dragged node is marked as changed so the move will be saved.
+                MarkParentChanged(new_node);
                 Area area1 = new_node.Tag as Area;
                 Frame frame1 = Node.GetFrameNode(root_node);
+                var old_frame = area1 != null && frame1 != null ? area1.GetFramNode() : null;
                 if(area1 != null && frame1 != null)
                 {
                     // An area that moves under a different scene must be rescaled from its old
@@ -728,11 +730,12 @@ namespace Zenrotro
                     new_node.Remove();
                     root_node.Parent.Nodes.Insert(root_node.Index, target_node);
                 }
+                MarkParentChanged(target_node);
                 if(area_is_change)
                 {
-                    // The rescale runs after the move. area1.GetFramNode() is called at this
-                    // point, after the node has been moved.
-                    area1.OnScreenSizeChanged(area1.GetFramNode().ContentSize, frame1.ContentSize);
+                    // The rescale runs after the move. The old container was taken before the
+                    // node was moved.
+                    area1.OnScreenSizeChanged(old_frame.ContentSize, frame1.ContentSize);
                 }
                 
                 #endregion
@@ -876,6 +879,15 @@ namespace Zenrotro
             ShowWindow.Instance.RemoveScene();
             this.SelectedNode = new_tree_node;
             new_tree_node.Expand();
+        }
+        private void MarkParentChanged(TreeNode tree_node)
+        {
+            if (tree_node != null && tree_node.Parent != null)
+            {
+                Node node = tree_node.Parent.Tag as Node;
+                if (node != null)
+                    node.AttributeIsChanged = true;
+            }
         }
         private void NodePosChang()
         {
