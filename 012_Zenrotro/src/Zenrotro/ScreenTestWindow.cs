@@ -72,12 +72,12 @@ namespace Zenrotro
             areas[0].x = 0;
             areas[0].y = 0;
             areas[0].w = Width;
-            areas[0].h = Width;
+            areas[0].h = Height;
 
             areas[1].x = 0;
             areas[1].y = 0;
             areas[1].w = Width;
-            areas[1].h = Width;
+            areas[1].h = Height;
 
             showWindow.SetEnterScreenTest(true);
             pictureBox2.Image = Resource1._1;
@@ -775,6 +775,7 @@ namespace Zenrotro
         {
             DarwGirdTestImage(Color.White);
             UpdateGraphics(imageBitMap);
+            imageBitMap.Dispose();
 
             offsetIndex++;
             int gridspace = (int)spaceNumberBox.Value;
