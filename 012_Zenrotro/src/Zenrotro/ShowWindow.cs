@@ -234,8 +234,8 @@ namespace Zenrotro
         void InitD3D()
         {
             
-            // The flag is set before the renderer is created, so a failed attempt is not retried
-            // on a later call.
+            // The flag is set before the renderer is created; it is cleared again if creation
+            // throws, so a later call can retry.
             if (!is_inited_d3d_)
             {
                 is_inited_d3d_ = true;
@@ -249,10 +249,10 @@ namespace Zenrotro
                 if (!D3DRenderer.CreateRenderer())
                 {
                     MsgBox.Show(LanguageManager.Instance.Tr("ShowWindow", "Create Renderer Fail !!!Make sure that the system has been installed DirectX9."), LanguageManager.Instance.Tr("ShowWindow", "Warning"));
-                    // Application.Exit does not stop the rest of this method, so InitRenderer and
-                    // StartRenderer can still run after a failure. Exceptions are swallowed by the
-                    // catch below.
+                    // Application.Exit does not stop the rest of this method, so it returns
+                    // straight after a failure. Exceptions are reported by the catch below.
                     Application.Exit();
+                    return;
                 }
 
                 int width = Width;
@@ -262,11 +262,16 @@ namespace Zenrotro
                 {
                     MsgBox.Show(LanguageManager.Instance.Tr("ShowWindow", "Init Renderer Fail!!!"), LanguageManager.Instance.Tr("ShowWindow", "Warning"));
                     Application.Exit();
+                    return;
                 }
 
                 D3DRenderer.StartRenderer();
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                is_inited_d3d_ = false;
+                MsgBox.Show(ex.Message, LanguageManager.Instance.Tr("ShowWindow", "Warning"));
+            }
         }
 
         public void RemoveGlobalScene()
@@ -460,6 +465,7 @@ namespace Zenrotro
             // The table is cleared only after both passes. Hashtable enumeration throws if the
             // table changes during a foreach.
             render_list_.Clear();
+            unfinish_render_list_.Clear();
             scene_tree_node_ = null;
 
             //垃圾回收 保证列表里的图片视频什么的被释放
@@ -1319,9 +1325,12 @@ namespace Zenrotro
         /// <param name="e"></param>
         private void ShowWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is always cancelled, so this singleton window is never disposed by the user.
-            // Code that needs to shut it down has to hide it or end the application.
-            e.Cancel = true;
+            // Closing by the user is cancelled, so this singleton window is never disposed by the
+            // user. Code that needs to shut it down has to hide it or end the application.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
         }
 
         [DllImport("User32.dll", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
