@@ -250,10 +250,14 @@ namespace Zenrotro
 
             this.attribute_.Week = this.InstruTable.CurrentRow.Cells["Week"].Tag.ToString();
             this.attribute_.ExecutionTime = this.InstruTable.CurrentRow.Cells["Time"].Tag.ToString();
-            // Data is optional. With a null Tag, attribute_.Data keeps whatever it held before.
+            // Data is optional. With a null Tag, attribute_.Data is cleared.
             if (this.InstruTable.CurrentRow.Cells["Data"].Tag != null)
             {
                 this.attribute_.Data = this.InstruTable.CurrentRow.Cells["Data"].Tag.ToString();
+            }
+            else
+            {
+                this.attribute_.Data = null;
             }
             this.instruction_attribute_.SetAttribute(this.attribute_);
             this.instruction_attribute_.ShowDialog();
