@@ -383,6 +383,10 @@ namespace Zenrotro.Tests
             Assert.Equal("True", saved.GetAttribute("Use"));
             Assert.Equal("Open Screen", saved.GetAttribute("CMD"));
             Assert.Equal("Unlimited", saved.GetAttribute("Week"));
+            // a note written into the file by hand is passed over
+            doc.DocumentElement.PrependChild(doc.CreateComment("note"));
+            doc.Save(schedule);
+            TimingInstructionServer.Instance.Reload();
             // the scheduler opens the screen when the entry is due
             Assert.True(Wait(() => power.Text == ""), App.Ui(() => power.Text));
             Assert.Equal(1, CardValue(EN_RealTimeParameters.ScreenCTRL));

@@ -163,6 +163,8 @@ namespace Zenrotro
 				mutex_lock_.ReleaseMutex();
 				return;
 			}
+			try
+			{
 			XmlDocument xmldoc = new XmlDocument();
 			xmldoc.XmlResolver = null;
 			xmldoc.Load(path);
@@ -170,7 +172,7 @@ namespace Zenrotro
 			XmlNodeList xnl = root_node.ChildNodes;
 			foreach (XmlNode xn in xnl)
 			{
-				if( xn.Attributes["Use"] == null || xn.Attributes["Use"].Value != "True"
+				if( xn.Attributes == null || xn.Attributes["Use"] == null || xn.Attributes["Use"].Value != "True"
 					|| xn.Attributes["CMD"] == null){
 					continue;
 				}
@@ -281,7 +283,11 @@ namespace Zenrotro
 				}
 				
 			}
-			mutex_lock_.ReleaseMutex();
+			}
+			finally
+			{
+				mutex_lock_.ReleaseMutex();
+			}
 		}
 		#endregion
 	}
