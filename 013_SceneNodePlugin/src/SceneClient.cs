@@ -226,7 +226,11 @@ namespace SceneNodePlugin
             String dateString = bitmap.Height.ToString();
             StringFormat strFormat = new StringFormat();
             strFormat.LineAlignment = StringAlignment.Center;
-            e.Graphics.DrawString(dateString, new Font("微软雅黑", 9), Brushes.Red, rect2, strFormat);
+            Font font = new Font("微软雅黑", 9);
+            e.Graphics.DrawString(dateString, font, Brushes.Red, rect2, strFormat);
+            font.Dispose();
+            strFormat.Dispose();
+            bitmap.Dispose();
         }
 
         private void SetIMageList()
@@ -243,6 +247,7 @@ namespace SceneNodePlugin
 
         private void ChoiceColor_Click(object sender, EventArgs e)
         {
+            if (node_ == null) return;
             colorDialog1.Color = Int2Color(node_.GetAttribute2Int("bg_color"));
             if (DialogResult.OK == colorDialog1.ShowDialog())
             {
@@ -254,6 +259,7 @@ namespace SceneNodePlugin
 
         private void ChoiceImage_Click(object sender, EventArgs e)
         {
+            if (node_ == null) return;
             openFileDialog1.Filter = Zenrotro.HAppConfig.SupportImage();
             openFileDialog1.InitialDirectory = Zenrotro.HAppConfig.Instance.GetSetting2String("last_imge_dir");
             if (DialogResult.OK == openFileDialog1.ShowDialog())
