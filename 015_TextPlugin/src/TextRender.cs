@@ -318,6 +318,10 @@ namespace TextPlugin
         public void Remove()
         {
             Stop();
+            if (null == node_)
+            {
+                return;
+            }
             node_.NodeCMDHandler -= new Zenrotro.Data.Node.NodeCMDEventHandler(NodeCMDHandler);
             node_.ListChangeHandler -= new Zenrotro.Data.Node.ListChangeEventHandler(ListChangeEventHandler);
             node_.AttributeChangedHandler -= new Zenrotro.Data.Node.AttributeChangedEventHandler(AttributeChangedEventHandler);
