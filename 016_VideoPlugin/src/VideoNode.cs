@@ -51,9 +51,9 @@ namespace VideoPlugin
         {
             VideoNode node = new VideoNode();
             base.Copy(node);
-            // The render is built from this node, not the copy, so it shares this node's
-            // VideoParam and also becomes this node's VideoRender_VR.
-            node.videoRender_ = new VideoRender(this);
+            // The render is built from the copy, so it uses the copy's
+            // VideoParam and also becomes the copy's VideoRender_VR.
+            node.videoRender_ = new VideoRender(node);
             return node;
 
         }
