@@ -340,6 +340,14 @@ public enum VideoState
                 {
                     videoSpecifyArea_.y = 0;
                 }
+                if (videoSpecifyArea_.w > videoSourceArea_.w - videoSpecifyArea_.x)
+                {
+                    videoSpecifyArea_.w = videoSourceArea_.w - videoSpecifyArea_.x;
+                }
+                if (videoSpecifyArea_.h > videoSourceArea_.h - videoSpecifyArea_.y)
+                {
+                    videoSpecifyArea_.h = videoSourceArea_.h - videoSpecifyArea_.y;
+                }
 
                 videoShowArea_.x = videoSpecifyArea_.x;
                 videoShowArea_.y = videoSpecifyArea_.y;
