@@ -1,1026 +1,1555 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Diagnostics;
-using System.Threading;
+using Zenrotro;
 using Zenrotro.Translation;
-using System.Reflection;
 
 namespace EquipmentSmartSettings
 {
     public partial class SmartSettingsForm : Form
     {
-        #region 窗体的操作
+        /// <summary>
+        /// moduleWidth is overwritten from the width box before the grid is built. The 32 only
+        /// applies if the box is never read.
+        /// </summary>
+        private int moduleWidth = 32, moduleHeigh = 16;  //模块高宽
+        private Size tSize;    //测试窗体面板高宽
+        public  bool  LostDev_;    //判断是否设备端丢失
+        private bool dev_connect_; //判断是否设备断开
+        private HardwareSetting hardwareSetting;
 
         /// <summary>
-        /// Designer components are disposed, then the window is hidden.
+        /// This is the wizard page (0-6) that autotimer_Tick uses to decide what to toggle.
         /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            // The window is hidden here so the dialog disappears when it is disposed from
-            // GetcardLostorConnection.
-            this.Hide();
-            base.Dispose(disposing);
-        }
-        #endregion
+        private int tabIndex;           //当前页面序号
+        /// <summary>
+        /// This is the packed colour byte built by GetColorChanleDate, 2 bits per state.
+        /// </summary>
+        private int signalColor;        //信号颜色通道的数值
+        /// <summary>
+        /// This is the row height divided by the lines lit per group. Undo and tracing divide by
+        /// it.
+        /// </summary>
+        private int ScanMode;           //扫描方式
+        private int OneRGBRowHeoght;    //RGB控制线的行数
+        private bool keys_symbol_;      //键盘触动功能开关
+        private bool exitSymbel;        //智能设置是否已完成
+        private int Entersymbel;
 
-        #region 初始化资源
-        private void InitializeComponent()
+        /// <summary>
+        /// This is the one-based number the next traced point will get, always one past the last
+        /// point placed.
+        /// </summary>
+        private int PointCountValue = 1;      //记录当前画线的点的序号
+        /// <summary>
+        /// These are the grid positions in entry order, stored as (row, column) in X and Y.
+        /// </summary>
+        private List<System.Drawing.Point> areaList = new List<System.Drawing.Point>();  //包含区域的各点链表
+        /// <summary>
+        /// Each entry is one area round's point numbers, used by Undo to remove the round as a
+        /// group.
+        /// </summary>
+        private List<List<int>> returnPoint = new List<List<int>>();  //每次区域扫描记录的点
+        /// <summary>
+        /// 构建闯函数
+        /// </summary>
+        /// <param name="size">测试窗体的尺寸</param>
+        /// <param name="Setting">硬件配置的数据</param>
+        public SmartSettingsForm(Size size, HardwareSetting Setting)
         {
-            this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SmartSettingsForm));
-            this.tabControl1 = new System.Windows.Forms.TabControl();
-            this.tabPageBasicSetting = new System.Windows.Forms.TabPage();
-            this.gotoTab2 = new System.Windows.Forms.Button();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.labelpix = new System.Windows.Forms.Label();
-            this.widthnumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.label3 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.FillColorradioButton = new System.Windows.Forms.RadioButton();
-            this.SingleOrDouColorradioButton = new System.Windows.Forms.RadioButton();
-            this.tabPageOEPolarity = new System.Windows.Forms.TabPage();
-            this.gotoTab3 = new System.Windows.Forms.Button();
-            this.backtoTab1 = new System.Windows.Forms.Button();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.dataDiaplayStatecomboBox = new System.Windows.Forms.ComboBox();
-            this.label7 = new System.Windows.Forms.Label();
-            this.dataBradioButton = new System.Windows.Forms.RadioButton();
-            this.dataAradioButton = new System.Windows.Forms.RadioButton();
-            this.dataAutoSwitchcheckBox = new System.Windows.Forms.CheckBox();
-            this.tabPageColorChanel = new System.Windows.Forms.TabPage();
-            this.backtoTab2 = new System.Windows.Forms.Button();
-            this.groupBox7 = new System.Windows.Forms.GroupBox();
-            this.OeDisplayStatuscomboBox = new System.Windows.Forms.ComboBox();
-            this.label10 = new System.Windows.Forms.Label();
-            this.OeBradioButton = new System.Windows.Forms.RadioButton();
-            this.OeAradioButton = new System.Windows.Forms.RadioButton();
-            this.OEAutoSwitchcheckBox = new System.Windows.Forms.CheckBox();
-            this.gotoTab4 = new System.Windows.Forms.Button();
-            this.tabPageRGBRowHight = new System.Windows.Forms.TabPage();
-            this.groupBox4 = new System.Windows.Forms.GroupBox();
-            this.stateAcomboBox = new System.Windows.Forms.ComboBox();
-            this.stateDcomboBox = new System.Windows.Forms.ComboBox();
-            this.stateCcomboBox = new System.Windows.Forms.ComboBox();
-            this.stateBcomboBox = new System.Windows.Forms.ComboBox();
-            this.stateDradioButton = new System.Windows.Forms.RadioButton();
-            this.stateCradioButton = new System.Windows.Forms.RadioButton();
-            this.stateBradioButton = new System.Windows.Forms.RadioButton();
-            this.stateAradioButton = new System.Windows.Forms.RadioButton();
-            this.colorChanelAutoSwitchcheckBox = new System.Windows.Forms.CheckBox();
-            this.backtoTab3 = new System.Windows.Forms.Button();
-            this.gotoTab5 = new System.Windows.Forms.Button();
-            this.tabPageScanningMode = new System.Windows.Forms.TabPage();
-            this.backtoTab4 = new System.Windows.Forms.Button();
-            this.groupBox5 = new System.Windows.Forms.GroupBox();
-            this.RgbRowheghtnumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label8 = new System.Windows.Forms.Label();
-            this.gotoTab6 = new System.Windows.Forms.Button();
-            this.tabPageTracingPoint = new System.Windows.Forms.TabPage();
-            this.backtoTab5 = new System.Windows.Forms.Button();
-            this.groupBox6 = new System.Windows.Forms.GroupBox();
-            this.label4 = new System.Windows.Forms.Label();
-            this.scanModecomboBox = new System.Windows.Forms.ComboBox();
-            this.label9 = new System.Windows.Forms.Label();
-            this.gotoTab7 = new System.Windows.Forms.Button();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.dataGridView1 = new System.Windows.Forms.DataGridView();
-            this.reaetButton = new System.Windows.Forms.Button();
-            this.undoButton = new System.Windows.Forms.Button();
-            this.backttoTab6 = new System.Windows.Forms.Button();
-            this.autotimer = new System.Windows.Forms.Timer(this.components);
-            this.tabControl1.SuspendLayout();
-            this.tabPageBasicSetting.SuspendLayout();
-            this.groupBox2.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.widthnumericUpDown)).BeginInit();
-            this.groupBox1.SuspendLayout();
-            this.tabPageOEPolarity.SuspendLayout();
-            this.groupBox3.SuspendLayout();
-            this.tabPageColorChanel.SuspendLayout();
-            this.groupBox7.SuspendLayout();
-            this.tabPageRGBRowHight.SuspendLayout();
-            this.groupBox4.SuspendLayout();
-            this.tabPageScanningMode.SuspendLayout();
-            this.groupBox5.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.RgbRowheghtnumericUpDown)).BeginInit();
-            this.tabPageTracingPoint.SuspendLayout();
-            this.groupBox6.SuspendLayout();
-            this.tabPage1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // tabControl1
-            // 
-            this.tabControl1.Controls.Add(this.tabPageBasicSetting);
-            this.tabControl1.Controls.Add(this.tabPageOEPolarity);
-            this.tabControl1.Controls.Add(this.tabPageColorChanel);
-            this.tabControl1.Controls.Add(this.tabPageRGBRowHight);
-            this.tabControl1.Controls.Add(this.tabPageScanningMode);
-            this.tabControl1.Controls.Add(this.tabPageTracingPoint);
-            this.tabControl1.Controls.Add(this.tabPage1);
-            this.tabControl1.Location = new System.Drawing.Point(3, 0);
-            this.tabControl1.Name = "tabControl1";
-            this.tabControl1.SelectedIndex = 0;
-            this.tabControl1.Size = new System.Drawing.Size(787, 576);
-            this.tabControl1.TabIndex = 0;
-            this.tabControl1.TabStop = false;
-            // 
-            // tabPageBasicSetting
-            // 
-            this.tabPageBasicSetting.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageBasicSetting.Controls.Add(this.gotoTab2);
-            this.tabPageBasicSetting.Controls.Add(this.groupBox2);
-            this.tabPageBasicSetting.Controls.Add(this.groupBox1);
-            this.tabPageBasicSetting.Location = new System.Drawing.Point(4, 22);
-            this.tabPageBasicSetting.Name = "tabPageBasicSetting";
-            this.tabPageBasicSetting.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageBasicSetting.Size = new System.Drawing.Size(779, 550);
-            this.tabPageBasicSetting.TabIndex = 0;
-            this.tabPageBasicSetting.Text = "tabPage1";
-            // 
-            // gotoTab2
-            // 
-            this.gotoTab2.Location = new System.Drawing.Point(219, 308);
-            this.gotoTab2.Name = "gotoTab2";
-            this.gotoTab2.Size = new System.Drawing.Size(75, 23);
-            this.gotoTab2.TabIndex = 12;
-            this.gotoTab2.Text = "Next";
-            this.gotoTab2.UseVisualStyleBackColor = true;
-            this.gotoTab2.Click += new System.EventHandler(this.gotoTab2_Click);
-            // 
-            // groupBox2
-            // 
-            this.groupBox2.Controls.Add(this.labelpix);
-            this.groupBox2.Controls.Add(this.widthnumericUpDown);
-            this.groupBox2.Controls.Add(this.label3);
-            this.groupBox2.Controls.Add(this.label1);
-            this.groupBox2.Location = new System.Drawing.Point(6, 90);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(293, 179);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Module Information";
-            // 
-            // labelpix
-            // 
-            this.labelpix.Location = new System.Drawing.Point(195, 19);
-            this.labelpix.Name = "labelpix";
-            this.labelpix.Size = new System.Drawing.Size(82, 18);
-            this.labelpix.TabIndex = 15;
-            this.labelpix.Text = "Pixel";
-            this.labelpix.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            // 
-            // widthnumericUpDown
-            // 
-            this.widthnumericUpDown.Location = new System.Drawing.Point(119, 18);
-            this.widthnumericUpDown.KeyPress += new KeyPressEventHandler(NumericUpDown_KeyPress);
-            this.widthnumericUpDown.Maximum = new decimal(new int[] {
-            32,
-            0,
-            0,
-            0});
-            this.widthnumericUpDown.Minimum = new decimal(new int[] {
-            1,
-            0,
-            0,
-            0});
-            this.widthnumericUpDown.Name = "widthnumericUpDown";
-            this.widthnumericUpDown.Size = new System.Drawing.Size(70, 21);
-            this.widthnumericUpDown.TabIndex = 14;
-            this.widthnumericUpDown.Value = new decimal(new int[] {
-            16,
-            0,
-            0,
-            0});
-            this.widthnumericUpDown.ValueChanged += new System.EventHandler(this.widthnumericUpDown_ValueChanged);
-            // 
-            // label3
-            // 
-            this.label3.ForeColor = System.Drawing.Color.Blue;
-            this.label3.Location = new System.Drawing.Point(19, 52);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(258, 124);
-            this.label3.TabIndex = 12;
-            this.label3.Text = "If a single module width greater than 32, please choose 32!";
-            // 
-            // label1
-            // 
-            this.label1.Location = new System.Drawing.Point(6, 21);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(107, 14);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Unit Plate Width";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            // 
-            // groupBox1
-            // 
-            this.groupBox1.Controls.Add(this.FillColorradioButton);
-            this.groupBox1.Controls.Add(this.SingleOrDouColorradioButton);
-            this.groupBox1.Location = new System.Drawing.Point(7, 4);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(292, 82);
-            this.groupBox1.TabIndex = 0;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Screen Type";
-            // 
-            // FillColorradioButton
-            // 
-            this.FillColorradioButton.Location = new System.Drawing.Point(18, 41);
-            this.FillColorradioButton.Name = "FillColorradioButton";
-            this.FillColorradioButton.Size = new System.Drawing.Size(258, 24);
-            this.FillColorradioButton.TabIndex = 1;
-            this.FillColorradioButton.TabStop = true;
-            this.FillColorradioButton.Text = "Full-Color";
-            this.FillColorradioButton.UseVisualStyleBackColor = true;
-            this.FillColorradioButton.Click += new System.EventHandler(this.FillColorradioButton_Click);
-            // 
-            // SingleOrDouColorradioButton
-            // 
-            this.SingleOrDouColorradioButton.Location = new System.Drawing.Point(18, 20);
-            this.SingleOrDouColorradioButton.Name = "SingleOrDouColorradioButton";
-            this.SingleOrDouColorradioButton.Size = new System.Drawing.Size(258, 24);
-            this.SingleOrDouColorradioButton.TabIndex = 0;
-            this.SingleOrDouColorradioButton.TabStop = true;
-            this.SingleOrDouColorradioButton.Text = "Single  or Double Color";
-            this.SingleOrDouColorradioButton.UseVisualStyleBackColor = true;
-            this.SingleOrDouColorradioButton.Click += new System.EventHandler(this.SingleOrDouColorradioButton_Click);
-            // 
-            // tabPageOEPolarity
-            // 
-            this.tabPageOEPolarity.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageOEPolarity.Controls.Add(this.gotoTab3);
-            this.tabPageOEPolarity.Controls.Add(this.backtoTab1);
-            this.tabPageOEPolarity.Controls.Add(this.groupBox3);
-            this.tabPageOEPolarity.Location = new System.Drawing.Point(4, 22);
-            this.tabPageOEPolarity.Name = "tabPageOEPolarity";
-            this.tabPageOEPolarity.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageOEPolarity.Size = new System.Drawing.Size(779, 550);
-            this.tabPageOEPolarity.TabIndex = 1;
-            this.tabPageOEPolarity.Text = "tabPage2";
-            // 
-            // gotoTab3
-            // 
-            this.gotoTab3.Location = new System.Drawing.Point(219, 308);
-            this.gotoTab3.Name = "gotoTab3";
-            this.gotoTab3.Size = new System.Drawing.Size(75, 23);
-            this.gotoTab3.TabIndex = 2;
-            this.gotoTab3.Text = "Next";
-            this.gotoTab3.UseVisualStyleBackColor = true;
-            this.gotoTab3.Click += new System.EventHandler(this.gotoTab3_Click);
-            // 
-            // backtoTab1
-            // 
-            this.backtoTab1.Location = new System.Drawing.Point(132, 308);
-            this.backtoTab1.Name = "backtoTab1";
-            this.backtoTab1.Size = new System.Drawing.Size(75, 23);
-            this.backtoTab1.TabIndex = 1;
-            this.backtoTab1.Text = "Back";
-            this.backtoTab1.UseVisualStyleBackColor = true;
-            this.backtoTab1.Click += new System.EventHandler(this.backtoTab1_Click);
-            // 
-            // groupBox3
-            // 
-            this.groupBox3.Controls.Add(this.dataDiaplayStatecomboBox);
-            this.groupBox3.Controls.Add(this.label7);
-            this.groupBox3.Controls.Add(this.dataBradioButton);
-            this.groupBox3.Controls.Add(this.dataAradioButton);
-            this.groupBox3.Controls.Add(this.dataAutoSwitchcheckBox);
-            this.groupBox3.Location = new System.Drawing.Point(7, 4);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(296, 100);
-            this.groupBox3.TabIndex = 0;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "Display Status";
-            // 
-            // dataDiaplayStatecomboBox
-            // 
-            this.dataDiaplayStatecomboBox.AllowDrop = true;
-            this.dataDiaplayStatecomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.dataDiaplayStatecomboBox.FormattingEnabled = true;
-            this.dataDiaplayStatecomboBox.Location = new System.Drawing.Point(133, 67);
-            this.dataDiaplayStatecomboBox.Name = "dataDiaplayStatecomboBox";
-            this.dataDiaplayStatecomboBox.Size = new System.Drawing.Size(157, 20);
-            this.dataDiaplayStatecomboBox.TabIndex = 4;
-            this.dataDiaplayStatecomboBox.SelectedIndexChanged += new System.EventHandler(this.dataDiaplayStatecomboBox_SelectedIndexChanged);
-            // 
-            // label7
-            // 
-            this.label7.Location = new System.Drawing.Point(7, 69);
-            this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(121, 16);
-            this.label7.TabIndex = 3;
-            this.label7.Text = "Display Status";
-            this.label7.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            // 
-            // dataBradioButton
-            // 
-            this.dataBradioButton.AutoSize = true;
-            this.dataBradioButton.Location = new System.Drawing.Point(197, 41);
-            this.dataBradioButton.Name = "dataBradioButton";
-            this.dataBradioButton.Size = new System.Drawing.Size(29, 16);
-            this.dataBradioButton.TabIndex = 2;
-            this.dataBradioButton.TabStop = true;
-            this.dataBradioButton.Text = "B";
-            this.dataBradioButton.UseVisualStyleBackColor = true;
-            this.dataBradioButton.Click += new System.EventHandler(this.dataBradioButton_Click);
-            // 
-            // dataAradioButton
-            // 
-            this.dataAradioButton.AutoSize = true;
-            this.dataAradioButton.Location = new System.Drawing.Point(133, 41);
-            this.dataAradioButton.Name = "dataAradioButton";
-            this.dataAradioButton.Size = new System.Drawing.Size(29, 16);
-            this.dataAradioButton.TabIndex = 1;
-            this.dataAradioButton.TabStop = true;
-            this.dataAradioButton.Text = "A";
-            this.dataAradioButton.UseVisualStyleBackColor = true;
-            this.dataAradioButton.Click += new System.EventHandler(this.dataAradioButton_Click);
-            // 
-            // dataAutoSwitchcheckBox
-            // 
-            this.dataAutoSwitchcheckBox.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.dataAutoSwitchcheckBox.Location = new System.Drawing.Point(7, 21);
-            this.dataAutoSwitchcheckBox.Name = "dataAutoSwitchcheckBox";
-            this.dataAutoSwitchcheckBox.Size = new System.Drawing.Size(121, 24);
-            this.dataAutoSwitchcheckBox.TabIndex = 0;
-            this.dataAutoSwitchcheckBox.Text = "Auto Switch";
-            this.dataAutoSwitchcheckBox.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.dataAutoSwitchcheckBox.UseVisualStyleBackColor = true;
-            // 
-            // tabPageColorChanel
-            // 
-            this.tabPageColorChanel.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageColorChanel.Controls.Add(this.backtoTab2);
-            this.tabPageColorChanel.Controls.Add(this.groupBox7);
-            this.tabPageColorChanel.Controls.Add(this.gotoTab4);
-            this.tabPageColorChanel.Location = new System.Drawing.Point(4, 22);
-            this.tabPageColorChanel.Name = "tabPageColorChanel";
-            this.tabPageColorChanel.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageColorChanel.Size = new System.Drawing.Size(779, 550);
-            this.tabPageColorChanel.TabIndex = 2;
-            this.tabPageColorChanel.Text = "tabPage3";
-            // 
-            // backtoTab2
-            // 
-            this.backtoTab2.Location = new System.Drawing.Point(132, 308);
-            this.backtoTab2.Name = "backtoTab2";
-            this.backtoTab2.Size = new System.Drawing.Size(75, 23);
-            this.backtoTab2.TabIndex = 4;
-            this.backtoTab2.Text = "Back";
-            this.backtoTab2.UseVisualStyleBackColor = true;
-            this.backtoTab2.Click += new System.EventHandler(this.backtoTab2_Click);
-            // 
-            // groupBox7
-            // 
-            this.groupBox7.Controls.Add(this.OeDisplayStatuscomboBox);
-            this.groupBox7.Controls.Add(this.label10);
-            this.groupBox7.Controls.Add(this.OeBradioButton);
-            this.groupBox7.Controls.Add(this.OeAradioButton);
-            this.groupBox7.Controls.Add(this.OEAutoSwitchcheckBox);
-            this.groupBox7.Location = new System.Drawing.Point(7, 4);
-            this.groupBox7.Name = "groupBox7";
-            this.groupBox7.Size = new System.Drawing.Size(296, 100);
-            this.groupBox7.TabIndex = 3;
-            this.groupBox7.TabStop = false;
-            this.groupBox7.Text = "Display Status";
-            // 
-            // OeDisplayStatuscomboBox
-            // 
-            this.OeDisplayStatuscomboBox.AllowDrop = true;
-            this.OeDisplayStatuscomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.OeDisplayStatuscomboBox.FormattingEnabled = true;
-            this.OeDisplayStatuscomboBox.Location = new System.Drawing.Point(133, 67);
-            this.OeDisplayStatuscomboBox.Name = "OeDisplayStatuscomboBox";
-            this.OeDisplayStatuscomboBox.Size = new System.Drawing.Size(157, 20);
-            this.OeDisplayStatuscomboBox.TabIndex = 4;
-            this.OeDisplayStatuscomboBox.SelectedIndexChanged += new System.EventHandler(this.OeDisplayStatuscomboBox_SelectedIndexChanged);
-            // 
-            // label10
-            // 
-            this.label10.Location = new System.Drawing.Point(7, 69);
-            this.label10.Name = "label10";
-            this.label10.Size = new System.Drawing.Size(121, 16);
-            this.label10.TabIndex = 3;
-            this.label10.Text = "Display Status";
-            this.label10.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            // 
-            // OeBradioButton
-            // 
-            this.OeBradioButton.AutoSize = true;
-            this.OeBradioButton.Location = new System.Drawing.Point(197, 41);
-            this.OeBradioButton.Name = "OeBradioButton";
-            this.OeBradioButton.Size = new System.Drawing.Size(29, 16);
-            this.OeBradioButton.TabIndex = 2;
-            this.OeBradioButton.TabStop = true;
-            this.OeBradioButton.Text = "B";
-            this.OeBradioButton.UseVisualStyleBackColor = true;
-            this.OeBradioButton.Click += new System.EventHandler(this.OeBradioButton_Click);
-            // 
-            // OeAradioButton
-            // 
-            this.OeAradioButton.AutoSize = true;
-            this.OeAradioButton.Location = new System.Drawing.Point(133, 41);
-            this.OeAradioButton.Name = "OeAradioButton";
-            this.OeAradioButton.Size = new System.Drawing.Size(29, 16);
-            this.OeAradioButton.TabIndex = 1;
-            this.OeAradioButton.TabStop = true;
-            this.OeAradioButton.Text = "A";
-            this.OeAradioButton.UseVisualStyleBackColor = true;
-            this.OeAradioButton.Click += new System.EventHandler(this.OeAradioButton_Click);
-            // 
-            // OEAutoSwitchcheckBox
-            // 
-            this.OEAutoSwitchcheckBox.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.OEAutoSwitchcheckBox.Location = new System.Drawing.Point(7, 21);
-            this.OEAutoSwitchcheckBox.Name = "OEAutoSwitchcheckBox";
-            this.OEAutoSwitchcheckBox.Size = new System.Drawing.Size(121, 24);
-            this.OEAutoSwitchcheckBox.TabIndex = 0;
-            this.OEAutoSwitchcheckBox.Text = "Auto Switch";
-            this.OEAutoSwitchcheckBox.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.OEAutoSwitchcheckBox.UseVisualStyleBackColor = true;
-            // 
-            // gotoTab4
-            // 
-            this.gotoTab4.Location = new System.Drawing.Point(219, 308);
-            this.gotoTab4.Name = "gotoTab4";
-            this.gotoTab4.Size = new System.Drawing.Size(75, 23);
-            this.gotoTab4.TabIndex = 5;
-            this.gotoTab4.Text = "Next";
-            this.gotoTab4.UseVisualStyleBackColor = true;
-            this.gotoTab4.Click += new System.EventHandler(this.gotoTab4_Click);
-            // 
-            // tabPageRGBRowHight
-            // 
-            this.tabPageRGBRowHight.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageRGBRowHight.Controls.Add(this.groupBox4);
-            this.tabPageRGBRowHight.Controls.Add(this.backtoTab3);
-            this.tabPageRGBRowHight.Controls.Add(this.gotoTab5);
-            this.tabPageRGBRowHight.Location = new System.Drawing.Point(4, 22);
-            this.tabPageRGBRowHight.Name = "tabPageRGBRowHight";
-            this.tabPageRGBRowHight.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageRGBRowHight.Size = new System.Drawing.Size(779, 550);
-            this.tabPageRGBRowHight.TabIndex = 3;
-            this.tabPageRGBRowHight.Text = "tabPage4";
-            // 
-            // groupBox4
-            // 
-            this.groupBox4.Controls.Add(this.stateAcomboBox);
-            this.groupBox4.Controls.Add(this.stateDcomboBox);
-            this.groupBox4.Controls.Add(this.stateCcomboBox);
-            this.groupBox4.Controls.Add(this.stateBcomboBox);
-            this.groupBox4.Controls.Add(this.stateDradioButton);
-            this.groupBox4.Controls.Add(this.stateCradioButton);
-            this.groupBox4.Controls.Add(this.stateBradioButton);
-            this.groupBox4.Controls.Add(this.stateAradioButton);
-            this.groupBox4.Controls.Add(this.colorChanelAutoSwitchcheckBox);
-            this.groupBox4.Location = new System.Drawing.Point(7, 4);
-            this.groupBox4.Name = "groupBox4";
-            this.groupBox4.Size = new System.Drawing.Size(292, 176);
-            this.groupBox4.TabIndex = 3;
-            this.groupBox4.TabStop = false;
-            // 
-            // stateAcomboBox
-            // 
-            this.stateAcomboBox.DrawMode = DrawMode.OwnerDrawFixed;
-            this.stateAcomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.stateAcomboBox.FormattingEnabled = true;
-            this.stateAcomboBox.Location = new System.Drawing.Point(149, 39);
-            this.stateAcomboBox.Name = "stateAcomboBox";
-            this.stateAcomboBox.Size = new System.Drawing.Size(121, 22);
-            this.stateAcomboBox.TabIndex = 9;
-            this.stateAcomboBox.DrawItem += new DrawItemEventHandler(comboBox_DrawItem);
-            this.stateAcomboBox.SelectedIndexChanged += new System.EventHandler(this.stateComboBox_SelectedIndexChanged);
-            // 
-            // stateDcomboBox
-            // 
-            this.stateDcomboBox.DrawMode = DrawMode.OwnerDrawFixed;
-            this.stateDcomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.stateDcomboBox.FormattingEnabled = true;
-            this.stateDcomboBox.Location = new System.Drawing.Point(149, 128);
-            this.stateDcomboBox.Name = "stateDcomboBox";
-            this.stateDcomboBox.Size = new System.Drawing.Size(121, 22);
-            this.stateDcomboBox.TabIndex = 8;
-            this.stateDcomboBox.DrawItem += new DrawItemEventHandler(comboBox_DrawItem);
-            this.stateDcomboBox.SelectedIndexChanged += new System.EventHandler(this.stateComboBox_SelectedIndexChanged);
-            // 
-            // stateCcomboBox
-            // 
-            this.stateCcomboBox.DrawMode = DrawMode.OwnerDrawFixed;
-            this.stateCcomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.stateCcomboBox.FormattingEnabled = true;
-            this.stateCcomboBox.Location = new System.Drawing.Point(149, 100);
-            this.stateCcomboBox.Name = "stateCcomboBox";
-            this.stateCcomboBox.Size = new System.Drawing.Size(121, 22);
-            this.stateCcomboBox.TabIndex = 7;
-            this.stateCcomboBox.DrawItem += new DrawItemEventHandler(comboBox_DrawItem);
-            this.stateCcomboBox.SelectedIndexChanged += new System.EventHandler(this.stateComboBox_SelectedIndexChanged);
-            // 
-            // stateBcomboBox
-            // 
-            this.stateBcomboBox.DrawMode = DrawMode.OwnerDrawFixed;
-            this.stateBcomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.stateBcomboBox.FormattingEnabled = true;
-            this.stateBcomboBox.Location = new System.Drawing.Point(149, 71);
-            this.stateBcomboBox.Name = "stateBcomboBox";
-            this.stateBcomboBox.Size = new System.Drawing.Size(121, 22);
-            this.stateBcomboBox.TabIndex = 6;
-            this.stateBcomboBox.DrawItem += new DrawItemEventHandler(comboBox_DrawItem);
-            this.stateBcomboBox.SelectedIndexChanged += new System.EventHandler(this.stateComboBox_SelectedIndexChanged);
-            // 
-            // stateDradioButton
-            // 
-            this.stateDradioButton.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateDradioButton.Location = new System.Drawing.Point(18, 130);
-            this.stateDradioButton.Name = "stateDradioButton";
-            this.stateDradioButton.Size = new System.Drawing.Size(104, 16);
-            this.stateDradioButton.TabIndex = 4;
-            this.stateDradioButton.TabStop = true;
-            this.stateDradioButton.Text = "State D";
-            this.stateDradioButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateDradioButton.UseVisualStyleBackColor = true;
-            this.stateDradioButton.Click += new System.EventHandler(this.stateRadioButton_Click);
-            // 
-            // stateCradioButton
-            // 
-            this.stateCradioButton.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateCradioButton.Location = new System.Drawing.Point(18, 102);
-            this.stateCradioButton.Name = "stateCradioButton";
-            this.stateCradioButton.Size = new System.Drawing.Size(104, 16);
-            this.stateCradioButton.TabIndex = 3;
-            this.stateCradioButton.TabStop = true;
-            this.stateCradioButton.Text = "State C";
-            this.stateCradioButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateCradioButton.UseVisualStyleBackColor = true;
-            this.stateCradioButton.Click += new System.EventHandler(this.stateRadioButton_Click);
-            // 
-            // stateBradioButton
-            // 
-            this.stateBradioButton.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateBradioButton.Location = new System.Drawing.Point(18, 73);
-            this.stateBradioButton.Name = "stateBradioButton";
-            this.stateBradioButton.Size = new System.Drawing.Size(104, 16);
-            this.stateBradioButton.TabIndex = 2;
-            this.stateBradioButton.TabStop = true;
-            this.stateBradioButton.Text = "State B";
-            this.stateBradioButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateBradioButton.UseVisualStyleBackColor = true;
-            this.stateBradioButton.Click += new System.EventHandler(this.stateRadioButton_Click);
-            // 
-            // stateAradioButton
-            // 
-            this.stateAradioButton.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateAradioButton.Location = new System.Drawing.Point(18, 44);
-            this.stateAradioButton.Name = "stateAradioButton";
-            this.stateAradioButton.Size = new System.Drawing.Size(104, 16);
-            this.stateAradioButton.TabIndex = 1;
-            this.stateAradioButton.TabStop = true;
-            this.stateAradioButton.Text = "State A";
-            this.stateAradioButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.stateAradioButton.UseVisualStyleBackColor = true;
-            this.stateAradioButton.Click += new System.EventHandler(this.stateRadioButton_Click);
-            // 
-            // colorChanelAutoSwitchcheckBox
-            // 
-            this.colorChanelAutoSwitchcheckBox.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.colorChanelAutoSwitchcheckBox.Location = new System.Drawing.Point(18, 21);
-            this.colorChanelAutoSwitchcheckBox.Name = "colorChanelAutoSwitchcheckBox";
-            this.colorChanelAutoSwitchcheckBox.Size = new System.Drawing.Size(104, 16);
-            this.colorChanelAutoSwitchcheckBox.TabIndex = 0;
-            this.colorChanelAutoSwitchcheckBox.Text = "Auto Switch";
-            this.colorChanelAutoSwitchcheckBox.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.colorChanelAutoSwitchcheckBox.UseVisualStyleBackColor = true;
-            // 
-            // backtoTab3
-            // 
-            this.backtoTab3.Location = new System.Drawing.Point(132, 308);
-            this.backtoTab3.Name = "backtoTab3";
-            this.backtoTab3.Size = new System.Drawing.Size(75, 23);
-            this.backtoTab3.TabIndex = 4;
-            this.backtoTab3.Text = "Back ";
-            this.backtoTab3.UseVisualStyleBackColor = true;
-            this.backtoTab3.Click += new System.EventHandler(this.backtoTab3_Click);
-            // 
-            // gotoTab5
-            // 
-            this.gotoTab5.Location = new System.Drawing.Point(219, 308);
-            this.gotoTab5.Name = "gotoTab5";
-            this.gotoTab5.Size = new System.Drawing.Size(75, 23);
-            this.gotoTab5.TabIndex = 5;
-            this.gotoTab5.Text = "Next";
-            this.gotoTab5.UseVisualStyleBackColor = true;
-            this.gotoTab5.Click += new System.EventHandler(this.gotoTab5_Click);
-            // 
-            // tabPageScanningMode
-            // 
-            this.tabPageScanningMode.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageScanningMode.Controls.Add(this.backtoTab4);
-            this.tabPageScanningMode.Controls.Add(this.groupBox5);
-            this.tabPageScanningMode.Controls.Add(this.gotoTab6);
-            this.tabPageScanningMode.ForeColor = System.Drawing.Color.Black;
-            this.tabPageScanningMode.Location = new System.Drawing.Point(4, 22);
-            this.tabPageScanningMode.Name = "tabPageScanningMode";
-            this.tabPageScanningMode.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageScanningMode.Size = new System.Drawing.Size(779, 550);
-            this.tabPageScanningMode.TabIndex = 4;
-            this.tabPageScanningMode.Text = "tabPage5";
-            // 
-            // backtoTab4
-            // 
-            this.backtoTab4.Location = new System.Drawing.Point(132, 308);
-            this.backtoTab4.Name = "backtoTab4";
-            this.backtoTab4.Size = new System.Drawing.Size(75, 23);
-            this.backtoTab4.TabIndex = 4;
-            this.backtoTab4.Text = "Back";
-            this.backtoTab4.UseVisualStyleBackColor = true;
-            this.backtoTab4.Click += new System.EventHandler(this.backtoTab4_Click);
-            // 
-            // groupBox5
-            // 
-            this.groupBox5.Controls.Add(this.RgbRowheghtnumericUpDown);
-            this.groupBox5.Controls.Add(this.label2);
-            this.groupBox5.Controls.Add(this.label8);
-            this.groupBox5.Location = new System.Drawing.Point(7, 4);
-            this.groupBox5.Name = "groupBox5";
-            this.groupBox5.Size = new System.Drawing.Size(293, 100);
-            this.groupBox5.TabIndex = 3;
-            this.groupBox5.TabStop = false;
-            // 
-            // RgbRowheghtnumericUpDown
-            // 
-            this.RgbRowheghtnumericUpDown.Location = new System.Drawing.Point(196, 38);
-            this.RgbRowheghtnumericUpDown.KeyPress += new KeyPressEventHandler(NumericUpDown_KeyPress);
-            this.RgbRowheghtnumericUpDown.Maximum = new decimal(new int[] {
-            32,
-            0,
-            0,
-            0});
-            this.RgbRowheghtnumericUpDown.Minimum = new decimal(new int[] {
-            1,
-            0,
-            0,
-            0});
-            this.RgbRowheghtnumericUpDown.Name = "RgbRowheghtnumericUpDown";
-            this.RgbRowheghtnumericUpDown.Size = new System.Drawing.Size(94, 21);
-            this.RgbRowheghtnumericUpDown.TabIndex = 6;
-            this.RgbRowheghtnumericUpDown.Value = new decimal(new int[] {
-            16,
-            0,
-            0,
-            0});
-            // 
-            // label2
-            // 
-            this.label2.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.label2.ForeColor = System.Drawing.Color.Blue;
-            this.label2.Location = new System.Drawing.Point(46, 73);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(241, 24);
-            this.label2.TabIndex = 2;
-            this.label2.Text = "Tips : a pixel high as unit.";
-            // 
-            // label8
-            // 
-            this.label8.Location = new System.Drawing.Point(6, 42);
-            this.label8.Name = "label8";
-            this.label8.Size = new System.Drawing.Size(184, 17);
-            this.label8.TabIndex = 0;
-            this.label8.Text = "Module lit a few lines?";
-            this.label8.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            // 
-            // gotoTab6
-            // 
-            this.gotoTab6.Location = new System.Drawing.Point(219, 308);
-            this.gotoTab6.Name = "gotoTab6";
-            this.gotoTab6.Size = new System.Drawing.Size(75, 23);
-            this.gotoTab6.TabIndex = 5;
-            this.gotoTab6.Text = "Next";
-            this.gotoTab6.UseVisualStyleBackColor = true;
-            this.gotoTab6.Click += new System.EventHandler(this.gotoTab6_Click);
-            // 
-            // tabPageTracingPoint
-            // 
-            this.tabPageTracingPoint.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageTracingPoint.Controls.Add(this.backtoTab5);
-            this.tabPageTracingPoint.Controls.Add(this.groupBox6);
-            this.tabPageTracingPoint.Controls.Add(this.gotoTab7);
-            this.tabPageTracingPoint.Location = new System.Drawing.Point(4, 22);
-            this.tabPageTracingPoint.Name = "tabPageTracingPoint";
-            this.tabPageTracingPoint.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageTracingPoint.Size = new System.Drawing.Size(779, 550);
-            this.tabPageTracingPoint.TabIndex = 5;
-            this.tabPageTracingPoint.Text = "tabPage1";
-            // 
-            // backtoTab5
-            // 
-            this.backtoTab5.Location = new System.Drawing.Point(132, 308);
-            this.backtoTab5.Name = "backtoTab5";
-            this.backtoTab5.Size = new System.Drawing.Size(75, 23);
-            this.backtoTab5.TabIndex = 7;
-            this.backtoTab5.Text = "Back";
-            this.backtoTab5.UseVisualStyleBackColor = true;
-            this.backtoTab5.Click += new System.EventHandler(this.backtoTab5_Click);
-            // 
-            // groupBox6
-            // 
-            this.groupBox6.Controls.Add(this.label4);
-            this.groupBox6.Controls.Add(this.scanModecomboBox);
-            this.groupBox6.Controls.Add(this.label9);
-            this.groupBox6.Location = new System.Drawing.Point(7, 4);
-            this.groupBox6.Name = "groupBox6";
-            this.groupBox6.Size = new System.Drawing.Size(293, 100);
-            this.groupBox6.TabIndex = 6;
-            this.groupBox6.TabStop = false;
-            // 
-            // label4
-            // 
-            this.label4.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.label4.ForeColor = System.Drawing.Color.Blue;
-            this.label4.Location = new System.Drawing.Point(46, 73);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(241, 24);
-            this.label4.TabIndex = 3;
-            this.label4.Text = "Tips : a pixel high as unit.";
-            // 
-            // scanModecomboBox
-            // 
-            this.scanModecomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.scanModecomboBox.FormattingEnabled = true;
-            this.scanModecomboBox.Location = new System.Drawing.Point(193, 39);
-            this.scanModecomboBox.Name = "scanModecomboBox";
-            this.scanModecomboBox.Size = new System.Drawing.Size(94, 20);
-            this.scanModecomboBox.TabIndex = 1;
-            this.scanModecomboBox.SelectedIndexChanged += new System.EventHandler(this.scanModecomboBox_SelectedIndexChanged);
-            // 
-            // label9
-            // 
-            this.label9.Location = new System.Drawing.Point(6, 42);
-            this.label9.Name = "label9";
-            this.label9.Size = new System.Drawing.Size(184, 17);
-            this.label9.TabIndex = 0;
-            this.label9.Text = "Module lit a few lines?";
-            this.label9.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            // 
-            // gotoTab7
-            // 
-            this.gotoTab7.Location = new System.Drawing.Point(219, 308);
-            this.gotoTab7.Name = "gotoTab7";
-            this.gotoTab7.Size = new System.Drawing.Size(75, 23);
-            this.gotoTab7.TabIndex = 8;
-            this.gotoTab7.Text = "Next";
-            this.gotoTab7.UseVisualStyleBackColor = true;
-            this.gotoTab7.Click += new System.EventHandler(this.gotoTab7_Click);
-            // 
-            // tabPage1
-            // 
-            this.tabPage1.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPage1.Controls.Add(this.dataGridView1);
-            this.tabPage1.Controls.Add(this.reaetButton);
-            this.tabPage1.Controls.Add(this.undoButton);
-            this.tabPage1.Controls.Add(this.backttoTab6);
-            this.tabPage1.Location = new System.Drawing.Point(4, 22);
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage1.Size = new System.Drawing.Size(779, 550);
-            this.tabPage1.TabIndex = 6;
-            this.tabPage1.Text = "tabPage1";
-            // 
-            // dataGridView1
-            // 
-            this.dataGridView1.AllowUserToAddRows = false;
-            this.dataGridView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridView1.Location = new System.Drawing.Point(7, 35);
-            this.dataGridView1.MultiSelect = false;
-            this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.RowHeadersWidth = 50;
-            this.dataGridView1.RowTemplate.Height = 23;
-            this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
-            this.dataGridView1.Size = new System.Drawing.Size(764, 474);
-            this.dataGridView1.TabIndex = 5;
-            this.dataGridView1.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellClick);
-            this.dataGridView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGridView1_KeyUp);
-            this.dataGridView1.Click += new System.EventHandler(this.dataGridView1_Click);
-            this.dataGridView1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.dataGridView1_KeyUp);
-            // 
-            // reaetButton
-            // 
-            this.reaetButton.Location = new System.Drawing.Point(682, 6);
-            this.reaetButton.Name = "reaetButton";
-            this.reaetButton.Size = new System.Drawing.Size(75, 23);
-            this.reaetButton.TabIndex = 4;
-            this.reaetButton.Text = "Reset";
-            this.reaetButton.UseVisualStyleBackColor = true;
-            this.reaetButton.Click += new System.EventHandler(this.reaetButton_Click);
-            // 
-            // undoButton
-            // 
-            this.undoButton.Location = new System.Drawing.Point(592, 6);
-            this.undoButton.Name = "undoButton";
-            this.undoButton.Size = new System.Drawing.Size(75, 23);
-            this.undoButton.TabIndex = 3;
-            this.undoButton.Text = "Undo";
-            this.undoButton.UseVisualStyleBackColor = true;
-            this.undoButton.Click += new System.EventHandler(this.undoButton_Click);
-            // 
-            // backttoTab6
-            // 
-            this.backttoTab6.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.backttoTab6.Location = new System.Drawing.Point(682, 515);
-            this.backttoTab6.Name = "backttoTab6";
-            this.backttoTab6.Size = new System.Drawing.Size(75, 23);
-            this.backttoTab6.TabIndex = 1;
-            this.backttoTab6.Text = "Back";
-            this.backttoTab6.UseVisualStyleBackColor = true;
-            this.backttoTab6.Click += new System.EventHandler(this.backttoTab6_Click);
-            // 
-            // autotimer
-            // 
-            this.autotimer.Interval = 2500;
-            this.autotimer.Tick += new System.EventHandler(this.autotimer_Tick);
-            // 
-            // SmartSettingsForm
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(794, 572);
-            this.Controls.Add(this.tabControl1);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            //连接设备初始化配置
+            Communications.WorkupData();
+            InitializeComponent();
+
+            hardwareSetting = Setting;
+            tSize = size;
+
+            //创建测试窗体对象
+            if (DrawLienWindow == null)
+                DrawLienWindow = new Zenrotro.ScreenTestWindow(tSize.Width, tSize.Height);
+
+            SetWindowUI();
+            WindowTranslated();//窗体显示文字多国语言转换
+            //屏蔽窗口扩大按钮
+            this.Width = 330;
+            this.Height = 398;
             this.MaximizeBox = false;
-            this.Name = "SmartSettingsForm";
-            this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Form1";
-            this.TopMost = true;
-            this.Load += new System.EventHandler(this.SmartSettingsForm_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Window_FormClosing);
-            this.tabControl1.ResumeLayout(false);
-            this.tabPageBasicSetting.ResumeLayout(false);
-            this.groupBox2.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.widthnumericUpDown)).EndInit();
-            this.groupBox1.ResumeLayout(false);
-            this.tabPageOEPolarity.ResumeLayout(false);
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox3.PerformLayout();
-            this.tabPageColorChanel.ResumeLayout(false);
-            this.groupBox7.ResumeLayout(false);
-            this.groupBox7.PerformLayout();
-            this.tabPageRGBRowHight.ResumeLayout(false);
-            this.groupBox4.ResumeLayout(false);
-            this.tabPageScanningMode.ResumeLayout(false);
-            this.groupBox5.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.RgbRowheghtnumericUpDown)).EndInit();
-            this.tabPageTracingPoint.ResumeLayout(false);
-            this.groupBox6.ResumeLayout(false);
-            this.tabPage1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
-            this.ResumeLayout(false);
-        }
-        #endregion
+            this.MinimizeBox = false;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Basic Setting");
 
-        #region 窗口显示文字多国语言转换
-        private void WindowTranslated()
+            //根据状态选择页面的显示内容
+            this.tabControl1.Region = new Region(new RectangleF(this.tabPageBasicSetting.Left,
+                                                                this.tabPageBasicSetting.Top,
+                                                                this.tabPageBasicSetting.Width,
+                                                                this.tabPageBasicSetting.Height));
+
+            //判断设备是否断开
+            Communications.Instance.HandleLostDev += new Communications.LostDevHandle(Instance_HandleLostDev);
+            //载入数据命令
+            InitDataCmd();
+
+            //判断设备是否连接
+            if(Communications.Instance.CardConnected)
+                dev_connect_ = true;
+        }
+
+        /// <summary>
+        /// 判断装船是否连上设备和设备是否断开
+        /// </summary>
+        private void GetcardLostorConnection()
         {
-            //第一个页面
-            groupBox1.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Screen Type");
-            // Each key must match the designer text exactly, because it is also the lookup key for
-            // the translation.
-            SingleOrDouColorradioButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Single  or Double Color");
-            FillColorradioButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Full-Color");
-            groupBox2.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Module Information");
-            label1.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Unit Plate Width");
-            labelpix.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Pixel");
-            // The width box stops at 32, so wider modules are entered as 32.
-            label3.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "If a single module width greater than 32, please choose 32!");
-            gotoTab2.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Next");
-            ////第二个页面
-            groupBox3.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Display Status");
-            dataAutoSwitchcheckBox.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Auto Switch");
-            label7.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Display Status");
-            backtoTab1.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Back");
-            gotoTab3.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Next");
+            //在窗口加载的过程中设备断开
+            if (LostDev_)
+            {
+                // If the card was lost while this dialog was open, the technician is warned, both
+                // polarity combos are forced to their first real choice, and the dialog is
+                // disposed. Every page button calls this first, so a lost card stops the wizard at
+                // the next click.
+                MsgBox.Show(LanguageManager.Instance.Tr("SmartSettingsForm", "Because the equipment is disconnected, please re-enter the smart set!"),
+                                      LanguageManager.Instance.Tr("TabelPlugin", "Warning"));
 
-            ////第三个页面
-            groupBox7.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Display Status");
-            OEAutoSwitchcheckBox.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Auto Switch");
-            label10.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Display Status");
-            backtoTab2.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Back");
-            gotoTab4.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Next");
+                dataDiaplayStatecomboBox.SelectedIndex = 1;
+                OeDisplayStatuscomboBox.SelectedIndex  = 1;
+                Close();
+                Dispose();   //装船非法推出
+            }
+            // dev_connect_ records whether the card was connected when the dialog was built. If a
+            // card shows up only later, the card setup here was sent without it, so the dialog
+            // asks for a restart. The message box is only shown when the first two conditions
+            // hold, because && short-circuits.
+            if(!dev_connect_
+                &&Communications.Instance.CardConnected
+                &&System.Windows.Forms.DialogResult.OK == MsgBox.Show(LanguageManager.Instance.Tr("SmartSettingsForm", "In the preview process, the card is connected to the system,please re-enter the smart set!"),
+                                      LanguageManager.Instance.Tr("TabelPlugin", "Warning")))
+            {
+                dataDiaplayStatecomboBox.SelectedIndex = 1;
+                OeDisplayStatuscomboBox.SelectedIndex = 1;
+                Close();
+                Dispose();   //装船非法推出
+            }
+        }
 
-            ////第四个页面
-            colorChanelAutoSwitchcheckBox.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Auto Switch");
-            stateAradioButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "State A");
-            stateBradioButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "State B");
-            stateCradioButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "State C");
-            stateDradioButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "State D");
-            backtoTab3.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Back");
-            gotoTab5.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Next");
+        /// <summary>
+        /// 设备断开处理程序
+        /// </summary>
+        void Instance_HandleLostDev()
+        {
+            LostDev_ = true;
+        }
 
-            ////第五个页面
-            label8.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Module lit a few lines?");
-            label2.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Tips : a pixel high as unit.");
-            backtoTab4.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Back");
-            gotoTab6.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Next");
-
-            ////第六个页面
-            label9.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Module lit a few lines?");
-            label4.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Tips : a pixel high as unit.");
-            backtoTab5.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Back");
-            gotoTab7.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Next");
-
-            ////第七个页面
-            undoButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Undo");
-            reaetButton.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Reset");
-            backttoTab6.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Back");
+        #region event
+        /// <summary>
+        /// 屏蔽掉文本框的.-几个符号
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void NumericUpDown_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Only positive whole numbers are valid, so the decimal point, minus sign and comma
+            // are swallowed.
+            if (e.KeyChar == '.' || e.KeyChar == '-' || e.KeyChar == ',')
+            {
+                e.Handled = true;
+            }
+        }
+        /// <summary>
+        /// 智能设置窗体
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void SmartSettingsForm_Load(object sender, EventArgs e)
+        {
+            // The first position is kept so that leaving the tracing page can put the small dialog
+            // back where it opened.
+            thisLeft = this.Left;
+            thisTop  = this.Top;
         }
         #endregion
+        /// <summary>
+        /// 初始化为该窗体法发送的数据
+        /// </summary>
+        private void  InitDataCmd()
+        {
+            //智能设置初始化
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);  //设置闭合测试的状态
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)1);
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);         //每组RGB控制数据高16行
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType),1);                 //初始化信号状控制码
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController),15);           //信号状控制码
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), 0);                //载入点线控制箱蹙数据
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OneChanleRgbRowHeadh), 0);     //每路RGB控制行头数据
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), 0);         //画线限制清零
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), 0);
+            // All the staged values go out in one send. This runs from the constructor, before the
+            // dialog is shown.
+            Communications.SendRealTimePara();
+        }
 
-        #region 控件
-        private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.TabControl tabControl1;
-        private System.Windows.Forms.TabPage tabPageBasicSetting;
-        private System.Windows.Forms.TabPage tabPageOEPolarity;
-        private System.Windows.Forms.TabPage tabPageColorChanel;
-        private System.Windows.Forms.TabPage tabPageRGBRowHight;
-        private System.Windows.Forms.TabPage tabPageScanningMode;
-        private System.Windows.Forms.TabPage tabPageTracingPoint;
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.RadioButton FillColorradioButton;
-        private System.Windows.Forms.RadioButton SingleOrDouColorradioButton;
-        private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Button gotoTab2;
-        private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.RadioButton dataBradioButton;
-        private System.Windows.Forms.RadioButton dataAradioButton;
-        private System.Windows.Forms.CheckBox dataAutoSwitchcheckBox;
-        private System.Windows.Forms.Button gotoTab3;
-        private System.Windows.Forms.Button backtoTab1;
-        private System.Windows.Forms.ComboBox dataDiaplayStatecomboBox;
-        private System.Windows.Forms.Label label7;
-        private System.Windows.Forms.GroupBox groupBox4;
-        private System.Windows.Forms.ComboBox stateDcomboBox;
-        private System.Windows.Forms.ComboBox stateCcomboBox;
-        private System.Windows.Forms.ComboBox stateBcomboBox;
-        private System.Windows.Forms.RadioButton stateDradioButton;
-        private System.Windows.Forms.RadioButton stateCradioButton;
-        private System.Windows.Forms.RadioButton stateBradioButton;
-        private System.Windows.Forms.RadioButton stateAradioButton;
-        private System.Windows.Forms.CheckBox colorChanelAutoSwitchcheckBox;
-        private System.Windows.Forms.Button backtoTab3;
-        private System.Windows.Forms.Button gotoTab5;
-        private System.Windows.Forms.Button backtoTab4;
-        private System.Windows.Forms.GroupBox groupBox5;
-        private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.Button gotoTab6;
-        private System.Windows.Forms.Button backtoTab5;
-        private System.Windows.Forms.GroupBox groupBox6;
-        private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.Button gotoTab7;
-        private System.Windows.Forms.Button backtoTab2;
-        private System.Windows.Forms.GroupBox groupBox7;
-        private System.Windows.Forms.ComboBox OeDisplayStatuscomboBox;
-        private System.Windows.Forms.Label label10;
-        private System.Windows.Forms.RadioButton OeBradioButton;
-        private System.Windows.Forms.RadioButton OeAradioButton;
-        private System.Windows.Forms.CheckBox OEAutoSwitchcheckBox;
-        private System.Windows.Forms.Button gotoTab4;
-        private System.Windows.Forms.ComboBox stateAcomboBox;
-        private System.Windows.Forms.Timer AutoSwitchtimer;
-        private System.Windows.Forms.Timer autotimer;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.DataGridView dataGridView1;
-        private System.Windows.Forms.Button reaetButton;
-        private System.Windows.Forms.Button undoButton;
-        private System.Windows.Forms.Button backttoTab6;
-        private System.Windows.Forms.NumericUpDown widthnumericUpDown;
-        private System.Windows.Forms.NumericUpDown RgbRowheghtnumericUpDown;
-        private System.Windows.Forms.ComboBox scanModecomboBox;
-        private System.Windows.Forms.Label labelpix;
+        /// <summary>
+        /// 界面对象数据的赋值
+        /// </summary>
+        private void SetWindowUI()
+        {
+            System.Resources.ResourceManager res = new System.Resources.ResourceManager(typeof(Zenrotro.Resource1));
+            this.FillColorradioButton.Checked = true;
+            this.dataAutoSwitchcheckBox.Checked = true;
+            this.dataAradioButton.Checked = true;
+            this.OEAutoSwitchcheckBox.Checked = true;
+            this.OeAradioButton.Checked = true;
+            this.colorChanelAutoSwitchcheckBox.Checked = true;
+            this.stateAradioButton.Checked = true;
+
+            //数据极性的调整
+            dataDiaplayStatecomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "Please Select"));
+            dataDiaplayStatecomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "A is White while B is black"));
+            dataDiaplayStatecomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "A is black while B is White"));
+
+            // Index 0 is a prompt. gotoTab3_Click refuses to continue while it is selected.
+            dataDiaplayStatecomboBox.SelectedIndex = 0;
+
+            OeDisplayStatuscomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "Please Select"));
+            OeDisplayStatuscomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "A is brighter than B."));
+            OeDisplayStatuscomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "B is brighter than A."));
+            OeDisplayStatuscomboBox.Items.Add(LanguageManager.Instance.Tr("SmartSettingsForm", "No change"));
+            // OE choices: 1 means A is brighter, 2 means B is brighter, 3 means no change. 0
+            // blocks the Next button.
+            OeDisplayStatuscomboBox.SelectedIndex = 0;
+
+            // The index order Black, Red, Green, Blue is the 0-3 value that GetColorChanleDate
+            // packs into the colour byte.
+            stateAcomboBox.Items.Add(new imageComboxitem("Black", res.GetObject("black") as Image));
+            stateAcomboBox.Items.Add(new imageComboxitem("Red", res.GetObject("red") as Image));
+            stateAcomboBox.Items.Add(new imageComboxitem("Green", res.GetObject("green") as Image));
+            stateAcomboBox.Items.Add(new imageComboxitem("Blue", res.GetObject("blue") as Image));
+            // The default states are A=Red, B=Green, C=Blue and D=Black.
+            stateAcomboBox.SelectedIndex = 1;
+
+            stateBcomboBox.Items.Add(new imageComboxitem("Black", res.GetObject("black") as Image));
+            stateBcomboBox.Items.Add(new imageComboxitem("Red", res.GetObject("red") as Image));
+            stateBcomboBox.Items.Add(new imageComboxitem("Green", res.GetObject("green") as Image));
+            stateBcomboBox.Items.Add(new imageComboxitem("Blue", res.GetObject("blue") as Image));
+            stateBcomboBox.SelectedIndex = 2;
+
+            stateCcomboBox.Items.Add(new imageComboxitem("Black", res.GetObject("black") as Image));
+            stateCcomboBox.Items.Add(new imageComboxitem("Red", res.GetObject("red") as Image));
+            stateCcomboBox.Items.Add(new imageComboxitem("Green", res.GetObject("green") as Image));
+            stateCcomboBox.Items.Add(new imageComboxitem("Blue", res.GetObject("blue") as Image));
+            stateCcomboBox.SelectedIndex = 3;
+
+            stateDcomboBox.Items.Add(new imageComboxitem("Black", res.GetObject("black") as Image));
+            stateDcomboBox.Items.Add(new imageComboxitem("Red", res.GetObject("red") as Image));
+            stateDcomboBox.Items.Add(new imageComboxitem("Green", res.GetObject("green") as Image));
+            stateDcomboBox.Items.Add(new imageComboxitem("Blue", res.GetObject("blue") as Image));
+            stateDcomboBox.SelectedIndex = 0;
+
+            scanModecomboBox.Items.Add("1");
+            scanModecomboBox.Items.Add("2");
+            scanModecomboBox.Items.Add("4");
+            scanModecomboBox.Items.Add("8");
+            scanModecomboBox.Items.Add("16");
+            scanModecomboBox.Items.Add("32");
+            //一个模组的一行为一扫。
+            scanModecomboBox.SelectedIndex = 0;
+        }
+
+        private void comboBox_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            // The item is always read from stateAcomboBox. All four state combos are filled with
+            // the same four items in the same order.
+            imageComboxitem item = (imageComboxitem)this.stateAcomboBox.Items[e.Index];
+            Image img = item.Img;
+            // The colour image is drawn inset by 3 px vertically and 6 px from the left.
+            Rectangle r = new Rectangle(6, e.Bounds.Y + 3, e.Bounds.Width - 6, e.Bounds.Height - 6);
+            e.Graphics.DrawImage(img, r);
+        }
+
+        /// <summary>
+        /// 第一个页面返回第一个页面按钮事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void backtoTab1_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)1);
+            // This resends the start-up defaults, so page 1 looks on the card as it did when the
+            // dialog opened.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);         //每组RGB控制数据高16行
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)1);           //初始化信号状控制码
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)15);    //信号状控制码
+            Communications.SendRealTimePara();
+
+            tabIndex = 0;
+            tabControl1.SelectedIndex = 0;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Basic Setting");
+        }
+
+
+        /// <summary>
+        /// 第一个页面的跳转到第二个页面按钮事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void gotoTab2_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            autotimer.Enabled = false;
+
+            //拨开A通道
+            dataAradioButton.Checked = true;
+
+            //获取监管转载板的宽度
+
+            moduleWidth = (int)this.widthnumericUpDown.Value;
+
+            // The module width is also sent as ChanleNub on every width change. It is resent here
+            // because Next can be pressed without ever changing the value.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);   //A通道有效
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ChanleNub), (uint)moduleWidth);   //每次发送数据的就是该驱动板的宽度
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.TablePiont), (uint)16);   //设置状态表的点数为16
+
+            //颜色通道的设置
+            if (this.SingleOrDouColorradioButton.Checked)
+                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)1);    //双基色
+            else
+                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)0);    //全彩设置
+
+            // The parameters are sent in two batches, so that InitCard 0 goes out in a later send
+            // than the colour and width settings.
+            Communications.SendRealTimePara();
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);    //状态表的载入设置为0
+            Communications.SendRealTimePara();
+
+            tabControl1.SelectedIndex = 1;
+            autotimer.Enabled = true;
+            tabIndex = 1;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Data Polarity Setting");
+        }
+
+        /// <summary>
+        /// 第二个页面的返回到第二个页面按钮事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void backtoTab2_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+
+            dataAradioButton.Checked = true;
+
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);  //拨开A通道
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);    //状态表的载入设置为0
+            Communications.SendRealTimePara();
+
+            tabControl1.SelectedIndex = 1;
+            tabIndex = 1;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Data Polarity Setting");
+        }
+
+        /// <summary>
+        /// 第二个页面跳转到下个件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void gotoTab3_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            autotimer.Enabled = false;
+
+            OeAradioButton.Checked = true;
+            //OE极性先设为A通道
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+            //数据极性选择
+            if (dataDiaplayStatecomboBox.SelectedIndex != 0)
+            {
+                tabIndex = 2;
+                // Index 1 ("A is White while B is black") sends DataA 0. Index 2 sends DataA 1.
+                // Index 0 is the unselected prompt and keeps the wizard on this page.
+                if (dataDiaplayStatecomboBox.SelectedIndex == 1)
+                {
+                    Console.Write("dataDiaplayStatecomboBox.SelectedIndex " + dataDiaplayStatecomboBox.SelectedIndex.ToString());
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);
+                }
+                else
+                {
+                    Console.Write("dataDiaplayStatecomboBox.SelectedIndex " + dataDiaplayStatecomboBox.SelectedIndex.ToString());
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)1);
+                }
+                Communications.SendRealTimePara();
+
+                // The page changes only after a valid choice. The timer is re-enabled either way,
+                // so auto switching goes on while the prompt is shown.
+                tabControl1.SelectedIndex = 2;
+                this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "OE Polarity Setting");
+            }
+            else
+            {
+                MsgBox.Show(LanguageManager.Instance.Tr("SmartSettingsForm", "Please Select Data Polarity!"), LanguageManager.Instance.Tr("TabelPlugin", "Prompt"));
+            }
+
+            autotimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// 第三个页面跳转到前一个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void backtoTab3_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+
+            OeAradioButton.Checked = true;
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+            // These are the same defaults as at start-up: controller code 15, ScanType 1 and 16
+            // lines.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)15);    //信号状控制码十进制为15
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)1);            //设置为r0R
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);
+            Communications.SendRealTimePara();
+
+            tabControl1.SelectedIndex = 2;
+            tabIndex = 2;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "OE Polarity Setting");
+        }
+
+        /// <summary>
+        /// 第三个页面跳转到第四个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void gotoTab4_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            autotimer.Enabled = false;
+            switch (this.OeDisplayStatuscomboBox.SelectedIndex)
+            {
+                case 0:
+                    MsgBox.Show(LanguageManager.Instance.Tr("SmartSettingsForm", "Please Select OE Polarity!"), LanguageManager.Instance.Tr("TabelPlugin", "Prompt"));
+                    break;
+                default:
+                    stateAradioButton.Checked = true;
+                    //双色为1.红色屏幕为5
+                    if (SingleOrDouColorradioButton.Checked)
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)5);   //设置为r0R
+                    else						
+						//真彩为1
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为r0R
+
+                    //双色默认为A1B2
+                    if (SingleOrDouColorradioButton.Checked)
+                    {
+                        // In single/double colour mode the combos are preset to A=Red, B=Green,
+                        // C=Red, D=Green, matching the C-follows-A and D-follows-B mirroring.
+                        this.stateAcomboBox.SelectedIndex = 1;
+                        this.stateBcomboBox.SelectedIndex = 2;
+                        this.stateCcomboBox.SelectedIndex = 1;
+                        this.stateDcomboBox.SelectedIndex = 2;
+                    }
+                    //OE极性反向时不需要自动切换A\B
+                    if (this.OeDisplayStatuscomboBox.SelectedIndex == 3)
+                    {
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)0);
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)4);
+                    }
+                    else
+                    {
+                        if (OeDisplayStatuscomboBox.SelectedIndex == 1)
+                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)1);
+                        else
+                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)1);
+                    }
+                    Communications.SendRealTimePara();
+
+                    tabControl1.SelectedIndex = 3;
+                    tabIndex = 3;
+                    this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Color Chanel Setting");
+
+                    // Only states A and B are available in single/double colour mode, so C and D
+                    // are disabled.
+                    if (SingleOrDouColorradioButton.Checked)
+                    {
+                        this.stateCradioButton.Enabled = false;
+                        this.stateDradioButton.Enabled = false;
+                        this.stateCcomboBox.Enabled = false;
+                        this.stateDcomboBox.Enabled = false;
+                    }
+                    else
+                    {
+                        this.stateCradioButton.Enabled = true;
+                        this.stateDradioButton.Enabled = true;
+                        this.stateCcomboBox.Enabled = true;
+                        this.stateDcomboBox.Enabled = true;
+                    }
+                    break;
+            }
+            autotimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// 第四个页面跳转到第三个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void backtoTab4_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            stateAradioButton.Checked = true;
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为r0R
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);
+            Communications.SendRealTimePara();
+
+            tabControl1.SelectedIndex = 3;
+            tabIndex = 3;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Color Chanel Setting");
+        }
+
+        /// <summary>
+        /// 第四个页面跳转到下一个页面 颜色通道的参数设置
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void gotoTab5_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            autotimer.Enabled = false;
+
+            GetColorChanleDate();
+
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSelect), (uint)signalColor);  //信号颜色通道的设置
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)15);    //信号状控制码十进制为15
+            // InitCard 1 here, after the colour byte is staged, is the only place that sends a
+            // non-zero InitCard. Going back from page 4 sends 0 again.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)1);
+            Communications.SendRealTimePara(); 
+            tabControl1.SelectedIndex = 4;
+            tabIndex = 4;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "1 groups of RGB control line high");
+
+            autotimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// 第五个页面返回到上一个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void backtoTab5_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            // Going back from the scan-mode page turns IsScanLine off and restores the default
+            // 16-line ScanLine.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)0);
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);    
+            Communications.SendRealTimePara();
+
+            tabControl1.SelectedIndex = 4;
+            tabIndex = 4;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "1 groups of RGB control line high");
+        }
+
+        /// <summary>
+        /// 第五个页面跳转到第六个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void gotoTab6_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            autotimer.Enabled = false;
+
+            //获取RGB高度
+            int RGBRowheght = (int)this.RgbRowheghtnumericUpDown.Value;
+            // The list is rebuilt with every divisor of the row height, so the later division in
+            // gotoTab7_Click leaves no remainder. Example: height 16 gives 1, 2, 4, 8 and 16;
+            // height 12 gives 1, 2, 3, 4, 6 and 12.
+            scanModecomboBox.Items.Clear();
+
+            for (var i = 1; i <= RGBRowheght; i++)
+            {
+                if (RGBRowheght % i == 0)
+                {
+                    this.scanModecomboBox.Items.Add(i.ToString());
+                }
+            }
+
+            // A height of 1 or more always yields at least the divisor 1, so index 0 exists.
+            scanModecomboBox.SelectedIndex = 0;
+
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)1);
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.TablePiont), (uint)RGBRowheght);
+            Communications.SendRealTimePara();
+
+            //获取RGB控制线的行数
+            OneRGBRowHeoght = RGBRowheght;
+
+            tabControl1.SelectedIndex = 5;
+            tabIndex = 5;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Confirm the scan mode");
+
+            autotimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// 第六个页面返回到第五个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void backttoTab6_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            // This stops grid clicks from being treated as point entry once the tracing page is
+            // left.
+            keys_symbol_ = false;
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);
+            // Leaving the tracing page resets the row-header data and scan mode to their defaults
+            // and restores the small dialog size.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OneChanleRgbRowHeadh), (uint)0);       //行头数据设置为0
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine),(uint)1);
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanMode), (uint)1);
+            Communications.SendRealTimePara();
+
+            tabControl1.SelectedIndex = 5;
+            tabIndex = 5;
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Confirm the scan mode");
+
+            //恢复尺寸和位置
+            this.Width = 330;
+            this.Height = 398;
+            this.Left = thisLeft;
+            this.Top = thisTop;
+        }
+        /// <summary>
+        /// 第六个页面跳转到第七个页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void gotoTab7_Click(object sender, EventArgs e)
+        {
+            GetcardLostorConnection();
+            if (IsDisposed)
+                return;
+            autotimer.Enabled = false;
+
+            keys_symbol_ = true;    //开启键盘触动功能
+
+            //计算出模组行头的数据
+            int ModuleRowHeaderData = int.Parse(this.scanModecomboBox.SelectedItem.ToString());
+            //计算出行的个数
+            int RgbRowNumber = (int)this.RgbRowheghtnumericUpDown.Value;
+            //获取类型的数据
+            ScanMode = RgbRowNumber / ModuleRowHeaderData;
+            // ScanType 0 is sent only for ScanMode 1. For other modes, ScanType keeps whatever an
+            // earlier page set.
+            if (ScanMode == 1)
+                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)0);   //设置为1R0G
+
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)ScanMode); //数据位1的位数
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OneChanleRgbRowHeadh), (uint)1);   //恢复至模块行头设置状态
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)0);   //点线行数重置
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)(0));
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanMode), (uint)ModuleRowHeaderData);
+            Communications.SendRealTimePara();
+
+
+            //调整大小和位置
+            this.Width = 800;
+            this.Height = 600;
+
+            //标题
+            this.Text = LanguageManager.Instance.Tr("SmartSettingsForm", "Alignment Description");
+
+            //创建数据表初始化对象
+            SetDataGridView();
+
+            tabControl1.SelectedIndex = 6;
+            tabIndex = 6;
+            autotimer.Enabled = true;
+            SetWindowPosition();
+        }
+
+        /// <summary>
+        /// 调整窗口位置
+        /// </summary>
+        private void SetWindowPosition()
+        {
+            // The form moves up and left by a fixed amount when it grows to 800x600.
+            // backttoTab6_Click restores the position saved in SmartSettingsForm_Load.
+            this.Left = thisLeft - 235;
+            this.Top = thisTop - 101;
+        }
+
+        /// <summary>
+        /// 第一个页面的时间设置 单双颜色
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void SingleOrDouColorradioButton_Click(object sender, EventArgs e)
+        {
+            // In the radio-button click handlers, single/double colour sends 0 and full colour
+            // sends 1. gotoTab2_Click sends the opposite pair, and its value is the last one sent
+            // before leaving the page.
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)0);    //双基色
+        }
+
+        /// <summary>
+        /// 第一个页面的时间设置 全彩
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void FillColorradioButton_Click(object sender, EventArgs e)
+        {
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)1);    //全彩设置
+        }
+
+        /// <summary>
+        /// 第一个页面的时间设置   模块的宽度
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void widthnumericUpDown_ValueChanged(object sender, EventArgs e)
+        {
+            moduleWidth = (int)this.widthnumericUpDown.Value;
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ChanleNub), (uint)moduleWidth);   //每次发送数据的就是该驱动板的宽度
+        }
+
+        private void Decoder138comboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            
+        }
+
+        /// <summary>
+        /// 数据极性 A通道
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void dataAradioButton_Click(object sender, EventArgs e)
+        {
+            // Toggling Enabled restarts the 2.5 s interval, so a manual pick stays visible for a
+            // full period before the auto switch flips it.
+            if (autotimer.Enabled)
+            {
+                autotimer.Enabled = false;
+                autotimer.Enabled = true;
+            }
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);
+            Communications.SendRealTimePara();
+        }
+
+        /// <summary>
+        /// 数据极性 B通道
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void dataBradioButton_Click(object sender, EventArgs e)
+        {
+            if (autotimer.Enabled)
+            {
+                autotimer.Enabled = false;
+                autotimer.Enabled = true;
+            }
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)1);
+            Communications.SendRealTimePara();
+        }
+
+        private void dataDiaplayStatecomboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            
+        }
+
+        /// <summary>
+        /// OE 极性 A通道
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OeAradioButton_Click(object sender, EventArgs e)
+        {
+            if (autotimer.Enabled)
+            {
+                autotimer.Enabled = false;
+                autotimer.Enabled = true;
+            }
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+            Communications.SendRealTimePara();
+        }
+
+        /// <summary>
+        /// OE 极性 B通道
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OeBradioButton_Click(object sender, EventArgs e)
+        {
+            if (autotimer.Enabled)
+            {
+                autotimer.Enabled = false;
+                autotimer.Enabled = true;
+            }
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)1);
+            Communications.SendRealTimePara();
+        }
+
+        /// <summary>
+        /// OE 极性 A状态,B状态
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OeDisplayStatuscomboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            
+        }
+
+        
+        /// <summary>
+        /// 信号颜色设置的radioBoutton按钮
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void stateRadioButton_Click(object sender, EventArgs e)
+        {
+            if (autotimer.Enabled)
+            {
+                autotimer.Enabled = false;
+                autotimer.Enabled = true;
+            }
+            RadioButton radioButton = (RadioButton)sender;
+
+            //双基色与全彩的数据发生变化
+            switch (radioButton.Name)
+            {
+                case "stateAradioButton":
+                    //双色1、红色5
+                    if (SingleOrDouColorradioButton.Checked)
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)5);   //设置为第一组
+                    else
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为第一组
+                    break;
+                case "stateBradioButton":
+                    //双色10、红色2
+                    if (SingleOrDouColorradioButton.Checked)
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)10);  //设置为第一组
+                    else
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)2); //设置为第一组
+                    break;
+                case "stateCradioButton":
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)4); //设置为第一组
+                    break;
+                case "stateDradioButton":
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)8); //设置为第一组
+                    break;
+                default:
+                    break;
+            }
+            Communications.SendRealTimePara();
+        }
+
+        /// <summary>
+        /// 信息颜色选中
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void stateComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            //单基色的情况下判定全部一样的情况
+            if (this.SingleOrDouColorradioButton.Checked)
+            {
+                // In single/double colour mode only A and B can be chosen. C mirrors A and D
+                // mirrors B, so the packed byte repeats the pair. Picking Black (index 0) clears
+                // the mirror too.
+                ComboBox ch = (ComboBox)sender;
+                switch (ch.Name)
+                {
+        
+                    case "stateAcomboBox":
+                        if (ch.SelectedIndex > 0)
+                            stateCcomboBox.SelectedIndex = ch.SelectedIndex;
+                        else if (stateCcomboBox.SelectedIndex > 0)
+                            stateCcomboBox.SelectedIndex = 0;
+                        break;
+                    case "stateBcomboBox":
+                        if (ch.SelectedIndex > 0)
+                            stateDcomboBox.SelectedIndex = ch.SelectedIndex;
+                        else if (stateDcomboBox.SelectedIndex > 0)
+                            stateDcomboBox.SelectedIndex = 0;
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 获取颜色通道的设置信息
+        /// </summary>
+        private void GetColorChanleDate()
+        {
+            //该声明表示如果是off不显示，原为红色，绿色为1，其它颜色为3
+            signalColor = 0;
+            int value = 0;
+            //计算A代表的数值
+            int stateAcom = this.stateAcomboBox.SelectedIndex;
+            // An index outside 0..3 (for example -1 with nothing selected) matches no case, so
+            // value keeps what the previous field set.
+            switch (stateAcom)
+            {
+                case 0:
+                    value = 0;
+                    break;
+                case 1:
+                    value = 1;
+                    break;
+                case 2:
+                    value = 2;
+                    break;
+                case 3:
+                    value = 3;
+                    break;
+            }
+            signalColor = (signalColor | value);
+            //计算B代表的数值
+            int stateBcom = this.stateBcomboBox.SelectedIndex;
+            switch (stateBcom)
+            {
+                case 0:
+                    value = 0;
+                    break;
+                case 1:
+                    value = 1;
+                    break;
+                case 2:
+                    value = 2;
+                    break;
+                case 3:
+                    value = 3;
+                    break;
+            }
+            signalColor = (signalColor | (value * 4));
+            //计算C代表的数值
+
+            int stateCcom = this.stateCcomboBox.SelectedIndex;
+            switch (stateCcom)
+            {
+                case 0:
+                    value = 0;
+                    break;
+                case 1:
+                    value = 16;
+                    break;
+                case 2:
+                    value = 32;
+                    break;
+                case 3:
+                    value = 48;
+                    break;
+            }
+            signalColor = (signalColor | value);
+            //计算D代表的数值
+            int stateDcom = this.stateDcomboBox.SelectedIndex;
+            switch (stateDcom)
+            {
+                case 0:
+                    value = 0;
+                    break;
+                case 1:
+                    value = 64;
+                    break;
+                case 2:
+                    value = 128;
+                    break;
+                case 3:
+                    value = 192;
+                    break;
+            }
+            signalColor = (signalColor | value);
+        }
+
+        /// <summary>
+        /// 自动调节的方法，A轮流换到B通道，(设置A通道为false 强制执行B通道),A、B通道在双基色情况下互换
+        /// </summary>
+        private void AutotimerColoeChanle()
+        {
+            // Single/double colour alternates A and B (10, then 5). Full colour steps A, B, C, D
+            // and back to A with 2, 4, 8 and 1. If no state is checked, nothing is staged, but a
+            // send still goes out.
+            if (this.SingleOrDouColorradioButton.Checked)
+            {
+                if (this.stateAradioButton.Checked)
+                {
+                    //双色10，红色2
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)10);
+
+                    this.stateAradioButton.Checked = false;
+                    this.stateBradioButton.Checked = true;
+                }
+                else if (this.stateBradioButton.Checked)
+                {
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)5);
+
+                    stateAradioButton.Checked = true;
+                    this.stateBradioButton.Checked = false;
+                }
+            }
+            else
+            {
+                if (this.stateAradioButton.Checked)
+                {
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)(2));
+
+                    this.stateAradioButton.Checked = false;
+                    this.stateBradioButton.Checked = true;
+                    this.stateCradioButton.Checked = false;
+                    this.stateDradioButton.Checked = false;
+                }
+                else if (this.stateBradioButton.Checked)
+                {
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)4);
+
+                    this.stateAradioButton.Checked = false;
+                    this.stateBradioButton.Checked = false;
+                    this.stateCradioButton.Checked = true;
+                    this.stateDradioButton.Checked = false;
+                }
+                else if (this.stateCradioButton.Checked)
+                {
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)(8));
+
+                    this.stateAradioButton.Checked = false;
+                    this.stateBradioButton.Checked = false;
+                    this.stateCradioButton.Checked = false;
+                    this.stateDradioButton.Checked = true;
+                }
+                else if (this.stateDradioButton.Checked)
+                {
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)(1));
+
+                    this.stateAradioButton.Checked = true;
+                    this.stateBradioButton.Checked = false;
+                    this.stateCradioButton.Checked = false;
+                    this.stateDradioButton.Checked = false;
+                }
+            }
+            Communications.SendRealTimePara();
+        }
+
+        /// <summary>
+        /// 定时器，用于控制数据自动切换功能的使用
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void autotimer_Tick(object sender, EventArgs e)
+        {
+            //数据A
+            if (tabIndex == 1)
+            {
+                //第一个页面，判断自动切换功能是否开启，开启则将A/B进行切换
+                if (dataAutoSwitchcheckBox.Checked)
+                {
+                    if (dataAradioButton.Checked == true)
+                    {
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)1);
+                        dataBradioButton.Checked = true;
+                    }
+                    else if (dataBradioButton.Checked == true)
+                    {
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);
+                        dataAradioButton.Checked = true;
+                    }
+
+                    Communications.SendRealTimePara();
+                }
+            }
+            //OE
+            else if (tabIndex == 2)
+            {
+                //第二个页面，判断自动切换功能是否开启，开启则将A/B进行切换
+                if (OEAutoSwitchcheckBox.Checked)
+                {
+                    if (OeAradioButton.Checked == true)
+                    {
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)1);
+                        OeBradioButton.Checked = true;
+                    }
+                    else if (OeBradioButton.Checked == true)
+                    {
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+                        OeAradioButton.Checked = true;
+                    }
+
+                    Communications.SendRealTimePara();
+                }
+            }
+            //颜色通道
+            else if (tabIndex == 3)
+            {
+                Console.WriteLine("颜色通道设置自动切换 ------------------!");
+                //第四个页面，判断自动切换功能是否开启，开启则将A/B进行切换
+                if (colorChanelAutoSwitchcheckBox.Checked)
+                {
+                    AutotimerColoeChanle();
+                }
+
+            }
+        }
+
+        private void RgbRowheghtcomboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            
+        }
+
+        private void scanModecomboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            
+        }
+
+        /// <summary>
+        /// 创建数据表初始化对象
+        /// </summary>
+        private void SetDataGridView()
+        {
+            // Clearing the grid also resets areaList, the undo record and the point counter, so
+            // numbering restarts at 1.
+            this.areaList.Clear();
+            this.returnPoint.Clear();
+            Entersymbel = 0;
+            this.dataGridView1.Rows.Clear();
+            this.dataGridView1.Columns.Clear();
+
+            this.dataGridView1.ReadOnly = true;//设置不可编辑
+            this.dataGridView1.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter; //设置列标题居中对齐
+            this.dataGridView1.RowsDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;//设置列标题居中对齐
+
+            //区域的起始坐标的重置
+            PointCountValue = 1;
+
+            //创建列
+            for (int i = 0; i < moduleWidth; i++)
+            {
+                this.dataGridView1.Columns.Add(new DataGridViewTextBoxColumn());
+                this.dataGridView1.Columns[i].Width = 30;
+                this.dataGridView1.Columns[i].HeaderCell.Value = (i + 1).ToString();
+                this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
+            }
+
+            //创建行
+            for (int i = 0; i < (OneRGBRowHeoght); i++)
+            {
+                this.dataGridView1.Rows.Add(new DataGridViewRow());
+                this.dataGridView1.Rows[i].Height = 30;
+                this.dataGridView1.Rows[i].HeaderCell.Value = (i + 1).ToString();
+            }
+
+            //设置datagridview焦点,点击后即可直接用上下左右方向键从第二列开始操作
+            this.dataGridView1.Focus();
+            this.ScrollControlIntoView(this.dataGridView1);
+        }
+
+        /// <summary>
+        /// 重置按钮事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void reaetButton_Click(object sender, EventArgs e)
+        {
+            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)0);
+            Communications.SendRealTimePara();
+
+            //清空控件
+            SetDataGridView();
+
+            Entersymbel = 0;
+        }
+
+        /// <summary>
+        /// 还原按钮事件 控件的还原
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void undoButton_Click(object sender, EventArgs e)
+        {
+            // A counter of 0 means there is nothing left to undo, so only the card's coordinate
+            // counter is cleared.
+            if (PointCountValue == 0)
+            {
+                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)0);
+                Communications.SendRealTimePara();
+                return;
+            }
+
+            //每轮扫描的行数
+            int OneRGBRowHeoghtvalue = (OneRGBRowHeoght * moduleWidth / this.ScanMode);
+
+            // PointCountValue is always one past the last point placed, so (PointCountValue - 1)
+            // is the newest point's number.
+            if ((PointCountValue - 1) > (OneRGBRowHeoghtvalue))
+            {
+                Entersymbel = 0;
+                if (returnPoint.Count == 0)
+                    return;
+
+                // Entries are walked from last to first, so the card's coordinate counter is
+                // stepped back in reverse order of entry.
+                List<int> headList = returnPoint[returnPoint.Count - 1];
+                int addr = headList.Count - 1;
+                for (int i = 0; i < headList.Count; i++)
+                {
+                    int currentNum = headList[addr];
+                    addr--;
+                    //查找point
+                    for (int x = 0; x < OneRGBRowHeoght; x++)
+                    {
+                        for (int y = 0; y < moduleWidth; y++)
+                        {
+                            string strvalue = (string)this.dataGridView1.Rows[x].Cells[y].Value;
+                            if (strvalue == null || strvalue == "")
+                                strvalue = "0";
+
+                            if (int.Parse(strvalue) != currentNum)
+                                continue;
+                            //清除这一点
+                            this.dataGridView1.Rows[x].Cells[y].Value = "";
+                            Console.WriteLine("undoButton_Click value = " + currentNum.ToString());
+                            // The card is told the number before this point, which moves its
+                            // marker back one step.
+                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)(currentNum - 1));
+                            Communications.SendRealTimePara();
+                            //清除list记录
+                            //清除行列信息
+                            this.areaList.RemoveAt(this.areaList.Count - 1);
+                            //点的限制删除一个
+                            PointCountValue--;
+                        }
+                    }
+
+
+                }
+                //清除头
+                returnPoint.RemoveAt(returnPoint.Count - 1);
+            }
+            else
+            {
+                Entersymbel = 0;
+                //找出最大值
+                for (int x = 0; x < OneRGBRowHeoght; x++)
+                {
+                    for (int y = 0; y < moduleWidth; y++)
+                    {
+                        string strvalue = (string)this.dataGridView1.Rows[x].Cells[y].Value;
+                        if (strvalue == null || strvalue == "")
+                            strvalue = "0";
+
+                        // Single-point undo searches the grid for the newest number, clears that
+                        // one cell, and returns.
+                        if (int.Parse(strvalue) != PointCountValue - 1)
+                            continue;
+                        //清除这一点
+                        this.dataGridView1.Rows[x].Cells[y].Value = "";
+
+                        //let card align this mark
+                        if (PointCountValue - 2 >= 0)
+                        {
+                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)(PointCountValue - 2));
+                            Communications.SendRealTimePara();
+                        }
+
+                        //清除list记录
+                        this.PointCountValue--;
+                        //清除行列信息
+                        if (this.areaList.Count > 0)
+                        {
+                            this.areaList.RemoveAt(this.areaList.Count - 1);
+                        }
+                        return;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 点的跳转，上下左右四个键滑动模型
+        /// </summary>
+        private void ScanningSlgorithm()
+        {
+
+            //当前扫描单元大小，一个模组的长度 * 模组的宽度 / 扫描方式
+            int OneRGBRowHeoghtvalue = (OneRGBRowHeoght * moduleWidth / this.ScanMode);
+            //获取操作对象的值
+            string strvalue = (string)this.dataGridView1.CurrentCell.Value;
+            //获取行列所标
+            int Rowvalue = this.dataGridView1.CurrentCell.RowIndex;
+            int Colvalue = this.dataGridView1.CurrentCell.ColumnIndex;
+
+            //判断是否需要清除当前内容
+            if (strvalue != null && strvalue != "")
+                return;
+
+            //判断PointCountValue是否为0
+            if (PointCountValue < 1)
+                PointCountValue = 1;
+
+
+
+            //编号未超出一轮扫描的点数时逐点接收
+            if (PointCountValue <= OneRGBRowHeoghtvalue)
+            {
+                //当前控制点的数据发送到卡中								
+                this.dataGridView1.Rows[Rowvalue].Cells[Colvalue].Value = PointCountValue.ToString();
+                this.dataGridView1.CurrentCell.Value = PointCountValue.ToString();
+                Point lt = new Point(Rowvalue, Colvalue);
+                areaList.Add(lt);
+
+                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)(PointCountValue));
+                Communications.SendRealTimePara();
+
+                //数据已经输入完毕
+                if (ScanMode == 1 && PointCountValue == OneRGBRowHeoghtvalue)
+                {
+                    int[] array = new int[OneRGBRowHeoght * moduleWidth];
+                    int addr = 0;
+                    for (int i = 0; i < OneRGBRowHeoght; i++)
+                    {
+                        for (int j = 0; j < moduleWidth; j++)
+                        {
+                            string strvalue2 = (string)this.dataGridView1.Rows[i].Cells[j].Value;
+                            if (strvalue2 == null || strvalue2 == "")
+                                strvalue2 = "0";
+
+                            // The card takes zero-based positions: point 1 is sent as 0, and an
+                            // empty cell as -1.
+                            array[addr] = int.Parse(strvalue2) - 1;
+                            addr++;
+                        }
+                    }
+
+                    //发送点线数据
+                    Communications.SendTracingPointData(array, OneRGBRowHeoght * moduleWidth);
+                    // The indicator test is switched off before closing, and exitSymbel tells
+                    // FormClosing not to send the card back to its startup state.
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);
+                    Communications.SendRealTimePara();
+
+                    //设置窗口已经结束不用管窗口直接推出
+                    exitSymbel = true;
+                    DrawLienWindow.SmartSettingsExitDrawLien();
+                    this.Close();
+                }
+
+                //值自增
+                PointCountValue++;
+            }
+            //区域的接受方式
+            else
+            {
+                // Area mode: the first point of the first round (areaList[0]) is the anchor. The
+                // clicked cell's offset from it is (hang, lie). That offset is applied to every
+                // point of the first round, copying the traced shape. Example: anchor (0,0), click
+                // (0,8) gives offset (0,8), so point (1,3) maps to (1,11).
+                int x = 0, y = 0;
+                int hang = 0, lie = 0;
+                Point start = areaList[0];
+                x = start.X;
+                y = start.Y;
+                hang = Rowvalue - x;
+                lie = Colvalue - y;
+
+                //记录扫描的点
+                List<int> point = new List<int>();
+
+                // Only the first OneRGBRowHeoghtvalue entries of areaList, the first round, are
+                // copied. New points are appended after them, so these indexes stay fixed.
+                for (int i = 0; i < OneRGBRowHeoghtvalue; i++)
+                {
+                    Point current = areaList[i];
+                    x = current.X;
+                    y = areaList[i].Y;
+
+                    x += hang;
+                    y += lie;
+
+                    //越界检测
+                    if ((x < 0) || (y < 0) || (y >= moduleWidth) || (x >= OneRGBRowHeoght))
+                    {
+                        QuitScanning(point);
+                        return;
+                    }
+
+                    //数值非空检测
+                    strvalue = (string)this.dataGridView1.Rows[x].Cells[y].Value;
+                    if (strvalue == null || strvalue == "")
+                        strvalue = "0";
+
+                    // A copied point that lands on a cell that already has a number also aborts
+                    // the round, so no cell is ever numbered twice.
+                    if (int.Parse(strvalue) > 0)
+                    {
+                        QuitScanning(point);
+                        return;
+                    }
+
+                    //点线赋值不可以超过总值-1						
+                    this.dataGridView1.Rows[x].Cells[y].Value = PointCountValue.ToString();
+                    Point temp = new Point(x, y);
+                    areaList.Add(temp);
+                    point.Add(PointCountValue);
+
+                    //发送点线坐标
+                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)PointCountValue);
+                    Communications.SendRealTimePara();
+
+
+                    //自增
+                    PointCountValue++;
+
+                    //数据已经输入完毕
+                    if (((OneRGBRowHeoght * moduleWidth) == areaList.Count) && i == OneRGBRowHeoghtvalue - 1)
+                    {
+                        // The pixel order is flattened row by row, one zero-based entry per cell,
+                        // holding the point number minus one. Unnumbered cells read as "0" and
+                        // become -1. This is the same layout as the single-round case above.
+                        int[] array = new int[OneRGBRowHeoght * moduleWidth];
+                        int addr = 0;
+                        for (int ih = 0; ih < OneRGBRowHeoght; ih++)
+                        {
+                            for (int j = 0; j < moduleWidth; j++)
+                            {
+                                string strvalue2 = (string)this.dataGridView1.Rows[ih].Cells[j].Value;
+                                if (strvalue2 == null || strvalue2 == "")
+                                    strvalue2 = "0";
+
+                                array[addr] = int.Parse(strvalue2) - 1;
+                                addr++;
+                            }
+                        }
+
+                        //发送点线数据
+                        Communications.SendTracingPointData(array, OneRGBRowHeoght * moduleWidth);
+                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);
+                        Communications.SendRealTimePara();
+
+                        //设置窗口已经结束不用管窗口直接推出
+                        exitSymbel = true;
+                        DrawLienWindow.SmartSettingsExitDrawLien();
+                        this.Close();
+                    }
+                }
+
+                // Each completed area round is stored as one group, so Undo can remove the whole
+                // round at once.
+                returnPoint.Add(point);
+            }		
+        }
+
+        /// <summary>
+        /// 退出值扫的处理程序
+        /// </summary>
+        private void QuitScanning(List<int> t)
+        {
+            MsgBox.Show(LanguageManager.Instance.Tr("SmartSettingsForm", "Error!Please again!"), LanguageManager.Instance.Tr("TabelPlugin", "Warning"));
+            returnPoint.Add(t);
+            Entersymbel = 0;
+        }
+
+        /// <summary>
+        /// 鼠标点击事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void dataGridView1_Click(object sender, EventArgs e)
+        {
+        }
+        /// <summary>
+        /// 键盘按下事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void dataGridView1_KeyUp(object sender, KeyEventArgs e)
+        {
+            // Key values 37 to 40 are the Left, Up, Right and Down arrow keys.
+            if (e.KeyValue == 37 || e.KeyValue == 38 || e.KeyValue == 39 || e.KeyValue == 40)
+                ScanningSlgorithm();//滑动扫描算法
+        }
+
+        /// <summary>
+        /// 表格点击事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void dataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            // Header cells give index -1 and are not treated as points.
+            if (e.RowIndex != -1 && e.ColumnIndex != -1)
+            {
+                ScanningSlgorithm();
+            }
+        }
+
+        #region Window Form
+
+        /// <summary>
+        /// 窗体关闭程序，用于关闭智能设置，收尾工作
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Window_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            autotimer.Enabled = false;
+            autotimer.Dispose();
+            // On an early close, the card goes back to its startup data and test mode is turned
+            // off. After a finished trace, only the completion prompt is shown.
+            if (!exitSymbel)
+            {
+                //返回卡的初始化状态
+                Communications.SendWorupData();
+                //画线模式设置为false
+                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);
+                Communications.SendRealTimePara();
+
+                
+                ShowWindow.Instance.SetEnterScreenTest(false);
+            }
+            else
+            {
+                //提示智能设置指令
+                if (MsgBox.Show(LanguageManager.Instance.Tr("SmartSettingsForm", "Smart settings completed!"), LanguageManager.Instance.Tr("TabelPlugin", "Prompt")) == System.Windows.Forms.DialogResult.OK)
+                {
+                    DrawLienWindow.SmartSettingsExitDrawLienDespose();
+                }
+            }
+
+            // The handler is removed, so a later lost-device event does not reach a closed form.
+            Communications.Instance.HandleLostDev-=new Communications.LostDevHandle(Instance_HandleLostDev);
+
+            //销毁测试窗口
+            if (DrawLienWindow != null)
+            {
+                DrawLienWindow.Stop();
+                DrawLienWindow = null;
+            }
+        }
+
         #endregion
 
-        #region private var
-        /// <summary>
-        /// The test-pattern window made in the constructor. It is stopped and set to null when the
-        /// form closes.
-        /// </summary>
-        private Zenrotro.ScreenTestWindow DrawLienWindow;
-        /// <summary>
-        /// The dialog position recorded on Load, used to put it back after the tracing page.
-        /// </summary>
-        public int thisLeft, thisTop;
-        #endregion
     }
 }
