@@ -286,7 +286,7 @@ namespace GifPlugin
 				return;
 			}
 			
-			gifNode_.DispEffectIndex = (int)Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
+			gifNode_.DispEffectIndex = Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
 			
 			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
 		}
@@ -312,7 +312,7 @@ namespace GifPlugin
 				return;
 			}
 			
-			gifNode_.ClearEffectIndex = (int)Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
+			gifNode_.ClearEffectIndex = Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
 			
 			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);
 		}
@@ -363,8 +363,8 @@ namespace GifPlugin
 			DispEffect.SelectedIndex = 1;
 			ClearEffect.SelectedIndex = 1;
 			
-			gifNode_.DispEffectIndex = (int)Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
-			gifNode_.ClearEffectIndex = (int)Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
+			gifNode_.DispEffectIndex = Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
+			gifNode_.ClearEffectIndex = Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
 			
 			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
 			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);
@@ -387,8 +387,8 @@ namespace GifPlugin
 			DispEffect.SelectedIndex = 0;
 			ClearEffect.SelectedIndex = 0;
 			
-			gifNode_.DispEffectIndex = (int)Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
-			gifNode_.ClearEffectIndex = (int)Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
+			gifNode_.DispEffectIndex = Int32.Parse(dispEffectDT_.Rows[DispEffect.SelectedIndex]["index"].ToString());
+			gifNode_.ClearEffectIndex = Int32.Parse(clearEffectDT_.Rows[ClearEffect.SelectedIndex]["index"].ToString());
 
 			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_IN);
 			gifNode_.GifRender_GR.UpdateEffect(Zenrotro.D3DRenderer.EffectProcess.CVHS_OUT);

@@ -172,15 +172,15 @@ namespace EquipmentSmartSettings
         private void  InitDataCmd()
         {
             //智能设置初始化
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);  //设置闭合测试的状态
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)1);
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);         //每组RGB控制数据高16行
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType),1);                 //初始化信号状控制码
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController),15);           //信号状控制码
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), 0);                //载入点线控制箱蹙数据
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OneChanleRgbRowHeadh), 0);     //每路RGB控制行头数据
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), 0);         //画线限制清零
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), 0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.PCIndicatorTest, (uint)0);  //设置闭合测试的状态
+            Communications.SetRealTimePara(EN_RealTimeParameters.PCIndicatorTest, (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)16);         //每组RGB控制数据高16行
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanType,1);                 //初始化信号状控制码
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanController,15);           //信号状控制码
+            Communications.SetRealTimePara(EN_RealTimeParameters.InitCard, 0);                //载入点线控制箱蹙数据
+            Communications.SetRealTimePara(EN_RealTimeParameters.OneChanleRgbRowHeadh, 0);     //每路RGB控制行头数据
+            Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, 0);         //画线限制清零
+            Communications.SetRealTimePara(EN_RealTimeParameters.IsScanLine, 0);
             // All the staged values go out in one send. This runs from the constructor, before the
             // dialog is shown.
             Communications.SendRealTimePara();
@@ -275,12 +275,12 @@ namespace EquipmentSmartSettings
             if (IsDisposed)
                 return;
 
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.PCIndicatorTest, (uint)1);
             // This resends the start-up defaults, so page 1 looks on the card as it did when the
             // dialog opened.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);         //每组RGB控制数据高16行
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)1);           //初始化信号状控制码
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)15);    //信号状控制码
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)16);         //每组RGB控制数据高16行
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanType, (uint)1);           //初始化信号状控制码
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)15);    //信号状控制码
             Communications.SendRealTimePara();
 
             tabIndex = 0;
@@ -310,20 +310,20 @@ namespace EquipmentSmartSettings
 
             // The module width is also sent as ChanleNub on every width change. It is resent here
             // because Next can be pressed without ever changing the value.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);   //A通道有效
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ChanleNub), (uint)moduleWidth);   //每次发送数据的就是该驱动板的宽度
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.TablePiont), (uint)16);   //设置状态表的点数为16
+            Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)0);   //A通道有效
+            Communications.SetRealTimePara(EN_RealTimeParameters.ChanleNub, (uint)moduleWidth);   //每次发送数据的就是该驱动板的宽度
+            Communications.SetRealTimePara(EN_RealTimeParameters.TablePiont, (uint)16);   //设置状态表的点数为16
 
             //颜色通道的设置
             if (this.SingleOrDouColorradioButton.Checked)
-                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)1);    //双基色
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColorChanleSetting, (uint)1);    //双基色
             else
-                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)0);    //全彩设置
+                Communications.SetRealTimePara(EN_RealTimeParameters.ColorChanleSetting, (uint)0);    //全彩设置
 
             // The parameters are sent in two batches, so that InitCard 0 goes out in a later send
             // than the colour and width settings.
             Communications.SendRealTimePara();
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);    //状态表的载入设置为0
+            Communications.SetRealTimePara(EN_RealTimeParameters.InitCard, (uint)0);    //状态表的载入设置为0
             Communications.SendRealTimePara();
 
             tabControl1.SelectedIndex = 1;
@@ -345,8 +345,8 @@ namespace EquipmentSmartSettings
 
             dataAradioButton.Checked = true;
 
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);  //拨开A通道
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);    //状态表的载入设置为0
+            Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)0);  //拨开A通道
+            Communications.SetRealTimePara(EN_RealTimeParameters.InitCard, (uint)0);    //状态表的载入设置为0
             Communications.SendRealTimePara();
 
             tabControl1.SelectedIndex = 1;
@@ -368,7 +368,7 @@ namespace EquipmentSmartSettings
 
             OeAradioButton.Checked = true;
             //OE极性先设为A通道
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)0);
             //数据极性选择
             if (dataDiaplayStatecomboBox.SelectedIndex != 0)
             {
@@ -378,12 +378,12 @@ namespace EquipmentSmartSettings
                 if (dataDiaplayStatecomboBox.SelectedIndex == 1)
                 {
                     Console.Write("dataDiaplayStatecomboBox.SelectedIndex " + dataDiaplayStatecomboBox.SelectedIndex.ToString());
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)0);
                 }
                 else
                 {
                     Console.Write("dataDiaplayStatecomboBox.SelectedIndex " + dataDiaplayStatecomboBox.SelectedIndex.ToString());
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)1);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)1);
                 }
                 Communications.SendRealTimePara();
 
@@ -412,12 +412,12 @@ namespace EquipmentSmartSettings
                 return;
 
             OeAradioButton.Checked = true;
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)0);
             // These are the same defaults as at start-up: controller code 15, ScanType 1 and 16
             // lines.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)15);    //信号状控制码十进制为15
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)1);            //设置为r0R
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)15);    //信号状控制码十进制为15
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanType, (uint)1);            //设置为r0R
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)16);
             Communications.SendRealTimePara();
 
             tabControl1.SelectedIndex = 2;
@@ -445,10 +445,10 @@ namespace EquipmentSmartSettings
                     stateAradioButton.Checked = true;
                     //双色为1.红色屏幕为5
                     if (SingleOrDouColorradioButton.Checked)
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)5);   //设置为r0R
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)5);   //设置为r0R
                     else						
 						//真彩为1
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为r0R
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)1);   //设置为r0R
 
                     //双色默认为A1B2
                     if (SingleOrDouColorradioButton.Checked)
@@ -463,16 +463,16 @@ namespace EquipmentSmartSettings
                     //OE极性反向时不需要自动切换A\B
                     if (this.OeDisplayStatuscomboBox.SelectedIndex == 3)
                     {
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)0);
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)4);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanType, (uint)0);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)4);
                     }
                     else
                     {
                         if (OeDisplayStatuscomboBox.SelectedIndex == 1)
-                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)1);
+                            Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)1);
                         else
-                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)1);
+                            Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)0);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanType, (uint)1);
                     }
                     Communications.SendRealTimePara();
 
@@ -512,8 +512,8 @@ namespace EquipmentSmartSettings
             if (IsDisposed)
                 return;
             stateAradioButton.Checked = true;
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为r0R
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)1);   //设置为r0R
+            Communications.SetRealTimePara(EN_RealTimeParameters.InitCard, (uint)0);
             Communications.SendRealTimePara();
 
             tabControl1.SelectedIndex = 3;
@@ -535,11 +535,11 @@ namespace EquipmentSmartSettings
 
             GetColorChanleDate();
 
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSelect), (uint)signalColor);  //信号颜色通道的设置
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)15);    //信号状控制码十进制为15
+            Communications.SetRealTimePara(EN_RealTimeParameters.ColorChanleSelect, (uint)signalColor);  //信号颜色通道的设置
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)15);    //信号状控制码十进制为15
             // InitCard 1 here, after the colour byte is staged, is the only place that sends a
             // non-zero InitCard. Going back from page 4 sends 0 again.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.InitCard), (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.InitCard, (uint)1);
             Communications.SendRealTimePara(); 
             tabControl1.SelectedIndex = 4;
             tabIndex = 4;
@@ -560,8 +560,8 @@ namespace EquipmentSmartSettings
                 return;
             // Going back from the scan-mode page turns IsScanLine off and restores the default
             // 16-line ScanLine.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)0);
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);    
+            Communications.SetRealTimePara(EN_RealTimeParameters.IsScanLine, (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)16);    
             Communications.SendRealTimePara();
 
             tabControl1.SelectedIndex = 4;
@@ -599,8 +599,8 @@ namespace EquipmentSmartSettings
             // A height of 1 or more always yields at least the divisor 1, so index 0 exists.
             scanModecomboBox.SelectedIndex = 0;
 
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)1);
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.TablePiont), (uint)RGBRowheght);
+            Communications.SetRealTimePara(EN_RealTimeParameters.IsScanLine, (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.TablePiont, (uint)RGBRowheght);
             Communications.SendRealTimePara();
 
             //获取RGB控制线的行数
@@ -626,12 +626,12 @@ namespace EquipmentSmartSettings
             // This stops grid clicks from being treated as point entry once the tracing page is
             // left.
             keys_symbol_ = false;
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)16);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)16);
             // Leaving the tracing page resets the row-header data and scan mode to their defaults
             // and restores the small dialog size.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OneChanleRgbRowHeadh), (uint)0);       //行头数据设置为0
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine),(uint)1);
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanMode), (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.OneChanleRgbRowHeadh, (uint)0);       //行头数据设置为0
+            Communications.SetRealTimePara(EN_RealTimeParameters.IsScanLine,(uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanMode, (uint)1);
             Communications.SendRealTimePara();
 
             tabControl1.SelectedIndex = 5;
@@ -667,13 +667,13 @@ namespace EquipmentSmartSettings
             // ScanType 0 is sent only for ScanMode 1. For other modes, ScanType keeps whatever an
             // earlier page set.
             if (ScanMode == 1)
-                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanType), (uint)0);   //设置为1R0G
+                Communications.SetRealTimePara(EN_RealTimeParameters.ScanType, (uint)0);   //设置为1R0G
 
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanLine), (uint)ScanMode); //数据位1的位数
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OneChanleRgbRowHeadh), (uint)1);   //恢复至模块行头设置状态
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)0);   //点线行数重置
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.IsScanLine), (uint)(0));
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanMode), (uint)ModuleRowHeaderData);
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanLine, (uint)ScanMode); //数据位1的位数
+            Communications.SetRealTimePara(EN_RealTimeParameters.OneChanleRgbRowHeadh, (uint)1);   //恢复至模块行头设置状态
+            Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)0);   //点线行数重置
+            Communications.SetRealTimePara(EN_RealTimeParameters.IsScanLine, (uint)(0));
+            Communications.SetRealTimePara(EN_RealTimeParameters.ScanMode, (uint)ModuleRowHeaderData);
             Communications.SendRealTimePara();
 
 
@@ -714,7 +714,7 @@ namespace EquipmentSmartSettings
             // In the radio-button click handlers, single/double colour sends 0 and full colour
             // sends 1. gotoTab2_Click sends the opposite pair, and its value is the last one sent
             // before leaving the page.
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)0);    //双基色
+            Communications.SetRealTimePara(EN_RealTimeParameters.ColorChanleSetting, (uint)0);    //双基色
         }
 
         /// <summary>
@@ -724,7 +724,7 @@ namespace EquipmentSmartSettings
         /// <param name="e"></param>
         private void FillColorradioButton_Click(object sender, EventArgs e)
         {
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ColorChanleSetting), (uint)1);    //全彩设置
+            Communications.SetRealTimePara(EN_RealTimeParameters.ColorChanleSetting, (uint)1);    //全彩设置
         }
 
         /// <summary>
@@ -735,7 +735,7 @@ namespace EquipmentSmartSettings
         private void widthnumericUpDown_ValueChanged(object sender, EventArgs e)
         {
             moduleWidth = (int)this.widthnumericUpDown.Value;
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ChanleNub), (uint)moduleWidth);   //每次发送数据的就是该驱动板的宽度
+            Communications.SetRealTimePara(EN_RealTimeParameters.ChanleNub, (uint)moduleWidth);   //每次发送数据的就是该驱动板的宽度
         }
 
         private void Decoder138comboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -757,7 +757,7 @@ namespace EquipmentSmartSettings
                 autotimer.Enabled = false;
                 autotimer.Enabled = true;
             }
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)0);
             Communications.SendRealTimePara();
         }
 
@@ -773,7 +773,7 @@ namespace EquipmentSmartSettings
                 autotimer.Enabled = false;
                 autotimer.Enabled = true;
             }
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)1);
             Communications.SendRealTimePara();
         }
 
@@ -794,7 +794,7 @@ namespace EquipmentSmartSettings
                 autotimer.Enabled = false;
                 autotimer.Enabled = true;
             }
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)0);
             Communications.SendRealTimePara();
         }
 
@@ -810,7 +810,7 @@ namespace EquipmentSmartSettings
                 autotimer.Enabled = false;
                 autotimer.Enabled = true;
             }
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)1);
+            Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)1);
             Communications.SendRealTimePara();
         }
 
@@ -845,22 +845,22 @@ namespace EquipmentSmartSettings
                 case "stateAradioButton":
                     //双色1、红色5
                     if (SingleOrDouColorradioButton.Checked)
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)5);   //设置为第一组
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)5);   //设置为第一组
                     else
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)1);   //设置为第一组
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)1);   //设置为第一组
                     break;
                 case "stateBradioButton":
                     //双色10、红色2
                     if (SingleOrDouColorradioButton.Checked)
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)10);  //设置为第一组
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)10);  //设置为第一组
                     else
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)2); //设置为第一组
+                        Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)2); //设置为第一组
                     break;
                 case "stateCradioButton":
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)4); //设置为第一组
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)4); //设置为第一组
                     break;
                 case "stateDradioButton":
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)8); //设置为第一组
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)8); //设置为第一组
                     break;
                 default:
                     break;
@@ -999,14 +999,14 @@ namespace EquipmentSmartSettings
                 if (this.stateAradioButton.Checked)
                 {
                     //双色10，红色2
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)10);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)10);
 
                     this.stateAradioButton.Checked = false;
                     this.stateBradioButton.Checked = true;
                 }
                 else if (this.stateBradioButton.Checked)
                 {
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)5);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)5);
 
                     stateAradioButton.Checked = true;
                     this.stateBradioButton.Checked = false;
@@ -1016,7 +1016,7 @@ namespace EquipmentSmartSettings
             {
                 if (this.stateAradioButton.Checked)
                 {
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)(2));
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)(2));
 
                     this.stateAradioButton.Checked = false;
                     this.stateBradioButton.Checked = true;
@@ -1025,7 +1025,7 @@ namespace EquipmentSmartSettings
                 }
                 else if (this.stateBradioButton.Checked)
                 {
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)4);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)4);
 
                     this.stateAradioButton.Checked = false;
                     this.stateBradioButton.Checked = false;
@@ -1034,7 +1034,7 @@ namespace EquipmentSmartSettings
                 }
                 else if (this.stateCradioButton.Checked)
                 {
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)(8));
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)(8));
 
                     this.stateAradioButton.Checked = false;
                     this.stateBradioButton.Checked = false;
@@ -1043,7 +1043,7 @@ namespace EquipmentSmartSettings
                 }
                 else if (this.stateDradioButton.Checked)
                 {
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.ScanController), (uint)(1));
+                    Communications.SetRealTimePara(EN_RealTimeParameters.ScanController, (uint)(1));
 
                     this.stateAradioButton.Checked = true;
                     this.stateBradioButton.Checked = false;
@@ -1069,12 +1069,12 @@ namespace EquipmentSmartSettings
                 {
                     if (dataAradioButton.Checked == true)
                     {
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)1);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)1);
                         dataBradioButton.Checked = true;
                     }
                     else if (dataBradioButton.Checked == true)
                     {
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.DataA), (uint)0);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.DataA, (uint)0);
                         dataAradioButton.Checked = true;
                     }
 
@@ -1089,12 +1089,12 @@ namespace EquipmentSmartSettings
                 {
                     if (OeAradioButton.Checked == true)
                     {
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)1);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)1);
                         OeBradioButton.Checked = true;
                     }
                     else if (OeBradioButton.Checked == true)
                     {
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.OE_A), (uint)0);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.OE_A, (uint)0);
                         OeAradioButton.Checked = true;
                     }
 
@@ -1173,7 +1173,7 @@ namespace EquipmentSmartSettings
         /// <param name="e"></param>
         private void reaetButton_Click(object sender, EventArgs e)
         {
-            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)0);
+            Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)0);
             Communications.SendRealTimePara();
 
             //清空控件
@@ -1193,7 +1193,7 @@ namespace EquipmentSmartSettings
             // counter is cleared.
             if (PointCountValue == 0)
             {
-                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)0);
+                Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)0);
                 Communications.SendRealTimePara();
                 return;
             }
@@ -1233,7 +1233,7 @@ namespace EquipmentSmartSettings
                             Console.WriteLine("undoButton_Click value = " + currentNum.ToString());
                             // The card is told the number before this point, which moves its
                             // marker back one step.
-                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)(currentNum - 1));
+                            Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)(currentNum - 1));
                             Communications.SendRealTimePara();
                             //清除list记录
                             //清除行列信息
@@ -1270,7 +1270,7 @@ namespace EquipmentSmartSettings
                         //let card align this mark
                         if (PointCountValue - 2 >= 0)
                         {
-                            Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)(PointCountValue - 2));
+                            Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)(PointCountValue - 2));
                             Communications.SendRealTimePara();
                         }
 
@@ -1320,7 +1320,7 @@ namespace EquipmentSmartSettings
                 Point lt = new Point(Rowvalue, Colvalue);
                 areaList.Add(lt);
 
-                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)(PointCountValue));
+                Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)(PointCountValue));
                 Communications.SendRealTimePara();
 
                 //数据已经输入完毕
@@ -1347,7 +1347,7 @@ namespace EquipmentSmartSettings
                     Communications.SendTracingPointData(array, OneRGBRowHeoght * moduleWidth);
                     // The indicator test is switched off before closing, and exitSymbel tells
                     // FormClosing not to send the card back to its startup state.
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.PCIndicatorTest, (uint)0);
                     Communications.SendRealTimePara();
 
                     //设置窗口已经结束不用管窗口直接推出
@@ -1415,7 +1415,7 @@ namespace EquipmentSmartSettings
                     point.Add(PointCountValue);
 
                     //发送点线坐标
-                    Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.CoordinateNumber), (uint)PointCountValue);
+                    Communications.SetRealTimePara(EN_RealTimeParameters.CoordinateNumber, (uint)PointCountValue);
                     Communications.SendRealTimePara();
 
 
@@ -1445,7 +1445,7 @@ namespace EquipmentSmartSettings
 
                         //发送点线数据
                         Communications.SendTracingPointData(array, OneRGBRowHeoght * moduleWidth);
-                        Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);
+                        Communications.SetRealTimePara(EN_RealTimeParameters.PCIndicatorTest, (uint)0);
                         Communications.SendRealTimePara();
 
                         //设置窗口已经结束不用管窗口直接推出
@@ -1523,7 +1523,7 @@ namespace EquipmentSmartSettings
                 //返回卡的初始化状态
                 Communications.SendWorupData();
                 //画线模式设置为false
-                Communications.SetRealTimePara((EN_RealTimeParameters)((int)EN_RealTimeParameters.PCIndicatorTest), (uint)0);
+                Communications.SetRealTimePara(EN_RealTimeParameters.PCIndicatorTest, (uint)0);
                 Communications.SendRealTimePara();
 
                 
