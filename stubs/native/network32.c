@@ -1,6 +1,6 @@
 /* network32.c - libnetwork32.so, a STAND-IN for network32.dll (device stand-in): simulated LED
  * controller cards on simulated network adapters, written from the callers in
- * 004_Zenrotro/src/Communications.cs and 009_Zenrotro/src/Form1.cs. No packet leaves the machine.
+ * Zenrotro/src/Zenrotro/Communications.cs and Upgrade/src/Form1.cs. No packet leaves the machine.
  *
  * - Adapters: one per interface of the machine (getifaddrs); name "\Device\NPF_<if>", so it
  *   contains the Id that Mono's NetworkInterface reports (the interface name).

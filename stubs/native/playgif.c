@@ -1,6 +1,6 @@
 /* playgif.c - libPlayGIFDll.so, a STAND-IN for PlayGIFDll.dll (renderer stand-in: textures of the
- * Direct3D 9 device), written from the callers in 007_GifPlugin/src/GifPlugin.cs/GifRender.cs
- * and 012_Zenrotro/src/Zenrotro/ScreenTestWindow.cs. A texture is a BGRA buffer of w*h*4 bytes
+ * Direct3D 9 device), written from the callers in GifPlugin/src/GifPlugin.cs/GifRender.cs
+ * and Zenrotro/src/Zenrotro/ScreenTestWindow.cs. A texture is a BGRA buffer of w*h*4 bytes
  * behind a handle in low memory (below 2^31, the callers may cast it to int). Nothing is drawn.
  * FreeTexture of a handle that is not live (double free) is ignored. ZENROTRO_TRACE=1 traces. */
 #include "common.h"

@@ -1,5 +1,5 @@
 /* renderer.c - libMainWindowRender32.so, a STAND-IN for MainWindowRender32.dll (the Direct3D 9
- * renderer of the output window), written from the callers in 004_Zenrotro/src/D3DRenderer.cs,
+ * renderer of the output window), written from the callers in Zenrotro/src/Zenrotro/D3DRenderer.cs,
  * ShowWindow.cs and the content renders. It draws nothing. It keeps the area sessions, their
  * picture lists and the play status, and, like the real renderer, posts window message 0x500
  * (wParam = render id of the area session, lParam = picture index) to the window given to
