@@ -165,124 +165,124 @@ namespace Zenrotro
 			}
 			try
 			{
-			XmlDocument xmldoc = new XmlDocument();
-			xmldoc.XmlResolver = null;
-			xmldoc.Load(path);
-			XmlNode root_node = xmldoc.SelectSingleNode("TimingInstruction");
-			XmlNodeList xnl = root_node.ChildNodes;
-			foreach (XmlNode xn in xnl)
-			{
-				if( xn.Attributes == null || xn.Attributes["Use"] == null || xn.Attributes["Use"].Value != "True"
-					|| xn.Attributes["CMD"] == null){
-					continue;
-				}
-				ST_Attribute att = new ST_Attribute(xn.Attributes["CMD"].Value);
-
-				if(xn.Attributes["Time"] != null) 
+				XmlDocument xmldoc = new XmlDocument();
+				xmldoc.XmlResolver = null;
+				xmldoc.Load(path);
+				XmlNode root_node = xmldoc.SelectSingleNode("TimingInstruction");
+				XmlNodeList xnl = root_node.ChildNodes;
+				foreach (XmlNode xn in xnl)
 				{
-					try
-					{
-						att.ExecutionTime = DateTime.Parse(xn.Attributes["Time"].Value);
-					}
-					catch(Exception)
-					{
-						// An entry whose Time cannot be parsed is dropped.
+					if( xn.Attributes == null || xn.Attributes["Use"] == null || xn.Attributes["Use"].Value != "True"
+						|| xn.Attributes["CMD"] == null){
 						continue;
 					}
-					if( xn.Attributes["ExecutionTime"] != null)
+					ST_Attribute att = new ST_Attribute(xn.Attributes["CMD"].Value);
+
+					if(xn.Attributes["Time"] != null) 
 					{
-						string dt = xn.Attributes["ExecutionTime"].Value;
-						// The range is split at the first colon, so the start part must contain no
-						// colon.
-						int pos = dt.IndexOf(":");
-						if(pos > 0)
+						try
 						{
-							string dt_start = dt.Substring(0, pos);
-							string dt_end = dt.Substring(pos + 1, dt.Length - pos - 1);
-							try
-							{
-								att.StartTime = DateTime.Parse(dt_start);
-								att.EndTime = DateTime.Parse(dt_end);
-							}
-							catch (Exception)
-							{
-								// An unparseable or absent range means every day is allowed.
-								att.StartTime = DateTime.MinValue;
-								att.EndTime = DateTime.MaxValue;
-							}
-							
+							att.ExecutionTime = DateTime.Parse(xn.Attributes["Time"].Value);
 						}
-						else
+						catch(Exception)
 						{
-							att.StartTime = DateTime.MinValue;
-							att.EndTime = DateTime.MaxValue;
+							// An entry whose Time cannot be parsed is dropped.
+							continue;
 						}
-						if( xn.Attributes["Week"] != null)
+						if( xn.Attributes["ExecutionTime"] != null)
 						{
-							string week = xn.Attributes["Week"].Value;
-							if("Unlimited" == week)
+							string dt = xn.Attributes["ExecutionTime"].Value;
+							// The range is split at the first colon, so the start part must contain no
+							// colon.
+							int pos = dt.IndexOf(":");
+							if(pos > 0)
 							{
-								att.Week.Add(DayOfWeek.Monday);
-								att.Week.Add(DayOfWeek.Tuesday);
-								att.Week.Add(DayOfWeek.Wednesday);
-								att.Week.Add(DayOfWeek.Thursday);
-								att.Week.Add(DayOfWeek.Friday);
-								att.Week.Add(DayOfWeek.Saturday);
-								att.Week.Add(DayOfWeek.Sunday);
+								string dt_start = dt.Substring(0, pos);
+								string dt_end = dt.Substring(pos + 1, dt.Length - pos - 1);
+								try
+								{
+									att.StartTime = DateTime.Parse(dt_start);
+									att.EndTime = DateTime.Parse(dt_end);
+								}
+								catch (Exception)
+								{
+									// An unparseable or absent range means every day is allowed.
+									att.StartTime = DateTime.MinValue;
+									att.EndTime = DateTime.MaxValue;
+								}
+								
 							}
 							else
 							{
-								// Digits 1 to 7 map to Monday to Sunday, and order within the
-								// string does not matter.
-								if (week.Contains("1"))
+								att.StartTime = DateTime.MinValue;
+								att.EndTime = DateTime.MaxValue;
+							}
+							if( xn.Attributes["Week"] != null)
+							{
+								string week = xn.Attributes["Week"].Value;
+								if("Unlimited" == week)
 								{
 									att.Week.Add(DayOfWeek.Monday);
-								}
-								if (week.Contains("2"))
-								{
 									att.Week.Add(DayOfWeek.Tuesday);
-								}
-								if (week.Contains("3"))
-								{
 									att.Week.Add(DayOfWeek.Wednesday);
-								}
-								if (week.Contains("4"))
-								{
 									att.Week.Add(DayOfWeek.Thursday);
-								}
-								if (week.Contains("5"))
-								{
 									att.Week.Add(DayOfWeek.Friday);
-								}
-								if (week.Contains("6"))
-								{
 									att.Week.Add(DayOfWeek.Saturday);
-								}
-								if (week.Contains("7"))
-								{
 									att.Week.Add(DayOfWeek.Sunday);
 								}
-							}
-							// An entry is kept only when the Time, ExecutionTime, Week and Data
-							// attributes are all present.
-							if( xn.Attributes["Data"] != null)
-							{
-								att.Data = xn.Attributes["Data"].Value;
-								// Time is parsed onto today's date. A time already passed is
-								// marked done, so reloading inside the target minute does not fire
-								// it.
-								if (att.ExecutionTime < DateTime.Now)
+								else
 								{
-									att.execution = true;
+									// Digits 1 to 7 map to Monday to Sunday, and order within the
+									// string does not matter.
+									if (week.Contains("1"))
+									{
+										att.Week.Add(DayOfWeek.Monday);
+									}
+									if (week.Contains("2"))
+									{
+										att.Week.Add(DayOfWeek.Tuesday);
+									}
+									if (week.Contains("3"))
+									{
+										att.Week.Add(DayOfWeek.Wednesday);
+									}
+									if (week.Contains("4"))
+									{
+										att.Week.Add(DayOfWeek.Thursday);
+									}
+									if (week.Contains("5"))
+									{
+										att.Week.Add(DayOfWeek.Friday);
+									}
+									if (week.Contains("6"))
+									{
+										att.Week.Add(DayOfWeek.Saturday);
+									}
+									if (week.Contains("7"))
+									{
+										att.Week.Add(DayOfWeek.Sunday);
+									}
 								}
-								instruction_attribute_list_.Add(att);
+								// An entry is kept only when the Time, ExecutionTime, Week and Data
+								// attributes are all present.
+								if( xn.Attributes["Data"] != null)
+								{
+									att.Data = xn.Attributes["Data"].Value;
+									// Time is parsed onto today's date. A time already passed is
+									// marked done, so reloading inside the target minute does not fire
+									// it.
+									if (att.ExecutionTime < DateTime.Now)
+									{
+										att.execution = true;
+									}
+									instruction_attribute_list_.Add(att);
+								}
+								
 							}
-							
 						}
 					}
+					
 				}
-				
-			}
 			}
 			finally
 			{
