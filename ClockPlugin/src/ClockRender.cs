@@ -156,7 +156,7 @@ namespace ClockPlugin
             //将结构体存到内存中
             IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(rgb_stream));
             Marshal.StructureToPtr(rgb_stream, ptr, false);
-            clock_session_ = CreatePictureSession(3, ptr, Marshal.SizeOf(rgb_stream), effects_, rects);
+            clock_session_ = CreatePictureSession((int)StreamFormat.RGB_STREAM, ptr, Marshal.SizeOf(rgb_stream), effects_, rects);
             list_session_.Add(clock_session_);
             AddPictureSession(render_id_, clock_session_, 0);
             // The stream struct points at data.Scan0, which stays valid only while the bits are

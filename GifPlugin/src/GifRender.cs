@@ -200,7 +200,7 @@ namespace GifPlugin
                 // The session receives the address of a variable that holds the texture pointer,
                 // not the texture pointer itself.
                 int* pTexture = (int*)texture_.ToPointer();
-                picSession_ = D3DRenderer.CreatePictureSession(2, (IntPtr)(&pTexture), 4, effect, rect);
+                picSession_ = D3DRenderer.CreatePictureSession((int)D3DRenderer.StreamFormat.TEXTURE_STREAM, (IntPtr)(&pTexture), 4, effect, rect);
             }
 
             areaID_ = rendenID;

@@ -220,7 +220,7 @@ namespace TextPlugin
             desrect[1].h = bitmap.Height;
             // img.stream points into the still-locked bitmap, so UnlockBits, Dispose and
             // FreeHGlobal must stay after CreatePictureSession and AddPictureSession.
-            picture_session_ = Zenrotro.D3DRenderer.CreatePictureSession(3, unmanagedPointer, System.Runtime.InteropServices.Marshal.SizeOf(img), effs, desrect, key);
+            picture_session_ = Zenrotro.D3DRenderer.CreatePictureSession((int)Zenrotro.D3DRenderer.StreamFormat.RGB_STREAM, unmanagedPointer, System.Runtime.InteropServices.Marshal.SizeOf(img), effs, desrect, key);
 
             Zenrotro.D3DRenderer.AddPictureSession(render_id_, picture_session_, 0);
             bitmap.UnlockBits(bitmapData);
@@ -287,7 +287,7 @@ namespace TextPlugin
             effs[2].times = 400 * 100;
             effs[2].type = Zenrotro.D3DRenderer.EffectType.IMMEDIATE_SHOW;
             uint key = (uint)TextPlugin.EditorColorKey.ToArgb();
-            picture_session_ = Zenrotro.D3DRenderer.CreatePictureSession(3, unmanagedPointer, System.Runtime.InteropServices.Marshal.SizeOf(img),
+            picture_session_ = Zenrotro.D3DRenderer.CreatePictureSession((int)Zenrotro.D3DRenderer.StreamFormat.RGB_STREAM, unmanagedPointer, System.Runtime.InteropServices.Marshal.SizeOf(img),
                 effs, desrect, key);
 
             Zenrotro.D3DRenderer.AddPictureSession(render_id_, picture_session_, 0);

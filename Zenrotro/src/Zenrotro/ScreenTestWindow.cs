@@ -824,7 +824,7 @@ namespace Zenrotro
                 int* pTexture = (int*)texture_;
                 // The session receives the address of a local variable holding the texture handle,
                 // not the handle itself.
-                ScreenTest_session_ = D3DRenderer.CreatePictureSession(2, (IntPtr)(&pTexture), 4, effects, areas);
+                ScreenTest_session_ = D3DRenderer.CreatePictureSession((int)D3DRenderer.StreamFormat.TEXTURE_STREAM, (IntPtr)(&pTexture), 4, effects, areas);
                 D3DRenderer.AddPictureSession(render_id_, ScreenTest_session_, 0);
             }
         }
