@@ -702,9 +702,10 @@ namespace Zenrotro
                 MarkParentChanged(new_node);
                 Area area1 = new_node.Tag as Area;
                 Frame frame1 = Node.GetFrameNode(root_node);
-                var old_frame = area1 != null && frame1 != null ? area1.GetFramNode() : null;
+                Frame old_frame = null;
                 if(area1 != null && frame1 != null)
                 {
+                    old_frame = area1.GetFramNode();
                     // An area that moves under a different scene must be rescaled from its old
                     // container's content size to the new one.
                     if(!new_node.Parent.Equals(root_node.Parent))
@@ -891,14 +892,7 @@ namespace Zenrotro
         }
         private void NodePosChang()
         {
-            if(SelectedNode != null)
-                {
-                    if(SelectedNode.Parent != null)
-                    {
-                        Node node = SelectedNode.Parent.Tag as Node;
-                        node.AttributeIsChanged = true;
-                    }
-                }
+            MarkParentChanged(SelectedNode);
         }
         public void ON_MoveUp(object sender, EventArgs e)
         {
