@@ -324,14 +324,6 @@ public enum VideoState
         {
             if (specifyArea_)
             {
-                if (videoSpecifyArea_.w > videoSourceArea_.w)
-                {
-                    videoSpecifyArea_.w = videoSourceArea_.w;
-                }
-                if (videoSpecifyArea_.h > videoSourceArea_.h)
-                {
-                    videoSpecifyArea_.h = videoSourceArea_.h;
-                }
                 if (videoSpecifyArea_.x >= videoSourceArea_.w)
                 {
                     videoSpecifyArea_.x = 0;
