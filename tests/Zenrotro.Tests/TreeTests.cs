@@ -254,25 +254,21 @@ namespace Zenrotro.Tests
 
             // drag the second frame onto another scene
             TreeNode other = Add("Scene", scene);
-            Select(second);
-            App.Ui(() =>
+            Action<TreeNode> dropOn = onto => App.Ui(() =>
             {
-                Point target = Tree.PointToScreen(new Point(other.Bounds.X + 2, other.Bounds.Y + 2));
+                Point target = Tree.PointToScreen(new Point(onto.Bounds.X + 2, onto.Bounds.Y + 2));
                 DragEventArgs e = new DragEventArgs(new DataObject(second), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move);
                 typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tree, new object[] { e });
             });
+            Select(second);
+            dropOn(other);
             Assert.Same(other, App.Ui(() => second.Parent));
             Assert.Equal(new[] { first }, App.Ui(() => scene.Nodes.Cast<TreeNode>().ToArray()));
 
             // dragged back while the screen is selected: both scenes are marked to be saved
             Select(screen);
-            App.Ui(() =>
-            {
-                ((Node)scene.Tag).AttributeIsChanged = ((Node)other.Tag).AttributeIsChanged = false;
-                Point target = Tree.PointToScreen(new Point(scene.Bounds.X + 2, scene.Bounds.Y + 2));
-                DragEventArgs e = new DragEventArgs(new DataObject(second), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move);
-                typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tree, new object[] { e });
-            });
+            App.Ui(() => ((Node)scene.Tag).AttributeIsChanged = ((Node)other.Tag).AttributeIsChanged = false);
+            dropOn(scene);
             Assert.Same(scene, App.Ui(() => second.Parent));
             Assert.True(App.Ui(() => ((Node)scene.Tag).AttributeIsChanged && ((Node)other.Tag).AttributeIsChanged));
         }
