@@ -99,11 +99,15 @@ namespace ClockPlugin
 			// Each line is centred horizontally: x = width/2 - textWidth/2, e.g. width 200 and
 			// text 60 wide give x = 70. The y values come from GetTextInfoArea, which must run
 			// first.
-			g.DrawString(this.toptext,GetFont(toptextFontName, toptextFontSize), new SolidBrush(topTextColor), width/2-(int)GetStrSize(this.toptext,toptextFontName,toptextFontSize).Width/2, toptextArea, drawFormat);
+			using(Font font = GetFont(toptextFontName, toptextFontSize))
+			using(SolidBrush brush = new SolidBrush(topTextColor))
+				g.DrawString(this.toptext,font, brush, width/2-(int)GetStrSize(this.toptext,toptextFontName,toptextFontSize).Width/2, toptextArea, drawFormat);
 			if (this.lunarSymbel == "true") {
 				GetLunDay gtd = new GetLunDay();
 				string lunarString = gtd.GetLunarCalendar(this.timeZone.year, this.timeZone.month, this.timeZone.day);
-				g.DrawString(lunarString,GetFont(lunarFontName, lunarFontSize), new SolidBrush(lunarColor),width/2-(int)GetStrSize(lunarString,lunarFontName,lunarFontSize).Width/2,lunarArea, drawFormat);
+				using(Font font = GetFont(lunarFontName, lunarFontSize))
+				using(SolidBrush brush = new SolidBrush(lunarColor))
+					g.DrawString(lunarString,font, brush,width/2-(int)GetStrSize(lunarString,lunarFontName,lunarFontSize).Width/2,lunarArea, drawFormat);
 			}
 			if(this.dateSymbel == "true"){
 				string showStr = null;
@@ -137,7 +141,9 @@ namespace ClockPlugin
 						showStr = month+"月"+date+"日"  ;  //  12m9d
 						break;
 				}
-				g.DrawString(showStr, GetFont(dateFontName, dateFontSize), new SolidBrush(dateColor), width/2-(int)GetStrSize(showStr,dateFontName,dateFontSize).Width/2, dateArea, drawFormat);
+				using(Font font = GetFont(dateFontName, dateFontSize))
+				using(SolidBrush brush = new SolidBrush(dateColor))
+					g.DrawString(showStr, font, brush, width/2-(int)GetStrSize(showStr,dateFontName,dateFontSize).Width/2, dateArea, drawFormat);
 			}
 			if(this.weekSymbel == "true"){
 				// weektype 1 and 2 pick the other formats; any other value keeps the English form.
@@ -146,7 +152,9 @@ namespace ClockPlugin
 					showStr = ClockCommon.Week(this.timeZone);
 				else if(this.weektype == 2)
 					showStr = ClockCommon.JanEnWeek(this.timeZone);
-				g.DrawString(showStr,GetFont(weekFontName, weekFontSize), new SolidBrush(weekColor),width/2-(int)GetStrSize(showStr,weekFontName,weekFontSize).Width/2, weekArea, drawFormat);
+				using(Font font = GetFont(weekFontName, weekFontSize))
+				using(SolidBrush brush = new SolidBrush(weekColor))
+					g.DrawString(showStr,font, brush,width/2-(int)GetStrSize(showStr,weekFontName,weekFontSize).Width/2, weekArea, drawFormat);
 			}
 		}
 		/// <summary>
@@ -200,6 +208,7 @@ namespace ClockPlugin
 				g.DrawString("11", NumberFont, SnumberBrush, -1*cos30xW-SizeConst.Width/2, -1*cos30xH-SizeConst.Height/2,drawFormat);
 			}
 			SnumberBrush.Dispose();
+			NumberFont.Dispose();
 		}
 		/// <summary>
 		/// Returns null if the node is null, has no parent, its parent's Tag is not a Frame, or a
@@ -284,15 +293,18 @@ namespace ClockPlugin
 				switch (this.minuteScaletype) {
 					case 0:
 						int minuteWidth = 6;
-						g1.FillEllipse(new SolidBrush(this.minuteScaleColor), new Rectangle(-1 * minuteWidth/2,-1*rotatedWidth, minuteWidth, minuteWidth));
+						using(SolidBrush brush = new SolidBrush(this.minuteScaleColor))
+							g1.FillEllipse(brush, new Rectangle(-1 * minuteWidth/2,-1*rotatedWidth, minuteWidth, minuteWidth));
 						break;
 					case 1:
-						Pen Mpen = new Pen(new SolidBrush(this.minuteScaleColor));
-						Mpen.Width = 3f;
-						g1.DrawLine(Mpen,rotatedWidth, 0, rotatedWidth-7, 0);
+						using(Pen Mpen = new Pen(this.minuteScaleColor)){
+							Mpen.Width = 3f;
+							g1.DrawLine(Mpen,rotatedWidth, 0, rotatedWidth-7, 0);
+						}
 						break;
 					case 2:
-						g1.FillRectangle(new SolidBrush(this.minuteScaleColor), -2.6f , -1*rotatedWidth, 5f, 5f);
+						using(SolidBrush brush = new SolidBrush(this.minuteScaleColor))
+							g1.FillRectangle(brush, -2.6f , -1*rotatedWidth, 5f, 5f);
 						break;
 				}
 				}
@@ -305,15 +317,18 @@ namespace ClockPlugin
 			for(int i = 0; i < 12 ;i++){
 				switch (this.hourScaletype) {
 					case 0:
-						g1.FillEllipse(new SolidBrush(this.hourScaleColor), new Rectangle(-5,-1*rotatedWidth, 10, 10));
+						using(SolidBrush brush = new SolidBrush(this.hourScaleColor))
+							g1.FillEllipse(brush, new Rectangle(-5,-1*rotatedWidth, 10, 10));
 						break;
 					case 1:
-						Pen hpen = new Pen(new SolidBrush(this.hourScaleColor));
-						hpen.Width = 4f;
-						g1.DrawLine(hpen,rotatedWidth, 0, rotatedWidth-15, 0);
+						using(Pen hpen = new Pen(this.hourScaleColor)){
+							hpen.Width = 4f;
+							g1.DrawLine(hpen,rotatedWidth, 0, rotatedWidth-15, 0);
+						}
 						break;
 					case 2:
-						g1.FillRectangle(new SolidBrush(this.hourScaleColor), -4f , -1*rotatedWidth, 8f, 8f);
+						using(SolidBrush brush = new SolidBrush(this.hourScaleColor))
+							g1.FillRectangle(brush, -4f , -1*rotatedWidth, 8f, 8f);
 						break;
 					case 3:
 						int index = i;
@@ -323,9 +338,10 @@ namespace ClockPlugin
 						if(i == 0)
 							index = 12;
 						if(index %3 != 0){
-							Pen hPpen = new Pen(new SolidBrush(this.hourScaleColor));
-							hPpen.Width = 4f;
-							g1.DrawLine(hPpen, rotatedWidth, 0, rotatedWidth-10, 0);
+							using(Pen hPpen = new Pen(this.hourScaleColor)){
+								hPpen.Width = 4f;
+								g1.DrawLine(hPpen, rotatedWidth, 0, rotatedWidth-10, 0);
+							}
 						}
 						break;
 				}
@@ -343,19 +359,22 @@ namespace ClockPlugin
 			// 30° per hour plus the minute fraction: 3:30 gives 105°. Hours 12–23 give the same
 			// direction as 0–11.
 			g1.RotateTransform((hour+ minute/60f) * 360.0f/12);
-			g1.FillPolygon(new SolidBrush(hourHandColor), hourPoint);
+			using(SolidBrush brush = new SolidBrush(hourHandColor))
+				g1.FillPolygon(brush, hourPoint);
 			g1.Restore(gState1);
 			
 			//画分针
 			gState1 = g1.Save();
 			// 6° per minute plus the second fraction.
 			g1.RotateTransform((minute + second/60f) * 360.0f/60);
-			g1.FillPolygon(new SolidBrush(minuteHandColor), minutePoint);
+			using(SolidBrush brush = new SolidBrush(minuteHandColor))
+				g1.FillPolygon(brush, minutePoint);
 			g1.Restore(gState1);
 			
 			gState1 = g1.Save();
 			g1.RotateTransform((second)*360.0f/60);
-			g1.FillPolygon(new SolidBrush(secondHandColor), secondPoint);
+			using(SolidBrush brush = new SolidBrush(secondHandColor))
+				g1.FillPolygon(brush, secondPoint);
 			g1.Restore(gState1);
 			// Stretched to width×height, so a non-square item gives an oval face.
 			g.DrawImage(btm_map, 0, 0,width,height);
@@ -369,9 +388,10 @@ namespace ClockPlugin
 			// A null font name falls back to a fixed family. ClockBitmap must already exist,
 			// because the text is measured on it.
 			if(tfontName == null) tfontName = "宋体";
-			FontFamily fontFamily = new FontFamily(tfontName);
+			FontFamily fontFamily = null;
 			Font newFont;
 			try {
+				fontFamily = new FontFamily(tfontName);
 				newFont = new Font(fontFamily, fontsize);
 			}catch(Exception){
 				newFont = new Font("微软雅黑", fontsize);
@@ -379,7 +399,7 @@ namespace ClockPlugin
 			Graphics tG = Graphics.FromImage(ClockBitmap);
 			SizeF SizeConst = tG.MeasureString(charStr, newFont);
 			tG.Dispose();
-			fontFamily.Dispose();
+			if(fontFamily != null) fontFamily.Dispose();
 			newFont.Dispose();
 			return SizeConst;
 		}

@@ -747,10 +747,11 @@ namespace ClockPlugin
 			{
 				tfontName = "宋体";
 			}
-			FontFamily fontfamily = new FontFamily(tfontName);
+			FontFamily fontfamily = null;
 			Font font;
 			try
 			{
+				fontfamily = new FontFamily(tfontName);
 				font = new Font(fontfamily, fontsize);
 			}
 			catch (Exception)
@@ -763,7 +764,10 @@ namespace ClockPlugin
 			SizeF sizef = graphics.MeasureString(charStr, font);
 			graphics.Dispose();
 			font.Dispose();
-			fontfamily.Dispose();
+			if (fontfamily != null)
+			{
+				fontfamily.Dispose();
+			}
 			return sizef;
 		}
 		#endregion
@@ -896,8 +900,7 @@ namespace ClockPlugin
 		/// <param name="height"></param>
 		private void Computations3Count(int height)
 		{
-			 // Each branch handles one set of three visible items. A set that matches no branch
-			 // leaves the area fields unchanged.
+			 // Each branch handles one set of three visible items.
 			 if (this.topTextSymbel == "true" && this.dateSymbel == "true")
 			{
 				// Without swap, the weekday sits in the centre, the caption above it and the date
@@ -998,6 +1001,14 @@ namespace ClockPlugin
 						dateArea = timeArea - space - (int)GetStrSize("2012", dateFontName, dateFontSize).Height;
 					}
 				}
+			}
+			else if (this.topTextSymbel == "true" && this.weekSymbel == "true" && this.lunarSymbel == "true")
+			{
+				// The weekday is centred, the caption above it and the lunar date below it.
+				weekArea = height / 2 - (int)GetStrSize("monday", weekFontName, weekFontSize).Height / 2;
+				toptextArea = weekArea - space - (int)GetStrSize("ABCD", this.toptextFontName, this.toptextFontSize).Height;
+				lunarArea = height / 2 +
+					space + (int)GetStrSize("monday", this.weekFontName, this.weekFontSize).Height / 2;
 			}
 			
 		}

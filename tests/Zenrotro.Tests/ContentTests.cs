@@ -138,6 +138,16 @@ namespace Zenrotro.Tests
                 return new[] { ink.First(), line.Width - 1 - ink.Last() };
             });
             Assert.InRange(margins[0] - margins[1], -6, 6);
+            // caption, weekday and lunar stacked: the weekday stays centred, the caption above it, the lunar date below
+            Func<string, int> area = name => App.Ui(() => (int)App.Get(App.Get(form, "digitalClock"), name));
+            int centre = area("weekArea");
+            App.Ui(() => Click(App.Field<CheckBox>(form, "digitalClocktopTextCheckBox")));
+            image();
+            App.Ui(() => Click(App.Field<CheckBox>(form, "digiClockLunarcheckBox")));
+            App.Ui(() => Click(App.Field<CheckBox>(form, "digitalClockMultiSinglecheckBox")));
+            image();
+            Assert.Equal(centre, area("weekArea"));
+            Assert.True(area("toptextArea") < centre && centre < area("lunarArea"));
             App.Ui(() => type.SelectedIndex = 2);
             Assert.Equal(2, clock.GetAttribute2Int("ClockType"));
             Assert.NotEqual(digital, image());
