@@ -72,9 +72,8 @@ namespace GifPlugin
             {
                 // The node keeps a back-reference to its render. Remove clears it.
                 gifNode_.GifRender_GR = this;
+                LoadGIFResource();
             }
-
-            LoadGIFResource();
         }
 
         public void Start(uint renderID)

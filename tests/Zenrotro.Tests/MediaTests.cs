@@ -99,6 +99,9 @@ namespace Zenrotro.Tests
             Assert.Equal(0, node.GetAttribute2Int("DispEffectIndex"));
             Assert.Equal(2, node.GetAttribute2Int("DispIntervalIndex"));
             Assert.Equal(1000, node.GetAttribute2Int("RemainDelay"));
+            // a render asked for a node of another kind is left in error
+            IAreaRender wrong = App.Ui(() => PluginManager.Instance.GetAreaPlugin().First(p => p.Type == "Gif").CreateAreaRender((Node)frame.Tag));
+            Assert.Equal(RenderState.RenderError, App.Get(wrong, "RenderState"));
 
             // play the programme: the frames advance, and after display + hold + clear the
             // renderer's 0x500 ends the area, which the window then starts again
