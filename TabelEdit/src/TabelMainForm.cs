@@ -2365,7 +2365,8 @@ namespace TabelEdit
 	        }
 	        else
 	        {
-		        str = str+"\\cf0\\ulnone\\b0\\i0\\fs100\\par";
+		        // Backslashes and braces in the text are escaped, so they stay text and not RTF markup.
+		        str = str.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}")+"\\cf0\\ulnone\\b0\\i0\\fs100\\par";
 	        }
             // The cell is stored as one RTF document holding a single font and a single colour
             // entry. \fs takes half-points, so the size is doubled after being cut to a whole
@@ -3189,6 +3190,11 @@ namespace TabelEdit
                 selectedFont = new System.Drawing.Font(newFamily,
                     int.Parse(this.toolStripComboBoxSize.SelectedItem.ToString()),
                     System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Underline);
+            }
+            else
+            {
+                selectedFont = new System.Drawing.Font(newFamily,
+                    int.Parse(this.toolStripComboBoxSize.SelectedItem.ToString()), System.Drawing.FontStyle.Regular);
             }
             return selectedFont;
         }

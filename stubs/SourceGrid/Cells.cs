@@ -101,7 +101,7 @@ namespace SourceGrid.Cells
 
         internal RtfFormat Format => format_ ?? (format_ = RtfFormat.Parse(rtf_));
 
-        /// <summary>The font of the whole text; setting null (TabelMainForm does for a regular style) changes nothing.</summary>
+        /// <summary>The font of the whole text; setting null changes nothing.</summary>
         public Font SelectionFont
         {
             get { return font_ ?? (font_ = Format.CreateFont()); }

@@ -354,7 +354,7 @@ namespace Zenrotro.Tests
                 sheet.Cell(1, 2).Style.Fill.BackgroundColor = XLColor.Yellow;
                 sheet.Cell(2, 1).Value = "merged";
                 sheet.Range(2, 1, 2, 2).Merge();
-                sheet.Cell(3, 1).Value = "x";
+                sheet.Cell(3, 1).Value = @"x\{y}";
                 book.SaveAs(file);
             }
             AddTable();
@@ -369,7 +369,7 @@ namespace Zenrotro.Tests
             Assert.Equal(Color.Yellow.ToArgb(), App.Ui(() => Cell(1, 2).View.BackColor.ToArgb()));
             Assert.True(App.Ui(() => Grid1.GetCell(2, 2) == Grid1.GetCell(2, 1)));
             Assert.Equal("merged", Text(2, 1));
-            Assert.Equal("x", Text(3, 1));
+            Assert.Equal(@"x\{y}", Text(3, 1));
             // white is the transparent colour key
             Assert.Equal(Color.FromArgb(1, 2, 3).ToArgb(), App.Ui(() => Cell(3, 1).View.BackColor.ToArgb()));
         }
