@@ -1125,6 +1125,9 @@ namespace Zenrotro
                         auto_choose_netcard_index_ < 0)
                     {
                         AddNewLineInfo(Zenrotro.Translation.LanguageManager.Instance.Tr("FennoLix", "Did not detect the device, check the network cable and try again!"));
+                        // The library was left on the last adapter tried, so CheckNetwork binds the
+                        // selected one again.
+                        current_netcard_name_ = "";
                         EnableUI(true);
                         upgrade_status_ = UpgradeStatus.Max;
                         return;
@@ -1202,6 +1205,13 @@ namespace Zenrotro
             }
 	        catch(Exception e)
 	        {
+                // The upgrade ends here: the file is closed and the tool can be used and closed again.
+                if (upgrade_file_stream_ != null)
+                {
+                    upgrade_file_stream_.Close();
+                }
+                upgrade_status_ = UpgradeStatus.Max;
+                EnableUI(true);
 		        MsgBox.Show(e.Message);
 	        }
         }

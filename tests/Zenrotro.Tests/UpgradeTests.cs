@@ -223,6 +223,18 @@ namespace Zenrotro.Tests
             tool_.Select();
             Assert.Contains("Card 1 erase success!", tool_.Upgrade(false));
             Assert.Contains("Erase all the cards to complete!", tool_.Upgrade(true));
+
+            // the chosen file gone when its upgrade begins: the error is shown and the tool is free again
+            Firmware(Temp("gone.bin"), header_, true);
+            tool_.Choose(Temp("gone.bin"));
+            tool_.Wait("Select the upgrade file:" + Temp("gone.bin"));
+            File.Delete(Temp("gone.bin"));
+            CheckBox upgrade_all = tool_.Control<CheckBox>("UpgradeAll");
+            Button upgrade = tool_.Control<Button>("Upgrade");
+            tool_.Begin(() => { upgrade_all.Checked = false; upgrade.PerformClick(); });
+            Assert.Contains("do not cut off the power", App.CloseDialog(DialogResult.OK, 10000));
+            Assert.Contains("gone.bin", App.CloseDialog(DialogResult.OK, 20000));
+            Assert.True(App.Wait(() => upgrade.Enabled, 10000));
         }
 
         /// <summary>
