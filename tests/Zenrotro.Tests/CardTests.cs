@@ -265,6 +265,19 @@ namespace Zenrotro.Tests
             Assert.Equal(3, Communications.GetRealTimePara(EN_RealTimeParameters.ColourTemperature));
             Assert.Equal(value.ToString(), DefaultSs().GetAttribute("BrightnessValue"));
             Assert.Equal("3", DefaultSs().GetAttribute("ColourTemperature"));
+
+            // the program's copy is older than the card's value: opened again, the dialog shows the
+            // card's value; the card then goes missing, which closes it with the card's value kept
+            Communications.SetRealTimePara(EN_RealTimeParameters.BrightnessValue, (uint)(100 - value));
+            Menu("brightnessSettingToolStripMenuItem");
+            form = App.Find<BrightnessSettingForm>();
+            bar = App.Field<TrackBar>(form, "trackBar");
+            Assert.True(Wait(() => bar.Value == value), App.Ui(() => bar.Value).ToString());
+            typeof(Communications).GetMethod("LostDev", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Communications.Instance, null);
+            Assert.Contains("There is currently no equipment connection!", App.CloseDialog(DialogResult.OK, 10000));
+            Assert.True(Wait(() => !form.Visible));
+            CardFound();
+            Assert.Equal(value, CardValue(EN_RealTimeParameters.BrightnessValue));
         }
 
         [Fact]

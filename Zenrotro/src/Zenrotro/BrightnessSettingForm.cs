@@ -257,10 +257,14 @@ namespace Zenrotro
             // Runs while startSymbel is still true, so the only write it makes here is turning the
             // screen on.
             this.InitDeviceBrightnessValue();
+            // Subscribed, with the window handle made, before the read, so that the card's reply
+            // reaches the shown form and reloads the controls and the restore values from it.
+            this.CreateHandle();
+            Communications.Instance.HandleRealTimePara += new Communications.RealTimeParaHandle(GetDeviceBrightnessValue);
             // 实时模式获取颜色和色度设置
             Communications.ReadCardInfo(0);
-            // Subscribed only after the initial read, so that read is applied once, directly.
-            Communications.Instance.HandleRealTimePara += new Communications.RealTimeParaHandle(GetDeviceBrightnessValue);
+            // A lost card is detected only when the dialog was opened with a card connected.
+            this.detectiontimer.Enabled = modeSymbel;
             this.startSymbel = false;
         }
 
@@ -333,10 +337,13 @@ namespace Zenrotro
         /// </summary>
         private void InitDeviceBrightnessValue()
         {
-            // Remembered so that closing can switch the screen back off if it was off at opening.
-            // The screen is turned on so that live changes are visible.
-            this.screen_onOroff_ = Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL);
-            if (this.screen_onOroff_ == 0)
+            // Remembered at opening only, so that closing can switch the screen back off if it was
+            // off then. The screen is turned on so that live changes are visible.
+            if (this.startSymbel)
+            {
+                this.screen_onOroff_ = Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL);
+            }
+            if (Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL) == 0)
             {
                 // 开屏
                 Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1u);
