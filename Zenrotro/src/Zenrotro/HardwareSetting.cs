@@ -366,9 +366,11 @@ namespace Zenrotro
             }
             Frequency.SelectedIndex = f;
             Communications.SetRealTimePara(EN_RealTimeParameters.Frequency, (UInt32)Frequency.SelectedIndex);
+            // Cleared first, so a brightness that CalcMaxBrightness lowers also reaches the
+            // register through Brightness_Scroll.
+            b_init_stat_ = false;
             CalcMaxBrightness();
             UpdataOE();
-            b_init_stat_ = false;
         }
 
         /// <summary>
@@ -400,10 +402,9 @@ namespace Zenrotro
             }
             Gradation.SelectedIndex = g;
             Communications.SetRealTimePara(EN_RealTimeParameters.Gradation, (UInt32)Gradation.SelectedIndex);
+            b_init_stat_ = false;
             CalcMaxBrightness();
             UpdataOE();
-
-            b_init_stat_ = false;
         }
 
         private void Brightness_Scroll(object sender, EventArgs e)

@@ -772,7 +772,7 @@ namespace Zenrotro
             if (!Communications.Instance.CardConnected && PassWdFram.UserType != EN_UserType.Superuser)
             {
                 DialogResult re = MsgBox.Show(languages_.Tr(typeof(RvMain).ToString(), "LED screen system not found!"), languages_.Tr(typeof(RvMain).ToString(), "Warning"), MessageBoxButtons.RetryCancel);
-                if (re != DialogResult.Cancel)
+                if (re == DialogResult.Cancel)
                 {
                     return;
                 }

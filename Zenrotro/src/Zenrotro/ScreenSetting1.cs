@@ -317,12 +317,20 @@ namespace Zenrotro
                 screen_node_list_[i].CMD["old_x"] = screen_node_list_[i].X;
                 screen_node_list_[i].CMD["old_y"] = screen_node_list_[i].Y;
 
-                // Combobox item 0 is the placeholder, so item k maps to NetCardList[k - 1]. A
-                // stored 0 gives -1 and leaves LastNetCardName unchanged.
+                // Combobox item 0 is the placeholder, so item k is system adapter k - 1, the list
+                // the combobox was filled from; the library's adapter is the one whose name holds
+                // that adapter's Id. A stored 0 gives -1 and leaves LastNetCardName unchanged.
                 int netcard_index = screen_node_list_[i].GetCMD2Int("netcard_index") - 1;
-                if (netcard_index >= 0 && netcard_index < Communications.Instance.NetCardList.Count)
+                NetworkInterface[] nis = NetworkInterface.GetAllNetworkInterfaces();
+                if (netcard_index >= 0 && netcard_index < nis.Length)
                 {
-                    screen_node_list_[i].LastNetCardName = Communications.Instance.NetCardList[netcard_index].name;
+                    foreach (NetCardInfo nci in Communications.Instance.NetCardList)
+                    {
+                        if (nci.name.Contains(nis[netcard_index].Id))
+                        {
+                            screen_node_list_[i].LastNetCardName = nci.name;
+                        }
+                    }
                 }
                 Console.WriteLine("LastNetCardName = {0}", screen_node_list_[i].LastNetCardName);
 
