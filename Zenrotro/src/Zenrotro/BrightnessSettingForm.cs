@@ -339,11 +339,12 @@ namespace Zenrotro
         {
             // Remembered at opening only, so that closing can switch the screen back off if it was
             // off then. The screen is turned on so that live changes are visible.
+            int screen = Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL);
             if (this.startSymbel)
             {
-                this.screen_onOroff_ = Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL);
+                this.screen_onOroff_ = screen;
             }
-            if (Communications.GetRealTimePara(EN_RealTimeParameters.ScreenCTRL) == 0)
+            if (screen == 0)
             {
                 // 开屏
                 Communications.SetRealTimePara(EN_RealTimeParameters.ScreenCTRL, 1u);
